@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DontDestoryScript : MonoBehaviour {
+
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+}

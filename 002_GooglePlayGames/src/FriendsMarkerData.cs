@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FriendsMarkerData{
+	public string friendName;
+	public int distance=0;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MenuStateSaver : MonoBehaviour
+{
+    public static MenuStates savedMenuState = MenuStates.MainMenu;
+}

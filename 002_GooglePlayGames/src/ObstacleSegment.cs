@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ObstacleSegment : Segment
+{
+    public Obstacle obstacle;
+}

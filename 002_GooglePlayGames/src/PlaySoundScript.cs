@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PlaySoundScript : MonoBehaviour {
+
+    void OnClick()
+    {
+    }
+}

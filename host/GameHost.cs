@@ -22,6 +22,7 @@ public class GameHost
 
 	public void Start(Options options)
 	{
+		FingerGestures.Reset();
 		Engine.PlayerPrefsPath = options.PrefsPath;
 		Engine.RandomSeed = options.Seed;
 		Engine.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), options.Platform);

@@ -57,7 +57,6 @@ public static class GameScene
 		tutorial.transitionCategory = new SegmentCategory[] { Category("Wall") };
 		Fill(tutorial);
 		Fill(Add<EnvironmentManager>(Obj("EnvironmentManager")));
-		Activate();
 	}
 
 	static PagodaSegment Pagoda()
@@ -138,7 +137,30 @@ public static class GameScene
 	static CoinSpawner Coins()
 	{
 		CoinSpawner coins = new CoinSpawner();
+		coins.MinGenerationDistance = 40;
+		coins.MaxGenerationDistance = 80;
+		coins.yellowCoin = Star("YellowStar", CoinSpawner.CoinSpawnerLevels.Level1, 1);
+		coins.redCoin = Star("RedStar", CoinSpawner.CoinSpawnerLevels.Level2, 2);
+		coins.blueCoin = Star("BlueStar", CoinSpawner.CoinSpawnerLevels.Level3, 3);
+		CoinSpawner.CoinsCombo.CoinTypes yellow = CoinSpawner.CoinsCombo.CoinTypes.YellowCoin;
+		coins.Level1Combo = new CoinSpawner.CoinsCombo();
+		coins.Level1Combo.combo = new[] { yellow };
+		coins.Level2Combo = new CoinSpawner.CoinsCombo();
+		coins.Level2Combo.combo = new[] { yellow, CoinSpawner.CoinsCombo.CoinTypes.RedCoin };
+		coins.Level3Combo = new CoinSpawner.CoinsCombo();
+		coins.Level3Combo.combo = new[] { yellow, CoinSpawner.CoinsCombo.CoinTypes.RedCoin, CoinSpawner.CoinsCombo.CoinTypes.BlueBlue };
 		return coins;
+	}
+
+	static InteractiveItem Star(string name, CoinSpawner.CoinSpawnerLevels level, int value)
+	{
+		GameObject go = Prefab(name);
+		go.layer = 14;
+		go.AddComponent<SphereCollider>().isTrigger = true;
+		Coin star = Add<Coin>(go);
+		star.coinLevel = level;
+		star.value = value;
+		return star;
 	}
 
 	// ---- track pieces -------------------------------------------------------------------------
@@ -208,7 +230,7 @@ public static class GameScene
 		GameObject go = Obj(kind, segment.gameObject);
 		Box(go, center, size, true);
 		T obstacle = Add<T>(go);
-		obstacle.ObstacleName = kind;
+		obstacle.obstacleName = kind;
 		segment.primaryObstacle = obstacle;
 		segment.obstacles = new Obstacle[] { obstacle };
 		return obstacle;
@@ -292,7 +314,7 @@ public static class GameScene
 	static void ObstacleName(Segment segment, string kind)
 	{
 		Obstacle obstacle = Add<Obstacle>(Obj(kind, segment.gameObject));
-		obstacle.ObstacleName = kind;
+		obstacle.obstacleName = kind;
 		segment.primaryObstacle = obstacle;
 	}
 
@@ -320,6 +342,7 @@ public static class GameScene
 		PowerUp item = Add<PowerUp>(go);
 		item.PowerUpType = type;
 		item.SpawningWeight = 1;
+		item.valuesPerUpgradeLevel = type == PowerUpTypes.MegaCoin ? new float[] { 100, 200, 300, 400, 500, 600 } : new float[] { 5, 7, 9, 11, 13, 15 };
 		return item;
 	}
 

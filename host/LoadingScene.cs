@@ -109,7 +109,6 @@ public static class LoadingScene
 		completed.objectivePrefab = objectives.objectivePrefab;
 		Fill(completed);
 
-		Activate();
 	}
 
 	static T Menu<T>(GameObject ui, string name) where T : Menu

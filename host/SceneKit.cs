@@ -8,18 +8,11 @@ using UnityStub;
 
 public static class SceneKit
 {
-	static readonly List<GameObject> roots = new List<GameObject>();
-
-	/// <summary>A scene object; roots stay inactive until Activate, so Awake sees the inspector values.</summary>
+	/// <summary>A scene object, under the parent if one is given, with those components.</summary>
 	public static GameObject Obj(string name, GameObject parent = null, params Type[] components)
 	{
 		GameObject go = new GameObject(name);
-		if (parent == null)
-		{
-			go.SetActive(false);
-			roots.Add(go);
-		}
-		else
+		if (parent != null)
 			go.transform.parent = parent.transform;
 		foreach (Type type in components)
 			AddFor(go, type);
@@ -29,19 +22,10 @@ public static class SceneKit
 	/// <summary>A prefab: a template that neither runs nor is found until instantiated.</summary>
 	public static GameObject Prefab(string name, params Type[] components)
 	{
-		GameObject go = Engine.CreatePrefab(name);
+		GameObject go = Engine.MakePrefab(new GameObject(name));
 		foreach (Type type in components)
 			AddFor(go, type);
 		return go;
-	}
-
-	/// <summary>Switches on the scene's roots (Awake, OnEnable) in the order they were made.</summary>
-	public static void Activate()
-	{
-		List<GameObject> made = new List<GameObject>(roots);
-		roots.Clear();
-		foreach (GameObject go in made)
-			go.SetActive(true);
 	}
 
 	public static T Add<T>(GameObject go) where T : Component

@@ -161,7 +161,10 @@ public static class SceneKit
 	/// <summary>Blank art: a silent clip.</summary>
 	public static AudioClip Sound(string name)
 	{
-		return AudioClip.Create(name, 4410, 1, 44100, false, false);
+		AudioClip clip = new AudioClip();
+		clip.name = name;
+		clip.length = 1f;
+		return clip;
 	}
 
 	/// <summary>Blank art: an animation clip of that name and length.</summary>
@@ -169,7 +172,7 @@ public static class SceneKit
 	{
 		AnimationClip clip = new AnimationClip();
 		clip.name = name;
-		Engine.SetClipLength(clip, length);
+		clip.length = length;
 		return clip;
 	}
 

@@ -192,11 +192,12 @@ public static class GameScene
 	}
 
 	/// <summary>A straight piece: the entry trigger, a floor, an exit point and item places.</summary>
-	static T Piece<T>(string name, Segment.SegmentTypes type) where T : Segment
+	static T Piece<T>(string name, Segment.SegmentTypes type, bool floor = true) where T : Segment
 	{
 		GameObject go = Prefab(name);
 		Box(go, new Vector3(0, 1, 1.5f), new Vector3(Width, 4, 3), true);
-		Floor(go, 0, Length);
+		if (floor)
+			Floor(go, 0, Length);
 		T segment = Add<T>(go);
 		segment.segmentType = type;
 		segment.AllowObjects = true;
@@ -274,8 +275,7 @@ public static class GameScene
 
 	static Segment Gap(string category)
 	{
-		ObstacleSegment segment = Piece<ObstacleSegment>(category + "GapObstacle", Segment.SegmentTypes.Straight);
-		UnityEngine.Object.DestroyImmediate(segment.transform.Find("Floor").gameObject);
+		ObstacleSegment segment = Piece<ObstacleSegment>(category + "GapObstacle", Segment.SegmentTypes.Straight, false);
 		Floor(segment.gameObject, 0, Length / 2 - 2);
 		Floor(segment.gameObject, Length / 2 + 2, Length);
 		Hazard<Obstacle>(segment, category + "GapObstacle", new Vector3(0, -3, Length / 2), new Vector3(Width, 1, 4));

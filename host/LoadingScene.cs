@@ -50,7 +50,9 @@ public static class LoadingScene
 		Fill(Add<AchievementManager>(Obj("AchievementManager")));
 		if (typeof(Component).IsAssignableFrom(typeof(PluginsManager)))
 			AddFor(Obj("PluginsManager"), typeof(PluginsManager));
-		Fill(Add<AppleIAPAgent>(Obj("AppleIAPAgent")));
+		AppleIAPAgent agent = Add<AppleIAPAgent>(Obj("AppleIAPAgent"));
+		agent.productIds = data.defaultPackagesIDs;
+		Fill(agent);
 
 		GameObject ui = Obj("UI Root");
 		MenuManager menus = Add<MenuManager>(Obj("MenuManager", ui));

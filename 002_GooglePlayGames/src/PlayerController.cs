@@ -191,6 +191,7 @@ public class PlayerController : MonoBehaviour
 		MaxSpeedTemp=MaxSpeed;
 			
 		controller = GetComponent<CharacterController>() as CharacterController;
+		FingerGestures.OnSwipe += (pos, direction, velocity) => HandleInput(direction);
 			
 		Init();
 

@@ -621,7 +621,7 @@ SoundsManager.LevelSoundsEnum currentSlideSoundID = SoundsManager.LevelSoundsEnu
 		ShadowObject.SetActiveRecursively(false);
         GameManager.Instance.PlayerController.DisableGravity();
         GameManager.Instance.PlayerController.StopJumpInput();
-        if (playerController.WallSide == PlayerController.DirectionOfWall.Left)
+        if (playerController.WallSide == RunOnWallTrigger.WallSide.LeftSide)
         {
             currentAnimationClipName = "left_wall_run_start";
         }
@@ -663,7 +663,7 @@ SoundsManager.LevelSoundsEnum currentSlideSoundID = SoundsManager.LevelSoundsEnu
 		SoundsManager.Instance.PlaySoundEffect(SoundsManager.LevelSoundsEnum.PlayerJump, false);
 		playerController.AllowToQueueJump();
 		
-        if (playerController.WallSide == PlayerController.DirectionOfWall.Left)
+        if (playerController.WallSide == RunOnWallTrigger.WallSide.LeftSide)
         {
             currentAnimationClipName = "left_wall_run_loop";
 			mAnimation[currentAnimationClipName].speed = 1.2f;
@@ -726,7 +726,7 @@ SoundsManager.LevelSoundsEnum currentSlideSoundID = SoundsManager.LevelSoundsEnu
 	{
 
 		SoundsManager.Instance.PlaySoundEffect(SoundsManager.LevelSoundsEnum.WallRunningLanding, false);
-        if (playerController.WallSide == PlayerController.DirectionOfWall.Left)
+        if (playerController.WallSide == RunOnWallTrigger.WallSide.LeftSide)
         {
             currentAnimationClipName = "left_wall_run_end";
 			mAnimation[currentAnimationClipName].speed = 0.5f;

@@ -1,0 +1,236 @@
+// Stands in for Unity's physics: colliders as world boxes, trigger enter/stay/exit from overlaps,
+// CharacterController.Move landing on top of solid colliders, and Physics.Linecast.
+using System.Collections.Generic;
+using UnityStub;
+
+namespace UnityEngine
+{
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+		public PhysicMaterial material, sharedMaterial;
+
+		/// <summary>Local box of the collider before the transform; each shape gives its own.</summary>
+		internal virtual Bounds LocalBox { get { return new Bounds(Vector3.zero, Vector3.one); } }
+		public Bounds bounds
+		{
+			get
+			{
+				Bounds local = LocalBox;
+				Bounds world = new Bounds(transform.TransformPoint(local.center), Vector3.zero);
+				for (int i = 0; i < 8; i++)
+				{
+					Vector3 corner = local.center + Vector3.Scale(local.extents, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
+					world.Encapsulate(transform.TransformPoint(corner));
+				}
+				return world;
+			}
+		}
+		public Rigidbody attachedRigidbody
+		{
+			get { for (Transform t = transform; t != null; t = t.parent) { Rigidbody r = t.GetComponent<Rigidbody>(); if (r != null) return r; } return null; }
+		}
+		internal bool Live { get { return enabled && !IsDead && gameObject.activeInHierarchy; } }
+		internal bool Moving { get { return this is CharacterController || attachedRigidbody != null; } }
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public Vector3 size = Vector3.one;
+		internal override Bounds LocalBox { get { return new Bounds(center, size); } }
+	}
+
+	public class SphereCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public float radius = 0.5f;
+		internal override Bounds LocalBox { get { return new Bounds(center, Vector3.one * (radius * 2f)); } }
+	}
+
+	public class CapsuleCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public float radius = 0.5f;
+		public float height = 2f;
+		public int direction = 1;
+		internal override Bounds LocalBox
+		{
+			get
+			{
+				Vector3 size = Vector3.one * (radius * 2f);
+				size[direction] = Mathf.Max(height, radius * 2f);
+				return new Bounds(center, size);
+			}
+		}
+	}
+
+	public class MeshCollider : Collider
+	{
+		public bool convex;
+		public Mesh sharedMesh;
+		internal override Bounds LocalBox { get { return sharedMesh != null ? sharedMesh.bounds : new Bounds(Vector3.zero, Vector3.one); } }
+	}
+
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity, angularVelocity;
+		public bool isKinematic, useGravity = true, detectCollisions = true;
+		public float mass = 1f, drag, angularDrag = 0.05f;
+		public RigidbodyConstraints constraints;
+		public void Sleep() { }
+		public void WakeUp() { }
+		public void AddForce(Vector3 force) { velocity += force / mass * Time.deltaTime; }
+		public void MovePosition(Vector3 position) { transform.position = position; }
+	}
+
+	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotation = 112, FreezeAll = 126 }
+
+	public class PhysicMaterial : Object { }
+
+	[System.Flags]
+	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+
+	/// <summary>A capsule standing along Y, handled as its box; Move stops on top of solid colliders.</summary>
+	public class CharacterController : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public float radius = 0.5f;
+		public float height = 2f;
+		public float slopeLimit = 45f, stepOffset = 0.3f, skinWidth = 0.08f;
+		public bool detectCollisions = true;
+		internal bool grounded;
+		internal CollisionFlags flags;
+
+		internal override Bounds LocalBox { get { return new Bounds(center, new Vector3(radius * 2f, Mathf.Max(height, radius * 2f), radius * 2f)); } }
+		public bool isGrounded { get { return grounded; } }
+		public CollisionFlags collisionFlags { get { return flags; } }
+		public Vector3 velocity { get; private set; }
+
+		public CollisionFlags Move(Vector3 motion)
+		{
+			Vector3 before = transform.position;
+			float bottomBefore = bounds.min.y;
+			transform.position = before + motion;
+			flags = CollisionFlags.None;
+			if (motion.y <= 0f)
+			{
+				Bounds me = bounds;
+				float top = float.NegativeInfinity;
+				foreach (Collider c in Physics.Colliders())
+				{
+					if (c == this || c.isTrigger || c.transform.IsChildOf(transform)) continue;
+					Bounds b = c.bounds;
+					bool across = me.min.x < b.max.x && me.max.x > b.min.x && me.min.z < b.max.z && me.max.z > b.min.z;
+					if (across && b.max.y <= bottomBefore + skinWidth && b.max.y >= me.min.y - skinWidth && b.max.y > top) top = b.max.y;
+				}
+				if (!float.IsNegativeInfinity(top))
+				{
+					transform.position += new Vector3(0f, Mathf.Max(0f, top - me.min.y), 0f);
+					flags |= CollisionFlags.Below;
+				}
+			}
+			grounded = (flags & CollisionFlags.Below) != 0;
+			velocity = Time.deltaTime > 0f ? (transform.position - before) / Time.deltaTime : Vector3.zero;
+			return flags;
+		}
+		public bool SimpleMove(Vector3 speed)
+		{
+			Move((speed + Physics.gravity) * Time.deltaTime);
+			return grounded;
+		}
+	}
+
+	public struct RaycastHit
+	{
+		public Vector3 point, normal;
+		public float distance;
+		public Collider collider;
+		public Transform transform { get { return collider != null ? collider.transform : null; } }
+	}
+
+	public static class Physics
+	{
+		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		static readonly HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>>();
+
+		internal static void Clear() { touching.Clear(); }
+
+		internal static List<Collider> Colliders()
+		{
+			List<Collider> list = new List<Collider>();
+			foreach (GameObject go in Loop.objects)
+				if (go.InScene && go.activeInHierarchy)
+					foreach (Component c in go.components)
+						if (c is Collider && ((Collider)c).Live) list.Add((Collider)c);
+			return list;
+		}
+
+		/// <summary>Each fixed step: OnTriggerEnter/Stay/Exit on both objects of every pair with a trigger and a moving body.</summary>
+		internal static void Step()
+		{
+			List<Collider> all = Colliders();
+			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
+			foreach (Collider a in all)
+			{
+				if (!a.Moving) continue;
+				Bounds ab = a.bounds;
+				foreach (Collider b in all)
+				{
+					if (a == b || (!a.isTrigger && !b.isTrigger) || (b.Moving && now.Contains(new KeyValuePair<Collider, Collider>(b, a)))) continue;
+					if (a.transform.root == b.transform.root && a.attachedRigidbody != null && a.attachedRigidbody == b.attachedRigidbody) continue;
+					if (ab.Intersects(b.bounds)) now.Add(new KeyValuePair<Collider, Collider>(a, b));
+				}
+			}
+			foreach (KeyValuePair<Collider, Collider> p in touching)
+				if (!now.Contains(p) && p.Key.Live && p.Value.Live) Tell(p, "OnTriggerExit");
+			foreach (KeyValuePair<Collider, Collider> p in now)
+			{
+				if (!p.Key.Live || !p.Value.Live) continue;
+				Tell(p, touching.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter");
+			}
+			touching.Clear();
+			touching.UnionWith(now);
+		}
+
+		static void Tell(KeyValuePair<Collider, Collider> p, string message)
+		{
+			To(p.Key, p.Value, message);
+			if (p.Key.Live && p.Value.Live) To(p.Value, p.Key, message);
+		}
+		static void To(Collider self, Collider other, string message)
+		{
+			Messages.Send(self.gameObject, message, other);
+			Rigidbody body = self.attachedRigidbody;
+			if (body != null && body.gameObject != self.gameObject && body.gameObject.activeInHierarchy) Messages.Send(body.gameObject, message, other);
+		}
+
+		public static bool Linecast(Vector3 start, Vector3 end) { RaycastHit hit; return Linecast(start, end, out hit); }
+		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit)
+		{
+			hit = new RaycastHit();
+			float best = float.PositiveInfinity;
+			Vector3 d = end - start;
+			foreach (Collider c in Colliders())
+			{
+				if (c.isTrigger) continue;
+				Bounds b = c.bounds;
+				float enter = 0f, exit = 1f;
+				bool miss = false;
+				for (int i = 0; i < 3 && !miss; i++)
+				{
+					if (Mathf.Abs(d[i]) < 1e-6f) { miss = start[i] < b.min[i] || start[i] > b.max[i]; continue; }
+					float t1 = (b.min[i] - start[i]) / d[i], t2 = (b.max[i] - start[i]) / d[i];
+					enter = Mathf.Max(enter, Mathf.Min(t1, t2));
+					exit = Mathf.Min(exit, Mathf.Max(t1, t2));
+					miss = enter > exit;
+				}
+				if (miss || enter >= best) continue;
+				best = enter;
+				hit.collider = c; hit.point = start + d * enter; hit.distance = d.magnitude * enter; hit.normal = -d.normalized;
+			}
+			return hit.collider != null;
+		}
+	}
+}

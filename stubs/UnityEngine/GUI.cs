@@ -15,7 +15,6 @@ namespace UnityEngine
 		public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
 		public static bool enabled = true, changed;
 		public static int depth;
-		public static Matrix4x4 matrix = Matrix4x4.identity;
 
 		internal static void Click(string text) { clicks.Add(text); }
 		internal static void Reset() { clicks.Clear(); active.Clear(); drawn.Clear(); drawing.Clear(); }

@@ -1,5 +1,6 @@
 // Stands in for Unity's physics: colliders as world boxes, trigger enter/stay/exit from overlaps,
 // CharacterController.Move landing on top of solid colliders, and Physics.Linecast.
+using System;
 using System.Collections.Generic;
 using UnityStub;
 
@@ -18,13 +19,15 @@ namespace UnityEngine
 			get
 			{
 				Bounds local = LocalBox;
-				Bounds world = new Bounds(transform.TransformPoint(local.center), Vector3.zero);
+				Vector3 min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue), max = -min;
 				for (int i = 0; i < 8; i++)
 				{
-					Vector3 corner = local.center + Vector3.Scale(local.extents, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
-					world.Encapsulate(transform.TransformPoint(corner));
+					Vector3 e = local.extents;
+					Vector3 p = transform.TransformPoint(local.center + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z));
+					min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y), Math.Min(min.z, p.z));
+					max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y), Math.Max(max.z, p.z));
 				}
-				return world;
+				return new Bounds((min + max) * 0.5f, max - min);
 			}
 		}
 		public Rigidbody attachedRigidbody
@@ -59,9 +62,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				Vector3 size = Vector3.one * (radius * 2f);
-				size[direction] = Mathf.Max(height, radius * 2f);
-				return new Bounds(center, size);
+				float d = radius * 2f, h = Math.Max(height, d);
+				return new Bounds(center, new Vector3(direction == 0 ? h : d, direction == 1 ? h : d, direction == 2 ? h : d));
 			}
 		}
 	}
@@ -103,7 +105,7 @@ namespace UnityEngine
 		internal bool grounded;
 		internal CollisionFlags flags;
 
-		internal override Bounds LocalBox { get { return new Bounds(center, new Vector3(radius * 2f, Mathf.Max(height, radius * 2f), radius * 2f)); } }
+		internal override Bounds LocalBox { get { return new Bounds(center, new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f)); } }
 		public bool isGrounded { get { return grounded; } }
 		public CollisionFlags collisionFlags { get { return flags; } }
 		public Vector3 velocity { get; private set; }
@@ -127,7 +129,7 @@ namespace UnityEngine
 				}
 				if (!float.IsNegativeInfinity(top))
 				{
-					transform.position += new Vector3(0f, Mathf.Max(0f, top - me.min.y), 0f);
+					transform.position += new Vector3(0f, Math.Max(0f, top - me.min.y), 0f);
 					flags |= CollisionFlags.Below;
 				}
 			}
@@ -140,14 +142,6 @@ namespace UnityEngine
 			Move((speed + Physics.gravity) * Time.deltaTime);
 			return grounded;
 		}
-	}
-
-	public struct RaycastHit
-	{
-		public Vector3 point, normal;
-		public float distance;
-		public Collider collider;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public static class Physics
@@ -211,6 +205,7 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			float best = float.PositiveInfinity;
+			bool found = false;
 			Vector3 d = end - start;
 			foreach (Collider c in Colliders())
 			{
@@ -218,19 +213,22 @@ namespace UnityEngine
 				Bounds b = c.bounds;
 				float enter = 0f, exit = 1f;
 				bool miss = false;
+				float[] from = { start.x, start.y, start.z }, dir = { d.x, d.y, d.z };
+				float[] lo = { b.min.x, b.min.y, b.min.z }, hi = { b.max.x, b.max.y, b.max.z };
 				for (int i = 0; i < 3 && !miss; i++)
 				{
-					if (Mathf.Abs(d[i]) < 1e-6f) { miss = start[i] < b.min[i] || start[i] > b.max[i]; continue; }
-					float t1 = (b.min[i] - start[i]) / d[i], t2 = (b.max[i] - start[i]) / d[i];
-					enter = Mathf.Max(enter, Mathf.Min(t1, t2));
-					exit = Mathf.Min(exit, Mathf.Max(t1, t2));
+					if (Math.Abs(dir[i]) < 1e-6f) { miss = from[i] < lo[i] || from[i] > hi[i]; continue; }
+					float t1 = (lo[i] - from[i]) / dir[i], t2 = (hi[i] - from[i]) / dir[i];
+					enter = Math.Max(enter, Math.Min(t1, t2));
+					exit = Math.Min(exit, Math.Max(t1, t2));
 					miss = enter > exit;
 				}
 				if (miss || enter >= best) continue;
 				best = enter;
-				hit.collider = c; hit.point = start + d * enter; hit.distance = d.magnitude * enter; hit.normal = -d.normalized;
+				found = true;
+				hit.distance = d.magnitude * enter;
 			}
-			return hit.collider != null;
+			return found;
 		}
 	}
 }

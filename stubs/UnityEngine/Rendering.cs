@@ -121,9 +121,9 @@ namespace UnityEngine
 
 	public static class RenderSettings
 	{
-		public static Color ambientLight = Color.gray;
+		public static Color ambientLight = new Color(0.5f, 0.5f, 0.5f, 1f);
 		public static bool fog;
-		public static Color fogColor = Color.gray;
+		public static Color fogColor = new Color(0.5f, 0.5f, 0.5f, 1f);
 		public static float fogDensity, fogStartDistance, fogEndDistance = 300f;
 		public static FogMode fogMode = FogMode.Linear;
 		public static Material skybox;
@@ -155,7 +155,7 @@ namespace UnityEngine
 	public class GUITexture : Behaviour
 	{
 		public Texture texture;
-		public Color color = Color.gray;
+		public Color color = new Color(0.5f, 0.5f, 0.5f, 1f);
 		public Rect pixelInset;
 	}
 	public class Font : Object { }

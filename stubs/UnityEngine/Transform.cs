@@ -36,6 +36,7 @@ namespace UnityEngine
 			Loop.SyncTree(gameObject);
 		}
 		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
+		internal static Vector3 Mul(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public int childCount { get { return children.Count; } }
@@ -77,17 +78,17 @@ namespace UnityEngine
 		}
 		public Vector3 lossyScale
 		{
-			get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); }
+			get { return parentT == null ? localScale : Mul(parentT.lossyScale, localScale); }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
+		public Vector3 right { get { return rotation * new Vector3(1f, 0f, 0f); } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
-			Vector3 local = localPosition + localRotation * Vector3.Scale(localScale, p);
+			Vector3 local = localPosition + localRotation * Mul(localScale, p);
 			return parentT == null ? local : parentT.TransformPoint(local);
 		}
 		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }

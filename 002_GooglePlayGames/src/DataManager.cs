@@ -1113,7 +1113,7 @@ public class DataManager : MonoBehaviour
     }
     public void Play_ActiveWingsSound()
     {
-        if (CutSceneCameraScript.instance.CurrentState == CutSceneState.Disable)
+        if (CutSceneCameraScript.instance.CurrentState == CutSceneCameraScript.CutSceneState.Disable)
         {
             SoundsManager.Instance.PlaySoundEffect(SoundsManager.LevelSoundsEnum.ActiveWingsSound, false);
         }

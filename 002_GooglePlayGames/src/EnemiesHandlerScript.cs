@@ -82,7 +82,7 @@ public class EnemiesHandlerScript : MonoBehaviour
 				{
 					targetDistance=deathTripDistanceFromPlayer;
 					Speed=onDeathTripSpeed;
-					if(CutSceneCameraScript.instance.CurrentState == CutSceneState.Disable)
+					if(CutSceneCameraScript.instance.CurrentState == CutSceneCameraScript.CutSceneState.Disable)
 					{
 						SoundsManager.Instance.PlaySoundEffect (SoundsManager.LevelSoundsEnum.TripDeath);
 					}
@@ -93,7 +93,7 @@ public class EnemiesHandlerScript : MonoBehaviour
 					targetDistance=singleTripDistanceFromPlayer;
 					Speed=onSingleTripSpeed;
 					enemiesParentObject.SetActiveRecursively(true);
-					if(CutSceneCameraScript.instance.CurrentState == CutSceneState.Disable)
+					if(CutSceneCameraScript.instance.CurrentState == CutSceneCameraScript.CutSceneState.Disable)
                     {
 						SoundsManager.Instance.PlaySoundEffect (SoundsManager.LevelSoundsEnum.Trip);
                     }

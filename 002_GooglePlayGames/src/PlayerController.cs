@@ -1,5 +1,5 @@
 using UnityEngine;
-using FingerGestures;
+using SwipeDirection = FingerGestures.SwipeDirection;
 
 /* Represents the player controller and abstracts the player and camera movement.
  * 

@@ -5,6 +5,7 @@ public enum PowerUpTypes  {
 	Invisibility,
 	MegaCoin,
 	TurboRun,
+	CoinsValue,
 	Ressurection
 }
 ;

@@ -24,7 +24,7 @@ public sealed class SoundsManager : MonoBehaviour
 		FireSpeedLoop,GetMegaStar, ButtonClickSound,MenuOpeningSound, ActiveWingsSound, PlayButtonSound,
 		GameOver, CountDown,StarGet1,
 		StarGet2, StarGet3, StarGet4, StarGet5, StarGet6, StarGet7,
-		ResurrectionUsed, BreakVase, MileMarker, WallRunningLanding};
+		ResurrectionUsed, BreakVase, MileMarker, WallRunningLanding, None};
 
 	
 	[Serializable]

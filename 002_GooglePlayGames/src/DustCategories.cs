@@ -1,0 +1,7 @@
+public enum DustCategories
+{
+	OnSlide,
+	OnJump,
+	OnTrip,
+	OnDeath
+}

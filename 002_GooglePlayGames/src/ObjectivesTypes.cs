@@ -1,0 +1,26 @@
+public enum ObjectivesTypes
+{
+	Jumps,
+	UseNinjaDash,
+	NoTrip1000,
+	Turns,
+	NoStars1000,
+	Slide,
+	VaseBreak,
+	TripsWithoutDying,
+	TeeTurns,
+	NoStars2000,
+	Resurrections,
+	VaseCrashWithoutDying,
+	UpgradeVortex,
+	NoTrip4000,
+	UpgradeShadowForm,
+	NoStars4000,
+	UpgradeGoldenHelmet,
+	UpgradeNinjaSprint,
+	NoStars8000,
+	UpgradeNinjaStars,
+	NoStars10000,
+	NoTrip16000,
+	SecretMultiplier
+}

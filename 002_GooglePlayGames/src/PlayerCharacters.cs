@@ -1,0 +1,6 @@
+public enum PlayerCharacters
+{
+	Character1,
+	Character2,
+	Character3
+}

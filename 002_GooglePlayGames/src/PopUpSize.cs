@@ -1,0 +1,5 @@
+public enum PopUpSize
+{
+	Normal = 0,
+	Shrink = 1
+}

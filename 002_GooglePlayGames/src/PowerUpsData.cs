@@ -1,0 +1,6 @@
+public struct PowerUpsData
+{
+	public PowerUpTypes type;
+	public int purchaseCount;
+	public int purchaseAmout;
+}

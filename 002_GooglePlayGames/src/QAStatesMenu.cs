@@ -1,0 +1,5 @@
+public enum QAStatesMenu
+{
+	MainPage,
+	AnaylaticsConsole
+}

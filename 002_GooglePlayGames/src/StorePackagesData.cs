@@ -1,0 +1,6 @@
+public class StorePackagesData
+{
+	public string ID;
+	public string Title;
+	public string price;
+}

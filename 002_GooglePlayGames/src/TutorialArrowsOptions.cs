@@ -1,0 +1,8 @@
+public enum TutorialArrowsOptions
+{
+	LeftArrow,
+	RightArrow,
+	BackArrow,
+	FrontArrow,
+	BonusMeterArrow
+}

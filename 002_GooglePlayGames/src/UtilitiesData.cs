@@ -1,0 +1,6 @@
+public struct UtilitiesData
+{
+	public UtilitiesTypes type;
+	public int purchaseAmount;
+	public int purchasedCount;
+}

@@ -1,0 +1,6 @@
+public enum UtilitiesTypes
+{
+	SmokeAndMirrors,
+	NinjaDash,
+	NinjaSprint
+}

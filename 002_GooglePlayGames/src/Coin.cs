@@ -35,7 +35,8 @@ public class Coin : InteractiveItem
 		else if (defaultPath == AvailablePath.AvailablePathEnum.Right)
 			newOffset = deltaX;
 
-		transform.position += Vector3.Cross(Vector3.up, fwdVec).normalized * (newOffset - laneOffset);
+		// The right of fwdVec on the ground plane.
+		transform.position += new Vector3(fwdVec.z, 0f, -fwdVec.x).normalized * (newOffset - laneOffset);
 		laneOffset = newOffset;
 	}
 
@@ -58,11 +59,12 @@ public class Coin : InteractiveItem
 		if (!PowerUpsManager.Instance.IsMagnetActivated && !attracted)
 			return;
 
-		Vector3 target = GameManager.Instance.PlayerGO.transform.position + Vector3.up * itemHeight;
-		if (attracted || Vector3.Distance(transform.position, target) < magnetRange)
+		Vector3 toPlayer = GameManager.Instance.PlayerGO.transform.position + Vector3.up * itemHeight - transform.position;
+		if (attracted || toPlayer.magnitude < magnetRange)
 		{
 			attracted = true;
-			transform.position = Vector3.MoveTowards(transform.position, target, 2f * GameManager.Instance.PlayerController.Speed * Time.deltaTime);
+			float step = 2f * GameManager.Instance.PlayerController.Speed * Time.deltaTime;
+			transform.position += (toPlayer.magnitude <= step) ? toPlayer : toPlayer.normalized * step;
 		}
 	}
 

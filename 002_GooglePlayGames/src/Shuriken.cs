@@ -23,8 +23,11 @@ public class Shuriken : MonoBehaviour
 		if (!thrown)
 			return;
 
-		transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
-		if (transform.position == target)
+		Vector3 toTarget = target - transform.position;
+		float step = speed * Time.deltaTime;
+		if (toTarget.magnitude <= step)
 			Destroy(gameObject);
+		else
+			transform.position += toTarget.normalized * step;
 	}
 }

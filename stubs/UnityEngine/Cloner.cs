@@ -61,7 +61,7 @@ namespace UnityStub
 
 		static bool Serialized(FieldInfo f, bool engineType)
 		{
-			if (f.IsStatic || f.IsInitOnly || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
+			if (f.IsStatic || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
 			return engineType || f.IsPublic || f.IsDefined(typeof(SerializeField), false);
 		}
 

@@ -1,5 +1,4 @@
 // Stands in for UnityEngine.Component, Behaviour and MonoBehaviour: shortcuts, coroutines and Invoke.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityStub;
@@ -20,24 +19,14 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public Component[] GetComponents(Type type) { return go.GetComponents(type); }
 		public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
-		public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
 		public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
-		public Component[] GetComponentsInChildren(Type type) { return go.GetComponentsInChildren(type); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
-		public bool CompareTag(string t) { return go.CompareTag(t); }
 
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
@@ -47,9 +36,6 @@ namespace UnityEngine
 		public void BroadcastMessage(string methodName, object value) { go.BroadcastMessage(methodName, value); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { go.BroadcastMessage(methodName, options); }
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { go.BroadcastMessage(methodName, value, options); }
-		public void SendMessageUpwards(string methodName) { go.SendMessageUpwards(methodName); }
-		public void SendMessageUpwards(string methodName, object value) { go.SendMessageUpwards(methodName, value); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { go.SendMessageUpwards(methodName, value, options); }
 
 		/// <summary>Engine components copy their whole state on Instantiate; the cloner then calls this.</summary>
 		internal virtual void AfterClone(Component source) { }
@@ -71,8 +57,6 @@ namespace UnityEngine
 		internal readonly List<Loop.Routine> routines = new List<Loop.Routine>();
 		internal readonly List<Loop.Invocation> invokes = new List<Loop.Invocation>();
 
-		public bool useGUILayout = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return Loop.Start(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
@@ -80,22 +64,12 @@ namespace UnityEngine
 			object r = Messages.Call(this, methodName, value, true);
 			return r is IEnumerator ? Loop.Start(this, (IEnumerator)r, methodName) : null;
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public void StopCoroutine(string methodName) { foreach (Loop.Routine r in routines) if (r.name == methodName) r.done = true; }
-		public void StopCoroutine(IEnumerator routine) { foreach (Loop.Routine r in routines) if (r.Runs(routine)) r.done = true; }
-		public void StopAllCoroutines() { foreach (Loop.Routine r in routines) r.done = true; }
+		internal void StopRoutines() { foreach (Loop.Routine r in routines) r.done = true; }
 
-		public void Invoke(string methodName, float time) { invokes.Add(new Loop.Invocation(methodName, Time.time + time, -1f)); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			invokes.Add(new Loop.Invocation(methodName, Time.time + time, repeatRate));
-		}
+		public void Invoke(string methodName, float time) { invokes.Add(new Loop.Invocation { method = methodName, time = Time.time + time }); }
 		public void CancelInvoke() { foreach (Loop.Invocation i in invokes) i.cancelled = true; }
 		public void CancelInvoke(string methodName) { foreach (Loop.Invocation i in invokes) if (i.method == methodName) i.cancelled = true; }
-		public bool IsInvoking() { return invokes.Exists(i => !i.cancelled); }
-		public bool IsInvoking(string methodName) { return invokes.Exists(i => !i.cancelled && i.method == methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }
@@ -105,6 +79,4 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 }

@@ -20,8 +20,7 @@ namespace UnityStub
 
 		/// <summary>What Input returns; the host sets them between frames.</summary>
 		public static Vector3 Acceleration;
-		public static Vector3 MousePosition;
-		public static readonly List<Touch> Touches = new List<Touch>();
+		public static int TouchCount;
 		public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
 		public static readonly HashSet<int> MouseButtons = new HashSet<int>();
 
@@ -32,8 +31,8 @@ namespace UnityStub
 			Time.Reset();
 			Input.Reset();
 			GUI.Reset();
-			Acceleration = Vector3.zero; MousePosition = Vector3.zero;
-			Touches.Clear(); Keys.Clear(); MouseButtons.Clear();
+			Acceleration = Vector3.zero; TouchCount = 0;
+			Keys.Clear(); MouseButtons.Clear();
 			PlayerPrefs.Load();
 			UnityEngine.Random.seed = RandomSeed;
 		}
@@ -78,9 +77,6 @@ namespace UnityStub
 
 		/// <summary>Texts the last OnGUI pass drew (labels, buttons, toggles, boxes).</summary>
 		public static IList<string> GuiTexts { get { return GUI.drawn; } }
-
-		/// <summary>OnApplicationPause(paused) to every running script.</summary>
-		public static void Pause(bool paused) { Loop.Send("OnApplicationPause", paused); }
 
 		/// <summary>OnApplicationQuit to every running script, then PlayerPrefs are saved.</summary>
 		public static void Quit()

@@ -11,22 +11,15 @@ namespace UnityEngine
 		internal bool activeSelfFlag = true;
 		internal bool template;
 		internal bool keepOnLoad;
-		Transform _transform;
+		readonly Transform _transform;
 
 		public string tag = "Untagged";
 		public int layer;
-		public bool isStatic;
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, false) { }
-		public GameObject(string name, params Type[] types) : this(name, false)
-		{
-			foreach (Type t in types) AddComponent(t);
-		}
-		internal GameObject(string name, bool template)
+		public GameObject(string name)
 		{
 			this.name = name;
-			this.template = template;
 			_transform = new Transform();
 			_transform.gameObject = this;
 			components.Add(_transform);
@@ -34,20 +27,14 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return _transform; } }
+		public GameObject gameObject { get { return this; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public GUIText guiText { get { return GetComponent<GUIText>(); } }
-		public GameObject gameObject { get { return this; } }
+
 		public bool activeSelf { get { return activeSelfFlag; } }
-		public bool activeInHierarchy
-		{
-			get { return ActiveChain && !_transform.root.gameObject.template; }
-		}
+		/// <summary>Active itself and all its parents, and in the scene (not part of a prefab).</summary>
+		public bool activeInHierarchy { get { return ActiveChain && !_transform.root.gameObject.template; } }
 		internal bool ActiveChain { get { return activeSelfFlag && (_transform.parent == null || _transform.parent.gameObject.ActiveChain); } }
 		/// <summary>Unity 4 keeps the old property: reads activeInHierarchy, sets the object alone.</summary>
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
@@ -64,25 +51,18 @@ namespace UnityEngine
 			foreach (Transform t in _transform.SelfAndDescendants()) t.gameObject.activeSelfFlag = value;
 			Loop.SyncTree(this);
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
+		/// <summary>Adds first the components the type requires ([RequireComponent]) that are missing.</summary>
 		public Component AddComponent(Type type)
 		{
+			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+				if (GetComponent(r.type) == null) AddComponent(r.type);
 			Component c = (Component)Activator.CreateInstance(type);
 			Attach(c);
 			Loop.Sync(c);
 			return c;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(string className)
-		{
-			foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type t = asm.GetType(className) ?? asm.GetType("UnityEngine." + className);
-				if (t != null) return AddComponent(t);
-			}
-			return null;
-		}
 		internal void Attach(Component c)
 		{
 			c.gameObject = this;
@@ -95,37 +75,25 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component GetComponent(string type)
+		public T[] GetComponents<T>() where T : Component { return Collect<T>(false, true); }
+		public T GetComponentInChildren<T>() where T : Component
 		{
-			foreach (Component c in components) if (c.GetType().Name == type && !c.destroyed) return c;
-			return null;
+			T[] found = Collect<T>(true, false);
+			return found.Length > 0 ? found[0] : null;
 		}
-		public Component[] GetComponents(Type type) { return Collect(type, false, true).ToArray(); }
-		public T[] GetComponents<T>() where T : Component { return Collect(typeof(T), false, true).ConvertAll(c => (T)c).ToArray(); }
-		public Component GetComponentInChildren(Type type)
+		public T[] GetComponentsInChildren<T>() where T : Component { return Collect<T>(true, false); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return Collect<T>(true, includeInactive); }
+		T[] Collect<T>(bool children, bool includeInactive) where T : Component
 		{
-			foreach (Component c in Collect(type, true, false)) return c;
-			return null;
-		}
-		public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
-		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return Collect(type, true, includeInactive).ToArray(); }
-		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
-		{
-			return Collect(typeof(T), true, includeInactive).ConvertAll(c => (T)c).ToArray();
-		}
-		internal List<Component> Collect(Type type, bool children, bool includeInactive)
-		{
-			List<Component> found = new List<Component>();
+			List<T> found = new List<T>();
 			IEnumerable<Transform> trs = children ? _transform.SelfAndDescendants() : new Transform[] { _transform };
 			foreach (Transform t in trs)
 			{
 				if (!includeInactive && !t.gameObject.ActiveChain) continue;
 				foreach (Component c in t.gameObject.components)
-					if (type.IsInstanceOfType(c) && !c.destroyed) found.Add(c);
+					if (c is T && !c.destroyed) found.Add((T)c);
 			}
-			return found;
+			return found.ToArray();
 		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
@@ -133,71 +101,38 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
-			bool received = activeInHierarchy && Messages.Send(this, methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
+			Deliver(new[] { this }, "SendMessage", methodName, value, options);
 		}
 		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
 		{
-			bool received = false;
-			foreach (Transform t in new List<Transform>(_transform.SelfAndDescendants()))
-				if (t.gameObject.activeInHierarchy) received |= Messages.Send(t.gameObject, methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver on " + name);
+			List<GameObject> all = new List<GameObject>();
+			foreach (Transform t in _transform.SelfAndDescendants()) all.Add(t.gameObject);
+			Deliver(all, "BroadcastMessage", methodName, value, options);
 		}
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
+		/// <summary>Every script of the active objects that has the method gets it; RequireReceiver logs when none did.</summary>
+		static void Deliver(IEnumerable<GameObject> targets, string kind, string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
-			for (Transform t = _transform; t != null; t = t.parent)
-				if (t.gameObject.activeInHierarchy) received |= Messages.Send(t.gameObject, methodName, value);
+			GameObject first = null;
+			foreach (GameObject go in targets)
+			{
+				if (first == null) first = go;
+				if (go.activeInHierarchy) received |= Messages.Send(go, methodName, value);
+			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessageUpwards " + methodName + " has no receiver on " + name);
+				Debug.LogError(kind + " " + methodName + " has no receiver on " + first.name);
 		}
 
+		/// <summary>The first active object in the scene of that name.</summary>
 		public static GameObject Find(string name)
 		{
-			if (name.Contains("/"))
-			{
-				string[] path = name.TrimStart('/').Split(new[] { '/' }, 2);
-				foreach (GameObject root in Loop.Live())
-				{
-					if (root.transform.parent != null || root.name != path[0] || !root.activeInHierarchy) continue;
-					Transform t = root.transform.Find(path[1]);
-					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-				}
-				return null;
-			}
 			foreach (GameObject go in Loop.Live()) if (go.name == name && go.activeInHierarchy) return go;
 			return null;
-		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (GameObject go in Loop.Live()) if (go.tag == tag && go.activeInHierarchy) return go;
-			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return Loop.Live().FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray();
-		}
-		public static GameObject CreatePrimitive(PrimitiveType type)
-		{
-			GameObject go = new GameObject(type.ToString());
-			go.AddComponent<MeshFilter>();
-			go.AddComponent<MeshRenderer>();
-			if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>();
-			else if (type == PrimitiveType.Capsule) go.AddComponent<CapsuleCollider>();
-			else go.AddComponent<BoxCollider>();
-			return go;
 		}
 	}
 
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 }

@@ -14,7 +14,7 @@ namespace UnityStub
 		internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		internal static readonly List<string> sceneOrder = new List<string>();
 		internal static readonly List<string[]> nativeMessages = new List<string[]>();
-		static readonly List<KeyValuePair<Object, float>> toDestroy = new List<KeyValuePair<Object, float>>();
+		static readonly List<Object> toDestroy = new List<Object>();
 		static readonly List<KeyValuePair<string, AsyncOperation>> loads = new List<KeyValuePair<string, AsyncOperation>>();
 		internal static int deferring;
 		internal static bool inFrame;
@@ -35,9 +35,8 @@ namespace UnityStub
 		internal sealed class Invocation
 		{
 			internal string method;
-			internal float time, rate;
+			internal float time;
 			internal bool cancelled;
-			internal Invocation(string method, float time, float rate) { this.method = method; this.time = time; this.rate = rate; }
 		}
 
 		internal static void Clear()
@@ -87,7 +86,7 @@ namespace UnityStub
 				Messages.Call(b, "Awake", null, false);
 				want = b.gameObject.activeInHierarchy && !b.IsDead;
 			}
-			if (!want) b.StopAllCoroutines();
+			if (!want) b.StopRoutines();
 			if (want && b.enabled && !b.onEnabled)
 			{
 				b.onEnabled = true;
@@ -122,11 +121,6 @@ namespace UnityStub
 		{
 			foreach (MonoBehaviour b in Scripts()) if (b.onEnabled && !b.IsDead) Messages.Call(b, method, null, false);
 		}
-		internal static void Send(string method, object value)
-		{
-			foreach (MonoBehaviour b in Scripts()) if (!b.IsDead) Messages.Call(b, method, value, false);
-		}
-
 		static void RunStarts()
 		{
 			foreach (MonoBehaviour b in Scripts())
@@ -159,13 +153,12 @@ namespace UnityStub
 				RunStarts();
 				Send("Update");
 				RunInvokes();
-				RunRoutines(false);
+				RunRoutines();
 				Animation.StepAll();
 				Send("LateUpdate");
 				GUI.BeginPass();
 				Send("OnGUI");
 				GUI.EndPass();
-				RunRoutines(true);
 				EndOfFrame();
 			}
 			finally { inFrame = false; }
@@ -178,7 +171,7 @@ namespace UnityStub
 				foreach (Invocation i in b.invokes.ToArray())
 				{
 					if (i.cancelled || Time.time < i.time || b.IsDead) continue;
-					if (i.rate > 0f) i.time += i.rate; else i.cancelled = true;
+					i.cancelled = true;
 					Messages.Call(b, i.method, null, false);
 				}
 				b.invokes.RemoveAll(i => i.cancelled);
@@ -211,11 +204,9 @@ namespace UnityStub
 			if (w != null) r.resumeAt = Time.time + w.seconds;
 		}
 
-		static bool Ready(Routine r, bool endOfFrame)
+		static bool Ready(Routine r)
 		{
 			object w = r.wait;
-			if (w is WaitForEndOfFrame) return endOfFrame;
-			if (endOfFrame) return false;
 			if (w is WaitForSeconds) return Time.time >= r.resumeAt;
 			if (w is WWW) return ((WWW)w).isDone;
 			if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
@@ -223,7 +214,7 @@ namespace UnityStub
 			return Time.frameCount > r.frame;
 		}
 
-		static void RunRoutines(bool endOfFrame)
+		static void RunRoutines()
 		{
 			foreach (GameObject go in objects.ToArray())
 				foreach (Component c in go.components.ToArray())
@@ -231,24 +222,20 @@ namespace UnityStub
 					MonoBehaviour b = c as MonoBehaviour;
 					if (b == null || b.routines.Count == 0) continue;
 					foreach (Routine r in b.routines.ToArray())
-						if (!r.done && !b.IsDead && b.gameObject.activeInHierarchy && Ready(r, endOfFrame)) Advance(r);
+						if (!r.done && !b.IsDead && b.gameObject.activeInHierarchy && Ready(r)) Advance(r);
 					b.routines.RemoveAll(r => r.done);
 				}
 		}
 
-		internal static void ScheduleDestroy(Object o, float delay)
-		{
-			toDestroy.Add(new KeyValuePair<Object, float>(o, Time.time + delay));
-		}
+		internal static void ScheduleDestroy(Object o) { toDestroy.Add(o); }
 
 		static void EndOfFrame()
 		{
-			foreach (KeyValuePair<Object, float> d in toDestroy.ToArray())
-				if (d.Value <= Time.time)
-				{
-					toDestroy.Remove(d);
-					if (d.Key) DestroyNow(d.Key);
-				}
+			foreach (Object o in toDestroy.ToArray())
+			{
+				toDestroy.Remove(o);
+				if (o) DestroyNow(o);
+			}
 			foreach (KeyValuePair<string, AsyncOperation> l in loads.ToArray())
 			{
 				loads.Remove(l);
@@ -289,7 +276,7 @@ namespace UnityStub
 			{
 				if (b.onEnabled) { b.onEnabled = false; Messages.Call(b, "OnDisable", null, false); }
 				if (b.awoken) Messages.Call(b, "OnDestroy", null, false);
-				b.StopAllCoroutines();
+				b.StopRoutines();
 				b.CancelInvoke();
 			}
 			c.destroyed = true;

@@ -8,21 +8,19 @@ namespace UnityEngine
 	public class Object
 	{
 		static int nextId = 1;
-		int id = nextId++;
+		readonly int id = nextId++;
 		internal bool destroyed;
-		string _name = "";
 
-		public virtual string name { get { return _name; } set { _name = value; } }
-		public HideFlags hideFlags { get; set; }
+		public virtual string name { get; set; }
 
 		internal virtual bool IsDead { get { return destroyed; } }
 
-		public int GetInstanceID() { return id; }
 		public override int GetHashCode() { return id; }
 		public override bool Equals(object o) { Object other = o as Object; return (o == null || other != null) && this == other; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.IsDead; }
+		/// <summary>As in Unity, a destroyed object equals null.</summary>
 		public static bool operator ==(Object a, Object b)
 		{
 			if (IsNull(a) || IsNull(b)) return IsNull(a) && IsNull(b);
@@ -31,10 +29,8 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 
-		public static void Destroy(Object o) { Destroy(o, 0f); }
-		public static void Destroy(Object o, float t) { if (!IsNull(o)) Loop.ScheduleDestroy(o, t); }
-		public static void DestroyImmediate(Object o) { if (!IsNull(o)) Loop.DestroyNow(o); }
-		public static void DestroyObject(Object o) { Destroy(o); }
+		/// <summary>Destroyed at the end of the frame.</summary>
+		public static void Destroy(Object o) { if (!IsNull(o)) Loop.ScheduleDestroy(o); }
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);
@@ -46,13 +42,16 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			foreach (Object o in Loop.FindAll(type)) return o;
-			return null;
+			List<Object> found = Loop.FindAll(type);
+			return found.Count > 0 ? found[0] : null;
 		}
-		public static Object[] FindObjectsOfType(Type type) { return Loop.FindAll(type).ToArray(); }
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static T[] FindObjectsOfType<T>() where T : Object { return Loop.FindAll(typeof(T)).ConvertAll(o => (T)o).ToArray(); }
+		/// <summary>The array's element type is the type asked for, so "as T[]" works as in Unity.</summary>
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			List<Object> found = Loop.FindAll(type);
+			Array typed = Array.CreateInstance(type, found.Count);
+			for (int i = 0; i < found.Count; i++) typed.SetValue(found[i], i);
+			return (Object[])typed;
+		}
 	}
-
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
 }

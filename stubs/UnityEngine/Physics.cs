@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public PhysicMaterial material, sharedMaterial;
 
 		/// <summary>Local box of the collider before the transform; each shape gives its own.</summary>
 		internal virtual Bounds LocalBox { get { return new Bounds(Vector3.zero, Vector3.one); } }
@@ -30,7 +29,7 @@ namespace UnityEngine
 				return new Bounds((min + max) * 0.5f, max - min);
 			}
 		}
-		public Rigidbody attachedRigidbody
+		internal Rigidbody attachedRigidbody
 		{
 			get { for (Transform t = transform; t != null; t = t.parent) { Rigidbody r = t.GetComponent<Rigidbody>(); if (r != null) return r; } return null; }
 		}
@@ -52,44 +51,8 @@ namespace UnityEngine
 		internal override Bounds LocalBox { get { return new Bounds(center, Vector3.one * (radius * 2f)); } }
 	}
 
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center = Vector3.zero;
-		public float radius = 0.5f;
-		public float height = 2f;
-		public int direction = 1;
-		internal override Bounds LocalBox
-		{
-			get
-			{
-				float d = radius * 2f, h = Math.Max(height, d);
-				return new Bounds(center, new Vector3(direction == 0 ? h : d, direction == 1 ? h : d, direction == 2 ? h : d));
-			}
-		}
-	}
-
-	public class MeshCollider : Collider
-	{
-		public bool convex;
-		public Mesh sharedMesh;
-		internal override Bounds LocalBox { get { return sharedMesh != null ? sharedMesh.bounds : new Bounds(Vector3.zero, Vector3.one); } }
-	}
-
-	public class Rigidbody : Component
-	{
-		public Vector3 velocity, angularVelocity;
-		public bool isKinematic, useGravity = true, detectCollisions = true;
-		public float mass = 1f, drag, angularDrag = 0.05f;
-		public RigidbodyConstraints constraints;
-		public void Sleep() { }
-		public void WakeUp() { }
-		public void AddForce(Vector3 force) { velocity += force / mass * Time.deltaTime; }
-		public void MovePosition(Vector3 position) { transform.position = position; }
-	}
-
-	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotation = 112, FreezeAll = 126 }
-
-	public class PhysicMaterial : Object { }
+	/// <summary>Only marks its object as a moving body for trigger events; nothing is simulated.</summary>
+	public class Rigidbody : Component { }
 
 	[System.Flags]
 	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
@@ -100,14 +63,11 @@ namespace UnityEngine
 		public Vector3 center = Vector3.zero;
 		public float radius = 0.5f;
 		public float height = 2f;
-		public float slopeLimit = 45f, stepOffset = 0.3f, skinWidth = 0.08f;
-		public bool detectCollisions = true;
-		internal bool grounded;
-		internal CollisionFlags flags;
+		const float skinWidth = 0.08f;
+		bool grounded;
 
 		internal override Bounds LocalBox { get { return new Bounds(center, new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f)); } }
 		public bool isGrounded { get { return grounded; } }
-		public CollisionFlags collisionFlags { get { return flags; } }
 		public Vector3 velocity { get; private set; }
 
 		public CollisionFlags Move(Vector3 motion)
@@ -115,7 +75,7 @@ namespace UnityEngine
 			Vector3 before = transform.position;
 			float bottomBefore = bounds.min.y;
 			transform.position = before + motion;
-			flags = CollisionFlags.None;
+			CollisionFlags flags = CollisionFlags.None;
 			if (motion.y <= 0f)
 			{
 				Bounds me = bounds;
@@ -137,16 +97,10 @@ namespace UnityEngine
 			velocity = Time.deltaTime > 0f ? (transform.position - before) / Time.deltaTime : Vector3.zero;
 			return flags;
 		}
-		public bool SimpleMove(Vector3 speed)
-		{
-			Move((speed + Physics.gravity) * Time.deltaTime);
-			return grounded;
-		}
 	}
 
 	public static class Physics
 	{
-		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 		static readonly HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>>();
 
 		internal static void Clear() { touching.Clear(); }

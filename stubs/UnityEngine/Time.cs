@@ -3,17 +3,14 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public const float Frame = 0.02f;
+		internal const float Frame = 0.02f;
 		static float scale = 1f;
 
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float fixedDeltaTime { get { return Frame; } set { } }
-		public static float fixedTime { get { return time; } }
-		public static float unscaledDeltaTime { get { return Frame; } }
+		/// <summary>Unscaled: 0.02 s more each frame.</summary>
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get { return time; } }
-		public static int frameCount { get; private set; }
+		internal static int frameCount { get; private set; }
 		public static float timeScale { get { return scale; } set { scale = value < 0f ? 0f : value; } }
 
 		internal static void Reset() { time = 0f; deltaTime = 0f; realtimeSinceStartup = 0f; frameCount = 0; scale = 1f; }

@@ -7,41 +7,36 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient();
-		readonly Task<byte[]> task;
-		public string url { get; private set; }
+		readonly Task<string> task;
 
 		public WWW(string url)
 		{
-			this.url = url;
 			Uri uri;
-			if (Uri.TryCreate(url, UriKind.Absolute, out uri) && uri.IsFile) task = Task.Run(() => File.ReadAllBytes(uri.LocalPath));
+			if (Uri.TryCreate(url, UriKind.Absolute, out uri) && uri.IsFile) task = Task.Run(() => File.ReadAllText(uri.LocalPath, Encoding.UTF8));
 			else task = Task.Run(async () =>
 			{
 				using (HttpResponseMessage r = await client.GetAsync(url))
 				{
 					r.EnsureSuccessStatusCode();
-					return await r.Content.ReadAsByteArrayAsync();
+					return await r.Content.ReadAsStringAsync();
 				}
 			});
 		}
 
+		/// <summary>A coroutine that yields this WWW resumes once it is true.</summary>
 		public bool isDone { get { return task.IsCompleted; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
-		/// <summary>Null on success; the failure's message otherwise (or while still loading, null).</summary>
+		/// <summary>Null while loading and on success; the failure's message otherwise.</summary>
 		public string error
 		{
 			get
 			{
 				if (!task.IsCompleted || task.Status == TaskStatus.RanToCompletion) return null;
-				Exception e = task.Exception != null ? task.Exception.GetBaseException() : null;
-				return e != null ? e.Message : "cancelled";
+				return task.Exception != null ? task.Exception.GetBaseException().Message : "cancelled";
 			}
 		}
-		public byte[] bytes { get { return task.Status == TaskStatus.RanToCompletion ? task.Result : new byte[0]; } }
-		public string text { get { return Encoding.UTF8.GetString(bytes); } }
-		public void Dispose() { }
+		public string text { get { return task.Status == TaskStatus.RanToCompletion ? task.Result : ""; } }
 	}
 }

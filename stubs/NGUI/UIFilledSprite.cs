@@ -8,6 +8,6 @@ public class UIFilledSprite : UISprite
 	public float fillAmount
 	{
 		get { return mFillAmount; }
-		set { mFillAmount = Mathf.Clamp01(value); }
+		set { mFillAmount = Mathf.Clamp(value, 0f, 1f); }
 	}
 }

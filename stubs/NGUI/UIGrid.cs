@@ -34,9 +34,9 @@ public class UIGrid : MonoBehaviour
 	{
 		int x = 0;
 		int y = 0;
-		foreach (Transform t in GetComponentsInChildren<Transform>())
+		foreach (Transform t in transform)
 		{
-			if (t.parent != transform) continue;
+			if (!t.gameObject.activeSelf) continue;
 			float depth = t.localPosition.z;
 			t.localPosition = (arrangement == Arrangement.Horizontal) ?
 				new Vector3(cellWidth * x, -cellHeight * y, depth) :

@@ -1,7 +1,6 @@
-// Stand-in for NGUI 2.x UIPanel: holds the clipping rectangle (x, y = centre, z, w = size).
+// Stand-in for NGUI 2.x UIPanel: a panel of widgets. (clipRange, a Vector4, waits for Vector4 in the engine's math.)
 using UnityEngine;
 
 public class UIPanel : MonoBehaviour
 {
-	public Vector4 clipRange;
 }

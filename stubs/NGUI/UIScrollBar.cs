@@ -8,6 +8,6 @@ public class UIScrollBar : MonoBehaviour
 	public float scrollValue
 	{
 		get { return mScroll; }
-		set { mScroll = Mathf.Clamp01(value); }
+		set { mScroll = Mathf.Clamp(value, 0f, 1f); }
 	}
 }

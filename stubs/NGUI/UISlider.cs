@@ -14,7 +14,7 @@ public class UISlider : MonoBehaviour
 		get { return rawValue; }
 		set
 		{
-			float val = Mathf.Clamp01(value);
+			float val = Mathf.Clamp(value, 0f, 1f);
 			if (val == rawValue) return;
 			rawValue = val;
 			if (eventReceiver != null && !string.IsNullOrEmpty(functionName))

@@ -38,7 +38,7 @@ public abstract class UITweener : MonoBehaviour
 
 		if (style == Style.Loop)
 		{
-			mFactor -= Mathf.Floor(mFactor);
+			mFactor -= (float)System.Math.Floor(mFactor);
 		}
 		else if (style == Style.PingPong)
 		{
@@ -47,7 +47,7 @@ public abstract class UITweener : MonoBehaviour
 		}
 
 		bool finished = style == Style.Once && (mDirection > 0 ? mFactor >= 1f : mFactor <= 0f);
-		if (finished) mFactor = Mathf.Clamp01(mFactor);
+		if (finished) mFactor = Mathf.Clamp(mFactor, 0f, 1f);
 		OnUpdate(mFactor, finished);
 
 		if (finished)

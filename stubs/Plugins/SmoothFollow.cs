@@ -16,7 +16,8 @@ public class SmoothFollow : MonoBehaviour
 
 		float wantedAngle = target.eulerAngles.y;
 		float wantedHeight = target.position.y + height;
-		float angle = Mathf.LerpAngle(transform.eulerAngles.y, wantedAngle, rotationDamping * Time.deltaTime);
+		float turn = ((wantedAngle - transform.eulerAngles.y) % 360f + 540f) % 360f - 180f;
+		float angle = transform.eulerAngles.y + turn * Mathf.Clamp(rotationDamping * Time.deltaTime, 0f, 1f);
 		float currentHeight = Mathf.Lerp(transform.position.y, wantedHeight, heightDamping * Time.deltaTime);
 
 		Vector3 position = target.position - Quaternion.Euler(0f, angle, 0f) * Vector3.forward * distance;

@@ -1,6 +1,7 @@
-// Stand-in for NGUI 2.x UIPanel: a panel of widgets. (clipRange, a Vector4, waits for Vector4 in the engine's math.)
+// Stand-in for NGUI 2.x UIPanel: a panel of widgets; clipRange is its clip area (centre x, y, size z, w).
 using UnityEngine;
 
 public class UIPanel : MonoBehaviour
 {
+	public Vector4 clipRange;
 }

@@ -75,18 +75,11 @@ namespace UnityStub
 		/// <summary>The next OnGUI pass's GUI.Button or Toggle showing that text acts as clicked.</summary>
 		public static void ClickGui(string text) { GUI.Click(text); }
 
-		/// <summary>Texts the last OnGUI pass drew (labels, buttons, toggles, boxes).</summary>
-		public static IList<string> GuiTexts { get { return GUI.drawn; } }
-
 		/// <summary>OnApplicationQuit to every running script, then PlayerPrefs are saved.</summary>
 		public static void Quit()
 		{
 			Loop.Send("OnApplicationQuit");
 			PlayerPrefs.Save();
 		}
-
-		/// <summary>All objects in the scene (not prefabs or destroyed ones), active or not, in creation order.</summary>
-		public static List<GameObject> Objects() { return Loop.Live(); }
-
 	}
 }

@@ -1,6 +1,5 @@
-// Stands in for Unity's immediate-mode GUI (GUI, GUILayout, GUISkin, GUIStyle): nothing is drawn; the texts
-// drawn in the last pass are kept for the host, and a Button or Toggle acts as clicked when the host
-// clicked its text (UnityStub.Engine.ClickGui).
+// Stands in for Unity's immediate-mode GUI (GUI, GUILayout, GUISkin, GUIStyle): nothing is drawn; a Button or
+// Toggle acts as clicked in the OnGUI pass after the host clicked its text (UnityStub.Engine.ClickGui).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,22 +8,19 @@ namespace UnityEngine
 	{
 		static readonly List<string> clicks = new List<string>();
 		static List<string> active = new List<string>();
-		internal static List<string> drawn = new List<string>(), drawing = new List<string>();
 
 		public static GUISkin skin = new GUISkin();
 
 		internal static void Click(string text) { clicks.Add(text); }
-		internal static void Reset() { clicks.Clear(); active.Clear(); drawn.Clear(); drawing.Clear(); }
-		internal static void BeginPass() { active = new List<string>(clicks); clicks.Clear(); drawing = new List<string>(); }
-		internal static void EndPass() { drawn = drawing; active.Clear(); }
+		internal static void Reset() { clicks.Clear(); active.Clear(); }
+		internal static void BeginPass() { active = new List<string>(clicks); clicks.Clear(); }
+		internal static void EndPass() { active.Clear(); }
+		internal static bool Clicked(string text) { return text != null && active.Contains(text); }
 
-		internal static void Show(string text) { if (!string.IsNullOrEmpty(text)) drawing.Add(text); }
-		internal static bool Clicked(string text) { Show(text); return text != null && active.Contains(text); }
-
-		public static void Label(Rect position, string text) { Show(text); }
-		public static void Box(Rect position, string text) { Show(text); }
+		public static void Label(Rect position, string text) { }
+		public static void Box(Rect position, string text) { }
 		public static bool Button(Rect position, string text) { return Clicked(text); }
-		public static string TextField(Rect position, string text) { Show(text); return text; }
+		public static string TextField(Rect position, string text) { return text; }
 	}
 
 	public static class GUILayout
@@ -32,8 +28,8 @@ namespace UnityEngine
 		public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
 		public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
 
-		public static void Label(string text, params GUILayoutOption[] options) { GUI.Show(text); }
-		public static void Box(string text, params GUILayoutOption[] options) { GUI.Show(text); }
+		public static void Label(string text, params GUILayoutOption[] options) { }
+		public static void Box(string text, params GUILayoutOption[] options) { }
 		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Clicked(text); }
 		/// <summary>Returns the new state: flipped when the host clicked its text.</summary>
 		public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return GUI.Clicked(text) ? !value : value; }

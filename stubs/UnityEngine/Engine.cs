@@ -40,7 +40,6 @@ namespace UnityStub
 		/// <summary>Application.LoadLevel and LoadLevelAdditiveAsync run the builder registered under the level's name.</summary>
 		public static void RegisterScene(string name, Action build)
 		{
-			if (!Loop.scenes.ContainsKey(name)) Loop.sceneOrder.Add(name);
 			Loop.scenes[name] = build;
 		}
 

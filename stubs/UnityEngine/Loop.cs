@@ -12,24 +12,20 @@ namespace UnityStub
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		internal static readonly List<string> sceneOrder = new List<string>();
 		internal static readonly List<string[]> nativeMessages = new List<string[]>();
 		static readonly List<Object> toDestroy = new List<Object>();
 		static readonly List<KeyValuePair<string, AsyncOperation>> loads = new List<KeyValuePair<string, AsyncOperation>>();
 		internal static int deferring;
 		internal static bool inFrame;
-		internal static string loadedLevelName = "";
 
 		internal sealed class Routine
 		{
-			internal MonoBehaviour owner;
 			internal string name;
 			internal IEnumerator e;
 			internal object wait;
 			internal float resumeAt;
 			internal int frame;
 			internal bool done;
-			internal bool Runs(IEnumerator x) { return e == x; }
 		}
 
 		internal sealed class Invocation
@@ -43,7 +39,7 @@ namespace UnityStub
 		{
 			foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear(); nativeMessages.Clear(); toDestroy.Clear(); loads.Clear();
-			deferring = 0; inFrame = false; loadedLevelName = "";
+			deferring = 0; inFrame = false;
 			Physics.Clear();
 		}
 
@@ -61,18 +57,18 @@ namespace UnityStub
 			return found;
 		}
 
-		/// <summary>Live scripts whose OnEnable has run, in creation order.</summary>
-		internal static List<MonoBehaviour> Scripts()
+		/// <summary>Scripts of the scene in creation order.</summary>
+		static List<MonoBehaviour> Behaviours()
 		{
 			List<MonoBehaviour> list = new List<MonoBehaviour>();
-			foreach (GameObject go in objects.ToArray())
-				foreach (Component c in go.components)
-				{
-					MonoBehaviour b = c as MonoBehaviour;
-					if (b != null && b.onEnabled && !b.IsDead) list.Add(b);
-				}
+			foreach (GameObject go in objects)
+				if (go.InScene)
+					foreach (Component c in go.components)
+						if (c is MonoBehaviour && !c.IsDead) list.Add((MonoBehaviour)c);
 			return list;
 		}
+		/// <summary>Live scripts whose OnEnable has run, in creation order.</summary>
+		static List<MonoBehaviour> Scripts() { return Behaviours().FindAll(b => b.onEnabled); }
 
 		/// <summary>Runs Awake, OnEnable and OnDisable as the script's object and enabled flag now ask.</summary>
 		internal static void Sync(Component c)
@@ -164,10 +160,12 @@ namespace UnityStub
 			finally { inFrame = false; }
 		}
 
+		/// <summary>Invoke is kept to its time whether or not the script is enabled or its object active.</summary>
 		static void RunInvokes()
 		{
-			foreach (MonoBehaviour b in Scripts())
+			foreach (MonoBehaviour b in Behaviours())
 			{
+				if (b.invokes.Count == 0) continue;
 				foreach (Invocation i in b.invokes.ToArray())
 				{
 					if (i.cancelled || Time.time < i.time || b.IsDead) continue;
@@ -185,7 +183,7 @@ namespace UnityStub
 				Debug.LogError("Coroutine couldn't be started because " + b.name + " is inactive");
 				return null;
 			}
-			Routine r = new Routine { owner = b, name = name, e = e };
+			Routine r = new Routine { name = name, e = e };
 			b.routines.Add(r);
 			Advance(r);
 			return new Coroutine { routine = r };
@@ -210,21 +208,18 @@ namespace UnityStub
 			if (w is WaitForSeconds) return Time.time >= r.resumeAt;
 			if (w is WWW) return ((WWW)w).isDone;
 			if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
-			if (w is Coroutine) return ((Coroutine)w).routine == null || ((Coroutine)w).routine.done;
+			if (w is Coroutine) return ((Coroutine)w).routine.done;
 			return Time.frameCount > r.frame;
 		}
 
 		static void RunRoutines()
 		{
-			foreach (GameObject go in objects.ToArray())
-				foreach (Component c in go.components.ToArray())
-				{
-					MonoBehaviour b = c as MonoBehaviour;
-					if (b == null || b.routines.Count == 0) continue;
-					foreach (Routine r in b.routines.ToArray())
-						if (!r.done && !b.IsDead && b.gameObject.activeInHierarchy && Ready(r)) Advance(r);
-					b.routines.RemoveAll(r => r.done);
-				}
+			foreach (MonoBehaviour b in Behaviours())
+			{
+				foreach (Routine r in b.routines.ToArray())
+					if (!r.done && !b.IsDead && b.gameObject.activeInHierarchy && Ready(r)) Advance(r);
+				b.routines.RemoveAll(r => r.done);
+			}
 		}
 
 		internal static void ScheduleDestroy(Object o) { toDestroy.Add(o); }
@@ -289,16 +284,12 @@ namespace UnityStub
 			if (inFrame || op != null) loads.Add(new KeyValuePair<string, AsyncOperation>(name, op));
 			else Load(name, false);
 		}
-		internal static bool Loading { get { return loads.Count > 0; } }
 
 		static void Load(string name, bool additive)
 		{
 			if (!additive)
-			{
 				foreach (GameObject go in objects.ToArray())
-					if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
-				loadedLevelName = name;
-			}
+					if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad && !go.template) DestroyNow(go);
 			Build(scenes[name]);
 		}
 	}

@@ -134,9 +134,10 @@ namespace UnityStub
 			inFrame = true;
 			try
 			{
-				foreach (string[] m in nativeMessages.ToArray())
+				string[][] messages;
+				lock (nativeMessages) { messages = nativeMessages.ToArray(); nativeMessages.Clear(); }
+				foreach (string[] m in messages)
 				{
-					nativeMessages.Remove(m);
 					GameObject target = GameObject.Find(m[0]);
 					if (target != null) target.SendMessage(m[1], m[2], SendMessageOptions.DontRequireReceiver);
 				}

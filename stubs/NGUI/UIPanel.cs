@@ -1,4 +1,4 @@
-// Stand-in for NGUI 2.x UIPanel: holds the clipping rectangle (x, y = centre, z, w = size).
+// Stand-in for NGUI 2.x UIPanel: a panel of widgets; clipRange is its clip area (centre x, y, size z, w).
 using UnityEngine;
 
 public class UIPanel : MonoBehaviour

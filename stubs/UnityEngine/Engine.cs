@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 namespace UnityStub
 {
@@ -20,8 +19,7 @@ namespace UnityStub
 
 		/// <summary>What Input returns; the host sets them between frames.</summary>
 		public static Vector3 Acceleration;
-		public static Vector3 MousePosition;
-		public static readonly List<Touch> Touches = new List<Touch>();
+		public static int TouchCount;
 		public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
 		public static readonly HashSet<int> MouseButtons = new HashSet<int>();
 
@@ -32,8 +30,8 @@ namespace UnityStub
 			Time.Reset();
 			Input.Reset();
 			GUI.Reset();
-			Acceleration = Vector3.zero; MousePosition = Vector3.zero;
-			Touches.Clear(); Keys.Clear(); MouseButtons.Clear();
+			Acceleration = Vector3.zero; TouchCount = 0;
+			Keys.Clear(); MouseButtons.Clear();
 			PlayerPrefs.Load();
 			UnityEngine.Random.seed = RandomSeed;
 		}
@@ -41,7 +39,6 @@ namespace UnityStub
 		/// <summary>Application.LoadLevel and LoadLevelAdditiveAsync run the builder registered under the level's name.</summary>
 		public static void RegisterScene(string name, Action build)
 		{
-			if (!Loop.scenes.ContainsKey(name)) Loop.sceneOrder.Add(name);
 			Loop.scenes[name] = build;
 		}
 
@@ -76,21 +73,11 @@ namespace UnityStub
 		/// <summary>The next OnGUI pass's GUI.Button or Toggle showing that text acts as clicked.</summary>
 		public static void ClickGui(string text) { GUI.Click(text); }
 
-		/// <summary>Texts the last OnGUI pass drew (labels, buttons, toggles, boxes).</summary>
-		public static IList<string> GuiTexts { get { return GUI.drawn; } }
-
-		/// <summary>OnApplicationPause(paused) to every running script.</summary>
-		public static void Pause(bool paused) { Loop.Send("OnApplicationPause", paused); }
-
 		/// <summary>OnApplicationQuit to every running script, then PlayerPrefs are saved.</summary>
 		public static void Quit()
 		{
 			Loop.Send("OnApplicationQuit");
 			PlayerPrefs.Save();
 		}
-
-		/// <summary>All objects in the scene (not prefabs or destroyed ones), active or not, in creation order.</summary>
-		public static List<GameObject> Objects() { return Loop.Live(); }
-
 	}
 }

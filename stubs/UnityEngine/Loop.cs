@@ -12,39 +12,34 @@ namespace UnityStub
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		internal static readonly List<string> sceneOrder = new List<string>();
 		internal static readonly List<string[]> nativeMessages = new List<string[]>();
-		static readonly List<KeyValuePair<Object, float>> toDestroy = new List<KeyValuePair<Object, float>>();
+		static readonly List<Object> toDestroy = new List<Object>();
 		static readonly List<KeyValuePair<string, AsyncOperation>> loads = new List<KeyValuePair<string, AsyncOperation>>();
 		internal static int deferring;
 		internal static bool inFrame;
-		internal static string loadedLevelName = "";
 
 		internal sealed class Routine
 		{
-			internal MonoBehaviour owner;
 			internal string name;
 			internal IEnumerator e;
 			internal object wait;
 			internal float resumeAt;
 			internal int frame;
 			internal bool done;
-			internal bool Runs(IEnumerator x) { return e == x; }
 		}
 
 		internal sealed class Invocation
 		{
 			internal string method;
-			internal float time, rate;
+			internal float time;
 			internal bool cancelled;
-			internal Invocation(string method, float time, float rate) { this.method = method; this.time = time; this.rate = rate; }
 		}
 
 		internal static void Clear()
 		{
 			foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear(); nativeMessages.Clear(); toDestroy.Clear(); loads.Clear();
-			deferring = 0; inFrame = false; loadedLevelName = "";
+			deferring = 0; inFrame = false;
 			Physics.Clear();
 		}
 
@@ -62,18 +57,18 @@ namespace UnityStub
 			return found;
 		}
 
-		/// <summary>Live scripts whose OnEnable has run, in creation order.</summary>
-		internal static List<MonoBehaviour> Scripts()
+		/// <summary>Scripts of the scene in creation order.</summary>
+		static List<MonoBehaviour> Behaviours()
 		{
 			List<MonoBehaviour> list = new List<MonoBehaviour>();
-			foreach (GameObject go in objects.ToArray())
-				foreach (Component c in go.components)
-				{
-					MonoBehaviour b = c as MonoBehaviour;
-					if (b != null && b.onEnabled && !b.IsDead) list.Add(b);
-				}
+			foreach (GameObject go in objects)
+				if (go.InScene)
+					foreach (Component c in go.components)
+						if (c is MonoBehaviour && !c.IsDead) list.Add((MonoBehaviour)c);
 			return list;
 		}
+		/// <summary>Live scripts whose OnEnable has run, in creation order.</summary>
+		static List<MonoBehaviour> Scripts() { return Behaviours().FindAll(b => b.onEnabled); }
 
 		/// <summary>Runs Awake, OnEnable and OnDisable as the script's object and enabled flag now ask.</summary>
 		internal static void Sync(Component c)
@@ -87,7 +82,7 @@ namespace UnityStub
 				Messages.Call(b, "Awake", null, false);
 				want = b.gameObject.activeInHierarchy && !b.IsDead;
 			}
-			if (!want) b.StopAllCoroutines();
+			if (!want) b.StopRoutines();
 			if (want && b.enabled && !b.onEnabled)
 			{
 				b.onEnabled = true;
@@ -122,11 +117,6 @@ namespace UnityStub
 		{
 			foreach (MonoBehaviour b in Scripts()) if (b.onEnabled && !b.IsDead) Messages.Call(b, method, null, false);
 		}
-		internal static void Send(string method, object value)
-		{
-			foreach (MonoBehaviour b in Scripts()) if (!b.IsDead) Messages.Call(b, method, value, false);
-		}
-
 		static void RunStarts()
 		{
 			foreach (MonoBehaviour b in Scripts())
@@ -144,9 +134,10 @@ namespace UnityStub
 			inFrame = true;
 			try
 			{
-				foreach (string[] m in nativeMessages.ToArray())
+				string[][] messages;
+				lock (nativeMessages) { messages = nativeMessages.ToArray(); nativeMessages.Clear(); }
+				foreach (string[] m in messages)
 				{
-					nativeMessages.Remove(m);
 					GameObject target = GameObject.Find(m[0]);
 					if (target != null) target.SendMessage(m[1], m[2], SendMessageOptions.DontRequireReceiver);
 				}
@@ -159,26 +150,27 @@ namespace UnityStub
 				RunStarts();
 				Send("Update");
 				RunInvokes();
-				RunRoutines(false);
+				RunRoutines();
 				Animation.StepAll();
 				Send("LateUpdate");
 				GUI.BeginPass();
 				Send("OnGUI");
 				GUI.EndPass();
-				RunRoutines(true);
 				EndOfFrame();
 			}
 			finally { inFrame = false; }
 		}
 
+		/// <summary>Invoke is kept to its time whether or not the script is enabled or its object active.</summary>
 		static void RunInvokes()
 		{
-			foreach (MonoBehaviour b in Scripts())
+			foreach (MonoBehaviour b in Behaviours())
 			{
+				if (b.invokes.Count == 0) continue;
 				foreach (Invocation i in b.invokes.ToArray())
 				{
 					if (i.cancelled || Time.time < i.time || b.IsDead) continue;
-					if (i.rate > 0f) i.time += i.rate; else i.cancelled = true;
+					i.cancelled = true;
 					Messages.Call(b, i.method, null, false);
 				}
 				b.invokes.RemoveAll(i => i.cancelled);
@@ -192,7 +184,7 @@ namespace UnityStub
 				Debug.LogError("Coroutine couldn't be started because " + b.name + " is inactive");
 				return null;
 			}
-			Routine r = new Routine { owner = b, name = name, e = e };
+			Routine r = new Routine { name = name, e = e };
 			b.routines.Add(r);
 			Advance(r);
 			return new Coroutine { routine = r };
@@ -211,44 +203,35 @@ namespace UnityStub
 			if (w != null) r.resumeAt = Time.time + w.seconds;
 		}
 
-		static bool Ready(Routine r, bool endOfFrame)
+		static bool Ready(Routine r)
 		{
 			object w = r.wait;
-			if (w is WaitForEndOfFrame) return endOfFrame;
-			if (endOfFrame) return false;
 			if (w is WaitForSeconds) return Time.time >= r.resumeAt;
 			if (w is WWW) return ((WWW)w).isDone;
 			if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
-			if (w is Coroutine) return ((Coroutine)w).routine == null || ((Coroutine)w).routine.done;
+			if (w is Coroutine) return ((Coroutine)w).routine.done;
 			return Time.frameCount > r.frame;
 		}
 
-		static void RunRoutines(bool endOfFrame)
+		static void RunRoutines()
 		{
-			foreach (GameObject go in objects.ToArray())
-				foreach (Component c in go.components.ToArray())
-				{
-					MonoBehaviour b = c as MonoBehaviour;
-					if (b == null || b.routines.Count == 0) continue;
-					foreach (Routine r in b.routines.ToArray())
-						if (!r.done && !b.IsDead && b.gameObject.activeInHierarchy && Ready(r, endOfFrame)) Advance(r);
-					b.routines.RemoveAll(r => r.done);
-				}
+			foreach (MonoBehaviour b in Behaviours())
+			{
+				foreach (Routine r in b.routines.ToArray())
+					if (!r.done && !b.IsDead && b.gameObject.activeInHierarchy && Ready(r)) Advance(r);
+				b.routines.RemoveAll(r => r.done);
+			}
 		}
 
-		internal static void ScheduleDestroy(Object o, float delay)
-		{
-			toDestroy.Add(new KeyValuePair<Object, float>(o, Time.time + delay));
-		}
+		internal static void ScheduleDestroy(Object o) { toDestroy.Add(o); }
 
 		static void EndOfFrame()
 		{
-			foreach (KeyValuePair<Object, float> d in toDestroy.ToArray())
-				if (d.Value <= Time.time)
-				{
-					toDestroy.Remove(d);
-					if (d.Key) DestroyNow(d.Key);
-				}
+			foreach (Object o in toDestroy.ToArray())
+			{
+				toDestroy.Remove(o);
+				if (o) DestroyNow(o);
+			}
 			foreach (KeyValuePair<string, AsyncOperation> l in loads.ToArray())
 			{
 				loads.Remove(l);
@@ -289,7 +272,7 @@ namespace UnityStub
 			{
 				if (b.onEnabled) { b.onEnabled = false; Messages.Call(b, "OnDisable", null, false); }
 				if (b.awoken) Messages.Call(b, "OnDestroy", null, false);
-				b.StopAllCoroutines();
+				b.StopRoutines();
 				b.CancelInvoke();
 			}
 			c.destroyed = true;
@@ -302,16 +285,12 @@ namespace UnityStub
 			if (inFrame || op != null) loads.Add(new KeyValuePair<string, AsyncOperation>(name, op));
 			else Load(name, false);
 		}
-		internal static bool Loading { get { return loads.Count > 0; } }
 
 		static void Load(string name, bool additive)
 		{
 			if (!additive)
-			{
 				foreach (GameObject go in objects.ToArray())
-					if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
-				loadedLevelName = name;
-			}
+					if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad && !go.template) DestroyNow(go);
 			Build(scenes[name]);
 		}
 	}

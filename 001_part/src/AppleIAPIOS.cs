@@ -2,6 +2,7 @@
  * Holds a lazily created singleton. On first access it looks up the active object named
  * AppleIAPAgent, trims that agent's receipt URL and, unless the agent is disabled, passes its
  * settings to native init. Initialize can also be called directly and does nothing off iOS.
+ * Purchase and RestoreCompletedTransactions pass on to the native layer, likewise only on iOS.
  */
 using UnityEngine;
 using System.Runtime.InteropServices;
@@ -17,6 +18,12 @@ public class AppleIAPIOS
         , bool verifyReceiptFromDevice
         , string serverReceiveReceiptURL
 		);
+
+	[DllImport ("__Internal")]
+	static extern void _em_AppleIAP_Purchase(string productId);
+
+	[DllImport ("__Internal")]
+	static extern void _em_AppleIAP_RestoreCompletedTransactions();
 
 	bool _isIAPSupported = false;
 	public bool IsIAPSupported { set { _isIAPSupported = value; } }
@@ -103,6 +110,20 @@ public class AppleIAPIOS
 		}
 
         _em_AppleIAP_Init(productIDList, shouldShowSpinner, verifyReceiptFromDevice, serverReceiveReceiptURL);
+	}
+
+	public void Purchase(string productId)
+	{
+		if (UnityEngine.Application.platform != RuntimePlatform.IPhonePlayer) return;
+
+		_em_AppleIAP_Purchase(productId);
+	}
+
+	public void RestoreCompletedTransactions()
+	{
+		if (UnityEngine.Application.platform != RuntimePlatform.IPhonePlayer) return;
+
+		_em_AppleIAP_RestoreCompletedTransactions();
 	}
 
 	public void onDestroy()

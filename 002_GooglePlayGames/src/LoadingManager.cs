@@ -71,8 +71,8 @@ public class LoadingManager : MonoBehaviour {
 		if(isXmlDownloaded) {
 			return;
 		}
-		if(PlayerPrefs.HasKey("SETTINGS_URL")) {
-			xmlURL = PlayerPrefs.GetString("SETTINGS_URL");
+		if(PlayerPrefs.HasKey("SettingsUrl")) {
+			xmlURL = PlayerPrefs.GetString("SettingsUrl");
 			www = new WWW(xmlURL); 
 			xmlStartTime = Time.realtimeSinceStartup;
 			StartCoroutine("WaitWhileDownload", www);
@@ -86,6 +86,7 @@ public class LoadingManager : MonoBehaviour {
 	void CheckXML() {
 		if(!isXmlDownloaded) {
 			Debug.Log("Going To apply default setting on time out");
+			loadingTimedOut = true;
 			LoadDefaultValues();
 		}
 	}

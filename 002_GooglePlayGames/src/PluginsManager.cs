@@ -1,7 +1,7 @@
 using UnityEngine;
 using ChartboostSDK;
 
-public class PluginsManager
+public class PluginsManager : MonoBehaviour
 {
 
     void OnEnable() {
@@ -28,6 +28,7 @@ public class PluginsManager
     }
 
     public static void RestoreStoreKitTransactions() {
+        AppleIAP.Instance().RestoreCompletedTransactions();
     }
 
     public static void Flurry_LogEvent( string logString ) {

@@ -1,0 +1,53 @@
+// Stand-in for the native StoreKit layer that the Apple IAP plugin imports from "__Internal"
+// (001_part/src/AppleIAPIOS.cs). Built into lib__Internal.so by Native.targets. There is no store
+// on this machine, so it answers unpaid: init reports IAP supported and item data ready with no
+// items, every purchase fails, and a restore completes with nothing owned. Answers go out through
+// UnitySendMessage, which calls the callback the engine stand-in registers (NativeBridge.cs).
+#include <stdio.h>
+
+typedef void (*SendMessageCallback)(const char *objectName, const char *method, const char *message);
+
+static SendMessageCallback sendMessage = 0;
+static int initialized = 0;
+
+void UnityStub_SetSendMessage(SendMessageCallback callback)
+{
+	sendMessage = callback;
+}
+
+static void UnitySendMessage(const char *objectName, const char *method, const char *message)
+{
+	if (sendMessage)
+	{
+		sendMessage(objectName, method, message);
+	}
+}
+
+void _em_AppleIAP_Init(const char *productIds, int shouldShowSpinner, int verifyReceiptFromDevice, const char *serverReceiveReceiptURL)
+{
+	initialized = 1;
+	UnitySendMessage("AppleIAPAgent", "_IAPbool", "true");
+	UnitySendMessage("AppleIAPAgent", "_IAPItemDataReady", "");
+}
+
+// The agent reads "productId|||error".
+void _em_AppleIAP_Purchase(const char *productId)
+{
+	char message[1024];
+
+	snprintf(message, sizeof message, "%s|||%s", productId ? productId : "",
+		initialized ? "Payment not made: no store on this machine" : "Store not initialized");
+	UnitySendMessage("AppleIAPAgent", "_IAPproductPurchasedFailedWithError", message);
+}
+
+void _em_AppleIAP_RestoreCompletedTransactions(void)
+{
+	if (initialized)
+	{
+		UnitySendMessage("AppleIAPAgent", "_IAPrestoreTransactionsComplete", "");
+	}
+	else
+	{
+		UnitySendMessage("AppleIAPAgent", "_IAPrestoreTransactionFailedWithError", "Store not initialized");
+	}
+}

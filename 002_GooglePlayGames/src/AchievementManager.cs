@@ -30,6 +30,7 @@ public class AchievementManager : MonoBehaviour
 
 	AchievementMgr[] achievements = null;
 	List<AchievementMgr> recentAchievements = new List<AchievementMgr>();
+	DataForAchievementsProgress recentRun = null;
 	StatsManager creditedStats = null;
 
 	public AchievementMgr[] Achievements
@@ -72,22 +73,28 @@ public class AchievementManager : MonoBehaviour
 		}
 	}
 
-	// True when an objective was earned this run; setting it false starts a new run's record.
-	public bool achievemntWasEarned
+	// This run's objectives: GameManager makes new DataForAchievementsProgress counters for each run.
+	List<AchievementMgr> RecentAchievements
 	{
-		get { return recentAchievements.Count > 0; }
-		set
+		get
 		{
-			if (!value)
+			if (GameManager.Instance != null && recentRun != GameManager.Instance.DataForAchievementsProgress)
 			{
+				recentRun = GameManager.Instance.DataForAchievementsProgress;
 				recentAchievements.Clear();
 			}
+			return recentAchievements;
 		}
+	}
+
+	public bool achievemntWasEarned
+	{
+		get { return RecentAchievements.Count > 0; }
 	}
 
 	public AchievementMgr[] GetRecentAchievments()
 	{
-		return recentAchievements.ToArray();
+		return RecentAchievements.ToArray();
 	}
 
 	public void SetAchievmentCompleted(string achievement)
@@ -168,7 +175,7 @@ public class AchievementManager : MonoBehaviour
 
 		if (earned)
 		{
-			recentAchievements.Add(achievements[index]);
+			RecentAchievements.Add(achievements[index]);
 			if (creditedStats != null)
 			{
 				creditedStats.IncreaseMutiplyer(1);
@@ -176,7 +183,7 @@ public class AchievementManager : MonoBehaviour
 		}
 		else
 		{
-			recentAchievements.Remove(achievements[index]);
+			RecentAchievements.Remove(achievements[index]);
 			if (creditedStats != null)
 			{
 				creditedStats.DecreaseMutiplyer(1);

@@ -34,6 +34,7 @@ namespace UnityStub
 			Keys.Clear(); MouseButtons.Clear();
 			PlayerPrefs.Load();
 			UnityEngine.Random.seed = RandomSeed;
+			NativeBridge.Register();
 		}
 
 		/// <summary>Application.LoadLevel and LoadLevelAdditiveAsync run the builder registered under the level's name.</summary>

@@ -13,6 +13,7 @@ namespace UnityEngine
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
+		public bool active { get { return go.active; } set { go.active = value; } }
 		internal override bool IsDead { get { return destroyed || go == null || go.destroyed; } }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }

@@ -24,12 +24,14 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 		public Vector2 mainTextureOffset;
 		public Material() { }
-		public Material(Material source) { colors = new Dictionary<string, Color>(source.colors); mainTextureOffset = source.mainTextureOffset; }
+		public Material(Material source) { colors = new Dictionary<string, Color>(source.colors); floats = new Dictionary<string, float>(source.floats); mainTextureOffset = source.mainTextureOffset; }
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Color GetColor(string property) { Color c; return colors.TryGetValue(property, out c) ? c : Color.white; }
 		public void SetColor(string property, Color c) { colors[property] = c; }
+		public void SetFloat(string property, float value) { floats[property] = value; }
 		public void SetTextureOffset(string property, Vector2 offset) { if (property == "_MainTex") mainTextureOffset = offset; }
 	}
 

@@ -483,7 +483,7 @@ public class PlayerController : MonoBehaviour
     {   	   	   	   	   	   	
 		// Stop updating player movement while paused or outside gameplay
 		if(GameManager.Instance == null || GameManager.Instance.currentState == null || 
-		GameManager.Instance.currentState.Name == "showingMainMenu" || 
+		GameManager.Instance.currentState.Name == "ShowingMenu" || 
 		isPaused || 
 		(GameManager.Instance.currentState.Name != "playingGame" && GameManager.Instance.currentState.Name != "playingTutorial"))
 		return;

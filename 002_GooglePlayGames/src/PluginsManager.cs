@@ -1,7 +1,7 @@
 using UnityEngine;
 using ChartboostSDK;
 
-public class PluginsManager
+public class PluginsManager : MonoBehaviour
 {
 
     void OnEnable() {

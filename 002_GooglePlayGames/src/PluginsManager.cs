@@ -28,6 +28,7 @@ public class PluginsManager : MonoBehaviour
     }
 
     public static void RestoreStoreKitTransactions() {
+        AppleIAP.Instance().RestoreCompletedTransactions();
     }
 
     public static void Flurry_LogEvent( string logString ) {

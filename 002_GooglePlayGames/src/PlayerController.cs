@@ -1,5 +1,5 @@
 using UnityEngine;
-using FingerGestures;
+using SwipeDirection = FingerGestures.SwipeDirection;
 
 /* Represents the player controller and abstracts the player and camera movement.
  * 
@@ -191,6 +191,7 @@ public class PlayerController : MonoBehaviour
 		MaxSpeedTemp=MaxSpeed;
 			
 		controller = GetComponent<CharacterController>() as CharacterController;
+		FingerGestures.OnSwipe += (pos, direction, velocity) => HandleInput(direction);
 			
 		Init();
 
@@ -483,7 +484,7 @@ public class PlayerController : MonoBehaviour
     {   	   	   	   	   	   	
 		// Stop updating player movement while paused or outside gameplay
 		if(GameManager.Instance == null || GameManager.Instance.currentState == null || 
-		GameManager.Instance.currentState.Name == "showingMainMenu" || 
+		GameManager.Instance.currentState.Name == "ShowingMenu" || 
 		isPaused || 
 		(GameManager.Instance.currentState.Name != "playingGame" && GameManager.Instance.currentState.Name != "playingTutorial"))
 		return;

@@ -66,9 +66,16 @@ public static class GameScene
 		Box(Obj("Floor", go), new Vector3(0, -0.5f, 0), new Vector3(Width, 1, 30), false);
 		PagodaSegment pagoda = Add<PagodaSegment>(go);
 		Add<OnTriggerSendEventToObjectScript>(go);
-		pagoda.playerSpawningPoint = Obj("PlayerSpawningPoint", go).transform;
-		pagoda.playerSpawningPoint.localPosition = new Vector3(0, 0, 2);
+		pagoda.playerSpawningPoint = Spawn(go, "PlayerSpawningPoint", 2);
 		return pagoda;
+	}
+
+	/// <summary>Where the player starts: the running capsule (center 0.26, radius 0.4) reaches 0.14 below its origin.</summary>
+	static Transform Spawn(GameObject go, string name, float z)
+	{
+		Transform point = Obj(name, go).transform;
+		point.localPosition = new Vector3(0, 0.15f, z);
+		return point;
 	}
 
 	static GameObject Player(Vector3 position)
@@ -80,8 +87,8 @@ public static class GameScene
 		body.center = new Vector3(0, 1, 0);
 		body.height = 2f;
 		body.radius = 0.4f;
-		Playr playr = Add<Playr>(go);
 		PlayerController controller = Add<PlayerController>(go);
+		Playr playr = Add<Playr>(go);
 		controller.cameraTarget = Obj("CameraTarget", go).transform;
 		controller.MaxSpeed = 15f;
 		playr.shurikenPrefab = Prefab("Shuriken", typeof(Shuriken));
@@ -105,7 +112,7 @@ public static class GameScene
 		Obj("Light", go, typeof(Light));
 		Fill(playr);
 		Fill(controller);
-		Fill(Add<Shadow>(Obj("Shadow")));
+		Fill(Add<Shadow>(Obj("Shadow", null, typeof(MeshRenderer))));
 		return go;
 	}
 
@@ -174,7 +181,7 @@ public static class GameScene
 		category.footStepsSoundID = SoundsManager.LevelSoundsEnum.WallFootSteps;
 		category.StartSegment = Piece<StartSegment>(name + "Start", Segment.SegmentTypes.Straight);
 		StartSegment start = (StartSegment)category.StartSegment;
-		start.playerSpawnPoint = Obj("PlayerSpawnPoint", start.gameObject).transform;
+		start.playerSpawnPoint = Spawn(start.gameObject, "PlayerSpawnPoint", 0);
 		category.EndSegment = Piece<Segment>(name + "End", Segment.SegmentTypes.Straight);
 		Segment straight = Piece<Segment>(name + "Straight", Segment.SegmentTypes.Straight);
 		straight.SpawningWeight = 4;
@@ -364,7 +371,7 @@ public static class GameScene
 			category.Name = "Lesson" + (i + 1);
 			category.MinSegments = category.MaxSegments = lessons[i].Length;
 			category.StartSegment = Piece<StartSegment>(category.Name + "Start", Segment.SegmentTypes.Straight);
-			((StartSegment)category.StartSegment).playerSpawnPoint = Obj("PlayerSpawnPoint", category.StartSegment.gameObject).transform;
+			((StartSegment)category.StartSegment).playerSpawnPoint = Spawn(category.StartSegment.gameObject, "PlayerSpawnPoint", 0);
 			category.EndSegment = Piece<Segment>(category.Name + "End", Segment.SegmentTypes.Straight);
 			category.OtherSegments = new Segment[lessons[i].Length];
 			for (int j = 0; j < lessons[i].Length; j++)

@@ -180,9 +180,12 @@ public static class SceneKit
 	{
 		Animation animation = go.GetComponent<Animation>() ?? go.AddComponent<Animation>();
 		foreach (string name in names)
-			animation.AddClip(Clip(name, length), name);
-		if (names.Length > 0)
-			animation.clip = animation[names[0]].clip;
+		{
+			AnimationClip clip = Clip(name, length);
+			animation.AddClip(clip, name);
+			if (animation.clip == null)
+				animation.clip = clip;
+		}
 		return animation;
 	}
 

@@ -245,6 +245,7 @@ namespace UnityStub
 			GameObject go = o as GameObject;
 			if (go != null)
 			{
+				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
 				foreach (Transform t in new List<Transform>(go.transform.SelfAndDescendants()))
 					foreach (Component c in t.gameObject.components.ToArray()) Gone(c);
 				foreach (Transform t in new List<Transform>(go.transform.SelfAndDescendants()))
@@ -252,7 +253,6 @@ namespace UnityStub
 					t.gameObject.destroyed = true;
 					objects.Remove(t.gameObject);
 				}
-				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
 				return;
 			}
 			Component comp = o as Component;

@@ -70,7 +70,7 @@ public static class GameScene
 		return pagoda;
 	}
 
-	/// <summary>Where the player starts: the running capsule (center 0.26, radius 0.4) reaches 0.14 below its origin.</summary>
+	/// <summary>Where the player starts: the running capsule (center 0.26, height 0.7) reaches 0.09 below its origin.</summary>
 	static Transform Spawn(GameObject go, string name, float z)
 	{
 		Transform point = Obj(name, go).transform;
@@ -86,7 +86,7 @@ public static class GameScene
 		CharacterController body = go.AddComponent<CharacterController>();
 		body.center = new Vector3(0, 1, 0);
 		body.height = 2f;
-		body.radius = 0.4f;
+		body.radius = 0.2f;
 		PlayerController controller = Add<PlayerController>(go);
 		Playr playr = Add<Playr>(go);
 		controller.cameraTarget = Obj("CameraTarget", go).transform;
@@ -105,6 +105,8 @@ public static class GameScene
 			PlayerCharacter look = Add<PlayerCharacter>(character);
 			look.materialGO = Obj("Mesh", character, typeof(MeshRenderer));
 			Animations(character, 0.8f, clips);
+			Animations(character, 1.43f, "Slide");
+			Animations(character, 0.2f, "slide_start", "slide_end");
 			Fill(look);
 			character.SetActive(false);
 			playr.Characters[i] = character.transform;
@@ -188,7 +190,7 @@ public static class GameScene
 		category.OtherSegments = new Segment[] { straight };
 		category.Obstacles = new Segment[] {
 			Blocker(name, "JumpObstacle", new Vector3(0, 0.4f, Length / 2), new Vector3(Width, 0.8f, 0.5f), Obstacle.ObstacleAvoidanceActions.Jump),
-			Blocker(name, "SlideObstacle", new Vector3(0, 2f, Length / 2), new Vector3(Width, 1.6f, 0.5f), Obstacle.ObstacleAvoidanceActions.Slide),
+			Blocker(name, "SlideObstacle", new Vector3(0, 1.3f, Length / 2), new Vector3(Width, 1.6f, 0.5f), Obstacle.ObstacleAvoidanceActions.Slide),
 			Blocker(name, "JumpSlideObstacle", new Vector3(0, 0.4f, Length / 2), new Vector3(Width, 0.8f, 0.5f), Obstacle.ObstacleAvoidanceActions.JumpOrSlide),
 			Trip(name), Vase(name), WallRun(name), Gap(name),
 			Turn(name, "LeftTurn", Segment.SegmentTypes.LeftTurn), Turn(name, "RightTurn", Segment.SegmentTypes.RightTurn),
@@ -267,16 +269,27 @@ public static class GameScene
 		return segment;
 	}
 
+	/// <summary>A gap beside a right-hand wall: a swipe right in the approach runs along the wall over it.</summary>
 	static Segment WallRun(string category)
 	{
-		ObstacleSegment segment = Piece<ObstacleSegment>(category + "WallRunObstacle", Segment.SegmentTypes.Straight);
-		Hazard<Obstacle>(segment, category + "WallRunObstacle", new Vector3(0, 2f, Length - 3), new Vector3(Width, 4, 0.5f));
-		GameObject wall = Obj("RightWall", segment.gameObject);
-		Box(wall, new Vector3(Width / 2, 2, Length / 2), new Vector3(0.5f, 4, Length - 6), true);
-		RunOnWallTrigger trigger = Add<RunOnWallTrigger>(wall);
+		ObstacleSegment segment = Piece<ObstacleSegment>(category + "WallRunObstacle", Segment.SegmentTypes.Straight, false);
+		GameObject go = segment.gameObject;
+		Floor(go, 0, 6);
+		Floor(go, 16, Length);
+		ObstacleName(segment, category + "WallRunObstacle");
+		Box(Obj("RightWall", go), new Vector3(Width / 2, 2, Length / 2), new Vector3(0.5f, 4, 12), false);
+		GameObject approach = Obj("RunOnWallTrigger", go);
+		Box(approach, new Vector3(0, 1, 2.5f), new Vector3(Width, 4, 3), true);
+		RunOnWallTrigger trigger = Add<RunOnWallTrigger>(approach);
 		trigger.wallSide = RunOnWallTrigger.WallSide.RightSide;
-		trigger.runStartPoint = Point(segment.gameObject, "RunStart", 4);
-		trigger.runEndPoint = Point(segment.gameObject, "RunEnd", Length - 2);
+		trigger.runStartPoint = Spawn(go, "RunStart", 5);
+		trigger.runStartPoint.localPosition += new Vector3(Width / 2 - 0.6f, 0, 0);
+		GameObject end = Obj("EndRunOnWallTrigger", go);
+		Box(end, new Vector3(0, 2, 16), new Vector3(Width, 8, 2), true);
+		trigger.runEndPoint = Add<EndRunOnWallTrigger>(end).runEndPoint = Spawn(go, "RunEnd", 18);
+		GameObject fall = Obj("DeathTrigger", go);
+		Box(fall, new Vector3(0, -4, 11), new Vector3(Width, 1, 10), true);
+		Add<DeathTrigger>(fall).deathType = Playr.DeathType.FallInGap;
 		return segment;
 	}
 
@@ -303,6 +316,7 @@ public static class GameScene
 		pivot.transform.localPosition = new Vector3(0, 0, Length / 2);
 		Box(pivot, new Vector3(0, 1, 0), new Vector3(Width, 4, Width), true);
 		Add<PivotTrigger>(pivot);
+		Add<DisableTrippingTrigger>(pivot);
 		segment.Pivot = pivot.transform;
 		segment.NextSegmentPoints.Clear();
 		if (type != Segment.SegmentTypes.RightTurn)
@@ -336,7 +350,7 @@ public static class GameScene
 	static TurnActivationTrigger Side(GameObject go, string name, int side)
 	{
 		GameObject trigger = Obj(name, go);
-		Box(trigger, new Vector3(side * (Width / 2 - 1), 1, Length / 2), new Vector3(1, 4, Width), true);
+		Box(trigger, new Vector3(0, 1, Length / 2 + 1), new Vector3(Width, 4, 2), true);
 		TurnActivationTrigger turn = Add<TurnActivationTrigger>(trigger);
 		Fill(turn);
 		return turn;

@@ -111,5 +111,103 @@ public class RunJobsTests
 		return null;
 	}
 
+	[Fact]
+	public void SwipeUpJumpsOverAJumpObstacleAndDownSlidesUnderASlideObstacle()
+	{
+		GameHost host = Play(0, Weight("WallJumpObstacle"));
+		WaitUntil(host, () => ObstacleAhead() < 5);
+		host.Execute("swipe up");
+		Assert.Contains("player: Jumping", host.Show());
+		host.Execute("wait 1");
+		Assert.Contains("player: Running", host.Show());
+
+		host = Play(0, Weight("WallSlideObstacle"));
+		WaitUntil(host, () => ObstacleAhead() < 5);
+		host.Execute("swipe down");
+		Assert.Contains("player: Sliding", host.Show());
+		host.Execute("wait 1");
+		Assert.Contains("menu: HUD", host.Show());
+		WaitUntil(host, () => ObstacleAhead() < 1);
+		host.Execute("wait 0.1");
+		Assert.Contains("player: NoSlideToDeath", host.Show());
+	}
+
+	[Fact]
+	public void SwipeTurnsAtACornerAndChoosesATeeBranch()
+	{
+		GameHost host = Play(0, Weight("WallTurn"));
+		WaitUntil(host, () => Controller.allowTurnInput);
+		Segment corner = CurrentTurn();
+		host.Execute("swipe " + (corner.segmentType == Segment.SegmentTypes.LeftTurn ? "left" : "right"));
+		host.Execute("wait 0.5");
+		Assert.Contains("player: Running", host.Show());
+		Assert.Equal(0f, Controller.transform.forward.z, 3);
+
+		host = Play(0, Weight("WallTee"));
+		WaitUntil(host, () => Controller.allowTurnInput);
+		Segment tee = CurrentTurn();
+		host.Execute("swipe left");
+		host.Execute("wait 0.5");
+		Assert.Equal(-1f, Controller.transform.forward.x, 3);
+		Assert.Single(tee.NextSegmentPoints);
+		foreach (Segment segment in SegmentsGenerator.Instance.GetComponentsInChildren<Segment>())
+			Assert.True(segment.transform.position.x <= tee.transform.position.x, segment.name + " on the right branch");
+	}
+
+	[Fact]
+	public void SwipeTowardAWallRunsOnIt()
+	{
+		GameHost host = Play(0, Weight("WallWallRunObstacle"));
+		WaitUntil(host, () => Wall() != null && Controller.transform.position.z > Wall().transform.position.z + 2);
+		Segment wall = Wall();
+		host.Execute("swipe right");
+		Assert.Contains("player: StartingRunOnWall", host.Show());
+		WaitUntil(host, () => GameManager.Instance.Player.currentState.Name == "RunningOnWall");
+		host.Execute("wait 0.3");
+		Assert.True(Controller.transform.position.y > 1f);
+		WaitUntil(host, () => Controller.transform.position.z > wall.transform.position.z + 20);
+		Assert.Contains("player: Running", host.Show());
+		Assert.Contains("menu: HUD", host.Show());
+	}
+
+	static void WaitUntil(GameHost host, Func<bool> done)
+	{
+		for (int i = 0; i < 1500 && !done(); i++)
+			host.Execute("wait 0.02");
+		Assert.True(done(), "waited 30 s");
+	}
+
+	/// <summary>How far ahead the nearest obstacle with a body is.</summary>
+	static float ObstacleAhead()
+	{
+		Transform player = Controller.transform;
+		float best = float.MaxValue;
+		foreach (Obstacle obstacle in UnityEngine.Object.FindObjectsOfType(typeof(Obstacle)) as Obstacle[])
+		{
+			Collider body = obstacle.GetComponent<Collider>();
+			float ahead = body == null ? -1 : Vector3.Dot(body.bounds.center - player.position, player.forward);
+			if (ahead > 0 && ahead < best)
+				best = ahead;
+		}
+		return best;
+	}
+
+	static Segment CurrentTurn()
+	{
+		Segment turn = null;
+		foreach (Segment segment in SegmentsGenerator.Instance.GetComponentsInChildren<Segment>())
+			if (segment.Pivot != null && (turn == null || Vector3.Distance(segment.Pivot.position, Controller.transform.position) < Vector3.Distance(turn.Pivot.position, Controller.transform.position)))
+				turn = segment;
+		return turn;
+	}
+
+	static Segment Wall()
+	{
+		foreach (Segment segment in SegmentsGenerator.Instance.GetComponentsInChildren<Segment>())
+			if (segment.name.StartsWith("WallWallRun") && segment.transform.position.z + 20 > Controller.transform.position.z)
+				return segment;
+		return null;
+	}
+
 	static PlayerController Controller { get { return GameManager.Instance.PlayerController; } }
 }

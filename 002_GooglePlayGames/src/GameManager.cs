@@ -162,6 +162,7 @@ public class GameManager : StateImplementor {
 			PlayerGO.transform.position = SegmentsGenerator.Instance.Init();
 		}
 		PlayerController.Init();
+		PlayerController.enablePlayerInput = true;
 		SegmentsGenerator.Instance.StartSegmentGeneration();
 		DifficultyManager.Instance.Init();
 

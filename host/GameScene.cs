@@ -10,6 +10,8 @@ public static class GameScene
 {
 	const float Length = 20f;
 	const float Width = 6f;
+	/// <summary>The track starts off the world's axes: PlayerController finds the running axis from the segment center's coordinates, which a track along x = 0 defeats.</summary>
+	static readonly Vector3 Offset = new Vector3(1, 0, 0);
 	static readonly string[] clips = {
 		"run", "super_run", "limp_run", "jump", "Slide", "slide_start", "slide_loop", "slide_end", "fall_start", "fall_loop",
 		"trip", "throw", "limp_death", "jump_death_fall_over", "no_jump_obstacle_death", "no_sliding_obstacle_death",
@@ -23,6 +25,7 @@ public static class GameScene
 		Cameras(controller.cameraTarget, pagoda);
 
 		GameObject generatorObject = Obj("SegmentsGenerator");
+		generatorObject.transform.position = Offset;
 		SegmentsGenerator generator = Add<SegmentsGenerator>(generatorObject);
 		generator.StartingSegmentTransform = Obj("StartingSegmentTransform", generatorObject).transform;
 		generator.StartingSegmentTransform.localPosition = new Vector3(0, 0, 10);
@@ -62,6 +65,7 @@ public static class GameScene
 	static PagodaSegment Pagoda()
 	{
 		GameObject go = Obj("Pagoda");
+		go.transform.position = Offset;
 		Box(go, new Vector3(0, 1, 3), new Vector3(Width, 4, 12), true);
 		Box(Obj("Floor", go), new Vector3(0, -0.5f, 0), new Vector3(Width, 1, 30), false);
 		PagodaSegment pagoda = Add<PagodaSegment>(go);
@@ -94,6 +98,7 @@ public static class GameScene
 		playr.shurikenPrefab = Prefab("Shuriken", typeof(Shuriken));
 		playr.shurikenPrefab.layer = 13;
 		playr.shurikenPrefab.AddComponent<SphereCollider>().isTrigger = true;
+		playr.shurikenPrefab.AddComponent<Rigidbody>();
 		playr.shurikenSpawningTransform = Obj("ShurikenSpawn", go).transform;
 		playr.shurikenSpawningTransform.localPosition = new Vector3(0, 1, 0.5f);
 		playr.defaultJumpAnim = Clip("jump", 0.8f);

@@ -170,6 +170,56 @@ public class RunJobsTests
 		Assert.Contains("menu: HUD", host.Show());
 	}
 
+	[Fact]
+	public void TiltMovesAcrossTheLanes()
+	{
+		GameHost host = Play(0, "");
+		host.Execute("wait 3");
+		host.Execute("tilt 0.3");
+		host.Execute("wait 1");
+		Assert.InRange(Controller.transform.position.x - Controller.GetSegmentCenter().x, 0.75f, 0.9f);
+		host.Execute("tilt -0.3");
+		host.Execute("wait 1");
+		Assert.InRange(Controller.transform.position.x - Controller.GetSegmentCenter().x, -0.9f, -0.75f);
+	}
+
+	[Fact]
+	public void SidewaysSwipeTripsAndTrippingTooOftenKills()
+	{
+		GameHost host = Play(0, "");
+		host.Execute("wait 3");
+		host.Execute("swipe left");
+		WaitUntil(host, () => GameManager.Instance.Player.currentState.Name != "Running");
+		Assert.Contains("player: Tripping", host.Show());
+		Assert.Equal(1, TripHandlerScript.Instance.TripCount);
+		host.Execute("wait 1");
+		host.Execute("swipe right");
+		host.Execute("wait 1");
+		host.Execute("swipe left");
+		host.Execute("wait 0.3");
+		Assert.Contains("player: TrippingToDeath", host.Show());
+		host.Execute("wait 3");
+		Assert.Contains("menu: RestartMenu", host.Show());
+	}
+
+	[Fact]
+	public void TapThrowsOneShurikenThatBreaksAVase()
+	{
+		GameHost host = Play(0, Weight("WallBreakableObstacle"));
+		WaitUntil(host, () => ObstacleAhead() < 15);
+		host.Execute("tap");
+		int thrown = 0;
+		for (int i = 0; i < 20; i++)
+		{
+			thrown = Math.Max(thrown, (UnityEngine.Object.FindObjectsOfType(typeof(Shuriken)) as Shuriken[]).Length);
+			host.Execute("wait 0.02");
+		}
+		Assert.Equal(1, thrown);
+		host.Execute("wait 1");
+		Assert.Equal(1, PlayerPrefs.GetInt("BrokenVaseCount"));
+		Assert.Contains("player: Running", host.Show());
+	}
+
 	static void WaitUntil(GameHost host, Func<bool> done)
 	{
 		for (int i = 0; i < 1500 && !done(); i++)

@@ -12,7 +12,7 @@ public static class LoadingScene
 
 	public static void Build(bool showDebugGUI)
 	{
-		Obj("GameManager", null, typeof(GameManager));
+		Obj("GameManager", null, typeof(GameManager)).GetComponent<GameManager>().indexOfNinjacelerator = 4;
 		Obj("LoadingManager", null, typeof(LoadingManager));
 		Obj("LoadGameSceneWithProgress", null, typeof(LoadGameSceneWithProgressScript));
 		Fill(Obj("AdditiveLoadingObject", null, typeof(SimpleLoadingScreen)).GetComponent<SimpleLoadingScreen>());
@@ -124,6 +124,7 @@ public static class LoadingScene
 	{
 		ValueEditScript bar = Value(menu, name, ValueEditObjects.ScrollValue);
 		UISlider slider = bar.GetComponent<UISlider>();
+		slider.sliderValue = 0f; // inspector value: the menu skips the message that opening it sends when it sets the saved volume
 		slider.eventReceiver = menu;
 		slider.functionName = function;
 		return bar;

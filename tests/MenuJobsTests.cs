@@ -151,4 +151,22 @@ public class MenuJobsTests
 		Assert.True(DataManager.Instance.isNinjacelerateDone && GameManager.Instance.DoubleCoins && DataManager.Instance.isAdDisabled);
 		Assert.Equal(2, DataManager.Instance.GetUtilityData(UtilitiesTypes.SmokeAndMirrors).purchasedCount);
 	}
+
+	[Fact]
+	public void StatsShowTheLifetimeFiguresARunAddedTo()
+	{
+		GameHost host = Start(Prefs(NoTutorial + "i\ttotalCoins\t300\ni\tgamesPlayed\t4\ni\ttotalDistance\t1000\ni\tlongestRun\t900\ni\thighScore\t50000\ns\ttotalScores\t70000\n"));
+		Run(host, false);
+		int distance = (int)DataManager.Instance.GetRecentRunDistance(), score = DataManager.Instance.GetRecentRunScore();
+		Assert.True(distance > 100 && distance < 900);
+		string screen = Do(host, "press RestartMenu MainMenuClicked", "wait 2", "press MainMenu StatsClicked", "wait 1");
+		Assert.Contains("menu: StatsMenu", screen);
+		Assert.Contains("StatsMenu/totalGames: 5\n", screen);
+		Assert.Contains("StatsMenu/totalDistance: " + (1000 + distance).ToString("#,###0") + "m\n", screen);
+		Assert.Contains("StatsMenu/longestRun: 900m\n", screen);
+		Assert.Contains("StatsMenu/highestScore: 50,000\n", screen);
+		Assert.Contains("StatsMenu/totalScore: " + (70000 + score).ToString("#,###0") + "\n", screen);
+		Assert.Contains("StatsMenu/remainingCoins: 300\n", screen);
+		Assert.Contains("StatsMenu/multiplayer: Multiplier : 10x\n", screen);
+	}
 }

@@ -80,7 +80,7 @@ public class StatsMenuScript : Menu
 		highestScore.SetValue(string.Format("{0:#,###0}",DataManager.Instance.GetSingleRunHighestScore()));
 		longestRun.SetValue(string.Format("{0:#,###0}", DataManager.Instance.GetSingleRunLongestDistance()) + "m");
 		mostCoins.SetValue(string.Format("{0:#,###0}",DataManager.Instance.GetSingleRunMostCoin()));
-		totalGames.SetValue(string.Format("{0:#,###0}",DataManager.Instance.totalGamesPlayed));
+		totalGames.SetValue(string.Format("{0:#,###0}",StatsManager.Instance.TotalGamesPlayed));
 		
 		totalDistance.SetValue(string.Format("{0:#,###0}", DataManager.Instance.GetTotalDistance()) + "m");
 		

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -39,7 +40,7 @@ public class MenuJobsTests
 	}
 
 	// From the main menu: play, run (using a Ninja Dash bought before it, if asked) until the run ends.
-	static string Run(GameHost host, bool ninjaDash)
+	static string Run(GameHost host, bool ninjaDash, Action duringRun = null)
 	{
 		Do(host, "press MainMenu PlayGameClicked", "wait 1");
 		if (ninjaDash)
@@ -47,6 +48,8 @@ public class MenuJobsTests
 		Do(host, "press PreGameBoostMenu PlayGameClicked", "wait 4");
 		if (ninjaDash)
 			host.Execute("press HUDMenu BoostClicked");
+		if (duringRun != null)
+			duringRun();
 		for (int i = 0; i < 60 && MenuManager.Instance.currentMenuState == MenuStates.HUD; i++)
 			host.Execute("wait 1");
 		return host.Show();
@@ -136,9 +139,10 @@ public class MenuJobsTests
 		}
 	}
 
-	// Only here, in the tests, does the store answer paid: a completed purchase grants what its product id names.
+	// Only here, in the tests, does the store answer paid: a completed purchase grants what its product id names;
+	// a restore gives back an owned Ninjacelerator once, and no coin pack, which is used up when bought.
 	[Fact]
-	public void ACompletedPurchaseGrantsItsPackOrTheNinjaceleratorAndAnUnknownProductNothing()
+	public void APaidPurchaseGrantsItsPackOrTheNinjaceleratorAndARestoreOnlyTheNinjaceleratorOnce()
 	{
 		GameHost host = Start(Prefs(NoTutorial + "i\ttotalCoins\t300\n"));
 		Do(host, "press MainMenu StoreClicked", "wait 1", "press StoreMenu GetMoreCoinsClicked", "wait 1", "press MoreCoinsMenu CoinsPackage2Clicked", "wait 1");
@@ -149,6 +153,14 @@ public class MenuJobsTests
 		Engine.SendNativeMessage("AppleIAPAgent", "_IAPcompleteProductPurchase", "ninjacelerator|||1700000000|||t3|||1|||receipt");
 		Assert.Contains("MoreCoinsMenu/coinsCounter: 25,300", Do(host, "wait 1"));
 		Assert.True(DataManager.Instance.isNinjacelerateDone && GameManager.Instance.DoubleCoins && DataManager.Instance.isAdDisabled);
+		Assert.Equal(2, DataManager.Instance.GetUtilityData(UtilitiesTypes.SmokeAndMirrors).purchasedCount);
+
+		host = Start(Prefs(NoTutorial + "i\ttotalCoins\t300\n"));
+		Do(host, "press MainMenu StoreClicked", "wait 1", "press StoreMenu GetMoreCoinsClicked", "wait 1", "press MoreCoinsMenu RestorePurchaseClicked", "wait 1");
+		foreach (string owned in new[] { "stars_pack_4", "ninjacelerator", "ninjacelerator" })
+			Engine.SendNativeMessage("AppleIAPAgent", "_IAPitemReported", owned + "|||1700000000|||t4|||1|||receipt");
+		Assert.Contains("MoreCoinsMenu/coinsCounter: 5,300", Do(host, "wait 1"));
+		Assert.True(DataManager.Instance.isNinjacelerateDone);
 		Assert.Equal(2, DataManager.Instance.GetUtilityData(UtilitiesTypes.SmokeAndMirrors).purchasedCount);
 	}
 
@@ -168,5 +180,93 @@ public class MenuJobsTests
 		Assert.Contains("StatsMenu/totalScore: " + (70000 + score).ToString("#,###0") + "\n", screen);
 		Assert.Contains("StatsMenu/remainingCoins: 300\n", screen);
 		Assert.Contains("StatsMenu/multiplayer: Multiplier : 10x\n", screen);
+	}
+
+	static bool Earned(string row)
+	{
+		return GameObject.Find(row).GetComponent<ConditionBasedObjectEnablerScript>().trueEnablerObject.activeSelf;
+	}
+
+	[Fact]
+	public void ObjectivesShowEarnedMarksHideTheSecretAndAfterARunListTheOnesItEarned()
+	{
+		GameHost host = Start(Prefs(NoTutorial + "i\ttotalCoins\t500\ni\tachievement0Earned\t1\n"));
+		string screen = Run(host, true);
+		Assert.Contains("menu: ObjectivesCompletedMenu", screen);
+		Assert.Contains("ObjectivesCompletedMenu/detailObject: Use a Ninja Dash Powerup\n", screen);
+		Assert.Single(screen.Split('\n'), line => line.Contains("ObjectivesCompletedMenu/detailObject"));
+		Assert.Contains("ObjectivesCompletedMenu/nextObjectiveDetail: Run 1,000 meters without tripping\n", screen);
+		Assert.Contains("ObjectivesCompletedMenu/multipler: 12\n", screen);
+
+		screen = Do(host, "press ObjectivesCompletedMenu NextBtnClicked", "wait 1", "press RestartMenu MainMenuClicked", "wait 2", "press MainMenu ObjectivesClicked", "wait 1");
+		Assert.Contains("PopUpMenu/message: Complete these objectives to permanently increase your multiplier and score even higher!", screen);
+		Assert.True(Earned("Objective00") && Earned("Objective01") && !Earned("Objective02"));
+		Assert.Null(GameObject.Find("Objective22"));
+		Assert.Equal(22, screen.Split('\n').Count(line => line.Contains("ObjectivesMenu/detailObject")));
+		screen = Do(host, "press PopUpMenu OkBtnClicked", "press ObjectivesMenu BackBtnClicked", "wait 1", "press MainMenu ObjectivesClicked", "wait 1");
+		Assert.DoesNotContain("PopUpMenu/message", screen);
+	}
+
+	// A run's own objectives (jumps, Tee turns...) are checked when it ends; rows hidden at an earlier showing come back.
+	[Fact]
+	public void ObjectivesOfARunAreCheckedAtItsEndAndRowsHiddenBeforeShowOnceEarned()
+	{
+		GameHost host = Start(Prefs(NoTutorial + "i\ttotalCoins\t500\n"));
+		Do(host, "press MainMenu ObjectivesClicked", "wait 1", "press PopUpMenu OkBtnClicked", "press ObjectivesMenu BackBtnClicked", "wait 1");
+		Run(host, true);
+		Do(host, "press ObjectivesCompletedMenu NextBtnClicked", "wait 1", "press RestartMenu MainMenuClicked", "wait 2");
+
+		string screen = Run(host, false, delegate {
+			GameManager.Instance.DataForAchievementsProgress.NumberOfJumps = 25;
+			GameManager.Instance.DataForAchievementsProgress.NumberOfTTurns = 7;
+		});
+		Assert.Contains("menu: ObjectivesCompletedMenu", screen);
+		Assert.Equal(new[] { "Jump 25 times in one run", "Turn the same way at 3 Tees in a row", "Turn the same way at 7 Tees in a row" },
+			screen.Split('\n').Where(line => line.Contains("ObjectivesCompletedMenu/detailObject")).Select(line => line.Substring(line.IndexOf(": ") + 2)));
+
+		Do(host, "press ObjectivesCompletedMenu NextBtnClicked", "wait 1", "press RestartMenu MainMenuClicked", "wait 2", "press MainMenu ObjectivesClicked", "wait 1");
+		Assert.True(Earned("Objective22"));
+	}
+
+	// What the stats, store, objectives and options menus show, opened one after the other from the main menu.
+	static string Menus(GameHost host)
+	{
+		string shown = "";
+		foreach (string[] menu in new[] { new[] { "StatsClicked", "StatsMenu" }, new[] { "StoreClicked", "StoreMenu" }, new[] { "ObjectivesClicked", "ObjectivesMenu" } })
+		{
+			shown += string.Join("\n", Do(host, "press MainMenu " + menu[0], "wait 1").Split('\n').Where(line => line.StartsWith("  " + menu[1])));
+			if (menu[1] == "ObjectivesMenu")
+				for (int i = 0; i < 22; i++)
+					shown += Earned("Objective" + i.ToString("00")) ? " E" + i : "";
+			Do(host, "press " + menu[1] + " BackBtnClicked", "wait 1");
+		}
+		Do(host, "press MainMenu OptionsClicked", "wait 1");
+		OptionsMenuScript options = (OptionsMenuScript)UnityEngine.Object.FindObjectOfType(typeof(OptionsMenuScript));
+		shown += string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} {3} {4}", options.musicVolumnBar.GetComponent<UISlider>().sliderValue, options.soundVolumnBar.GetComponent<UISlider>().sliderValue,
+			options.tutorialScroll.GetComponent<UIScrollBar>().scrollValue, SoundsManager.Instance.musicVolume, GameManager.Instance.SelectedPlayerIndex);
+		Do(host, "press OptionsMenu BackBtnClicked", "wait 1");
+		return shown;
+	}
+
+	[Fact]
+	public void StarsUtilitiesUpgradesCharactersOptionsStatsAndObjectivesAreTheSameAfterQuittingAndStartingAgain()
+	{
+		string prefs = Prefs("i\ttotalCoins\t20000\n");
+		GameHost host = Start(prefs);
+		Do(host, "press MainMenu OptionsClicked", "wait 1", "press musicVolumnBar SetValue 0.2", "press soundVolumnBar SetValue 0.3",
+			"press tutorialScroll SetValue false", "press tutorialScroll OnClick", "press OptionsMenu BackBtnClicked", "wait 1",
+			"press MainMenu StoreClicked", "wait 1", "press StoreMenu ResurrectionClicked", "press StoreMenu MagnetClicked", "press StoreMenu CharacterClicked 1",
+			"press StoreMenu BackBtnClicked", "wait 1");
+		Run(host, true);
+		Do(host, "press ObjectivesCompletedMenu NextBtnClicked", "wait 1", "press RestartMenu MainMenuClicked", "wait 2");
+		string before = Menus(host);
+		Assert.Contains("StoreMenu/TotalCoins: 13,000", before);
+		Assert.Contains("StatsMenu/totalGames: 1", before);
+		Assert.Contains(" E1", before);
+		Assert.EndsWith("0.2 0.3 0 0.2 1", before);
+		host.Quit();
+
+		host = Start(prefs);
+		Assert.Equal(before, Menus(host));
 	}
 }

@@ -204,6 +204,7 @@ public class GameManager : StateImplementor {
 		StatsManager.Instance.SaveStatsToPlayerPrefs();
 
 		DataManager.Instance.DeathCounter++;
+		AchievementManager.Instance.UpdateAchievements();
 		DataManager.Instance.ShowResetMenu();
 	}
 

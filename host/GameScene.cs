@@ -91,6 +91,7 @@ public static class GameScene
 		Playr playr = Add<Playr>(go);
 		controller.cameraTarget = Obj("CameraTarget", go).transform;
 		controller.MaxSpeed = 15f;
+		controller.enablePlayerInput = true;
 		playr.shurikenPrefab = Prefab("Shuriken", typeof(Shuriken));
 		playr.shurikenPrefab.layer = 13;
 		playr.shurikenPrefab.AddComponent<SphereCollider>().isTrigger = true;

@@ -16,7 +16,7 @@ public static class Program
 				case "--debug-gui": options.ShowDebugGUI = true; break;
 				case "--log": options.LogPath = args[++i]; break;
 				default:
-					Console.Error.WriteLine("usage: Host [--prefs FILE] [--seed N] [--platform IPhonePlayer|Android|...] [--debug-gui] [--log FILE]");
+					Console.Error.WriteLine("usage: Host [--prefs FILE] [--seed N] [--platform IPhonePlayer|OSXEditor|WindowsEditor] [--debug-gui] [--log FILE]");
 					return 2;
 			}
 		}

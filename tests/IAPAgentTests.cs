@@ -10,10 +10,7 @@ public class IAPAgentTests
 	[Fact]
 	public void NativePurchaseMessageBecomesOnPurchaseCompletedOnlyWithFiveParts()
 	{
-		Engine.PlayerPrefsPath = null;
-		Engine.Platform = RuntimePlatform.IPhonePlayer;
-		Engine.Reset();
-		Engine.Build(() => new GameObject("IAP").AddComponent<AppleIAPAgent>());
+		new GameHost().Start(new GameHost.Options { PrefsPath = System.IO.Path.GetTempFileName() });
 		List<AppleIAPReceipt> receipts = new List<AppleIAPReceipt>();
 		AppleIAPAgent.OnPurchaseCompleted_Delegate handler = r => receipts.Add(r);
 		AppleIAPAgent.OnPurchaseCompleted += handler;

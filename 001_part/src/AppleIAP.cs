@@ -41,12 +41,6 @@ public class AppleIAP
 
 	void PurchaseCompleted(AppleIAPReceipt receipt)
 	{
-		// the facade outlives a scene without the game's data: nothing to grant to
-		if (DataManager.Instance == null)
-		{
-			return;
-		}
-
 		int index = System.Array.IndexOf(DataManager.Instance.defaultPackagesIDs, receipt.productId);
 
 		if (index < 0)
@@ -67,11 +61,6 @@ public class AppleIAP
 	// Coin packs are consumed when bought; only the Ninjacelerator is owned and comes back.
 	void OwnedItemReported(AppleIAPReceipt receipt)
 	{
-		if (DataManager.Instance == null)
-		{
-			return;
-		}
-
 		int index = System.Array.IndexOf(DataManager.Instance.defaultPackagesIDs, receipt.productId);
 
 		if (index >= 0 && index == GameManager.Instance.indexOfNinjacelerator && !DataManager.Instance.isNinjacelerateDone)

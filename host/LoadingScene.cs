@@ -48,8 +48,7 @@ public static class LoadingScene
 		difficulty.settingsXML = new TextAsset(File.ReadAllText(SettingsPath));
 		Fill(difficulty);
 		Fill(Add<AchievementManager>(Obj("AchievementManager")));
-		if (typeof(Component).IsAssignableFrom(typeof(PluginsManager)))
-			AddFor(Obj("PluginsManager"), typeof(PluginsManager));
+		Obj("PluginsManager", null, typeof(PluginsManager));
 		AppleIAPAgent agent = Add<AppleIAPAgent>(Obj("AppleIAPAgent"));
 		agent.productIds = data.defaultPackagesIDs;
 		Fill(agent);

@@ -379,6 +379,8 @@ public static class GameScene
 				TutorialSegment step = Piece<TutorialSegment>(category.Name + lessons[i][j], Segment.SegmentTypes.Straight);
 				step.lessonType = lessons[i][j];
 				step.SpawningWeight = 1;
+				if (lessons[i][j] == TutorialSegment.LessonTypes.Jump)
+					Hazard<Obstacle>(step, "LessonJumpObstacle", new Vector3(0, 0.4f, Length / 2), new Vector3(Width, 0.8f, 0.5f)).mainActionForDeathAnimation = Obstacle.ObstacleAvoidanceActions.Jump;
 				category.OtherSegments[j] = step;
 			}
 			category.Obstacles = new Segment[0];

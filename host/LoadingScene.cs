@@ -201,6 +201,7 @@ public static class LoadingScene
 		flying.coinPrefab = Prefab("flyingCoin", typeof(UISprite), typeof(DisableAfterTween));
 		FillAll(flying.coinPrefab);
 		hud.flyingCoinsObj = flying;
+		Fill(Child<HUDFPS>(go, "HUDFPS"));
 		Fill(hud);
 		return hud;
 	}

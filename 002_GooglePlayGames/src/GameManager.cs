@@ -175,6 +175,7 @@ public class GameManager : StateImplementor {
 
 	public void SwitchToNormalGame() {
 		UpdateState( playingGame );
+		SegmentsGenerator.Instance.generationMode = SegmentsGenerator.GenerationModes.Random;
 	}
 
 	/// <summary>
@@ -205,6 +206,12 @@ public class GameManager : StateImplementor {
 
 		DataManager.Instance.DeathCounter++;
 		DataManager.Instance.ShowResetMenu();
+	}
+
+	void OnGUI() {
+		if ( MenuManager.Instance.ShowDebugGUI && MenuManager.Instance.CurrentMenu != null ) {
+			MenuManager.Instance.CurrentMenu.DrawDebugGUI();
+		}
 	}
 
 	#region Pause

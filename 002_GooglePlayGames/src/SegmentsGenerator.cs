@@ -890,7 +890,7 @@ public sealed class SegmentsGenerator : MonoBehaviour
 			isEndSegment = true;
 		}
 		else if(generationMode == GenerationModes.Sequential && 
-			this.currentSegmentIndex >= this.CurrentSegmentCategory.OtherSegments.Length-1)
+			this.currentSegmentIndex >= this.CurrentSegmentCategory.OtherSegments.Length)
 		{
 			//just spawn the end segment and proceed...
 			currSelectedSegment = this.CurrentSegmentCategory.EndSegment.gameObject;

@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityStub;
+using Xunit;
+
+public class IAPPluginTests
+{
+	readonly List<string> events = new List<string>();
+
+	static string Receipt(AppleIAPReceipt r)
+	{
+		return r.productId + " " + (r.transactionDate.HasValue ? r.transactionDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "no date") + " " + r.transactionId + " " + r.quantity + " " + r.data;
+	}
+
+	/// <summary>Starts the game on the platform and records every event the agent raises, until the action has run.</summary>
+	void Listen(string platform, Action run)
+	{
+		GameHost host = new GameHost();
+		host.Start(new GameHost.Options { PrefsPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"), Platform = platform });
+		host.Execute("wait 1");
+		AppleIAPAgent.OnIAPSupported_Delegate supported = s => events.Add("supported " + s);
+		AppleIAPAgent.OnItemDataReady_Delegate ready = () => events.Add("item data ready");
+		AppleIAPAgent.OnItemDataFailed_Delegate dataFailed = e => events.Add("item data failed " + e);
+		AppleIAPAgent.OnOwnedItemReported_Delegate owned = r => events.Add("owned " + Receipt(r));
+		AppleIAPAgent.OnPurchaseFailed_Delegate failed = (p, e) => events.Add("purchase failed " + p + " " + e);
+		AppleIAPAgent.OnPurchaseCancelled_Delegate cancelled = p => events.Add("purchase cancelled " + p);
+		AppleIAPAgent.OnItemAlreadyOwned_Delegate alreadyOwned = p => events.Add("already owned " + p);
+		AppleIAPAgent.OnPurchaseCancelledByApple_Delegate byApple = p => events.Add("cancelled by Apple ID " + p);
+		AppleIAPAgent.OnCompletedTransactionsRestored_Delegate restored = () => events.Add("restored");
+		AppleIAPAgent.OnCompletedTransactionsFailedToRestore_Delegate restoreFailed = e => events.Add("restore failed " + e);
+		AppleIAPAgent.OnReceiptPosted_Delegate posted = (p, r) => events.Add("receipt posted " + p + " " + r);
+		AppleIAPAgent.OnReceiptFailedToPost_Delegate postFailed = (p, r) => events.Add("receipt failed " + p + " " + r);
+		AppleIAPAgent.OnIAPSupported += supported;
+		AppleIAPAgent.OnItemDataReady += ready;
+		AppleIAPAgent.OnItemDataFailed += dataFailed;
+		AppleIAPAgent.OnOwnedItemReported += owned;
+		AppleIAPAgent.OnPurchaseFailed += failed;
+		AppleIAPAgent.OnPurchaseCancelled += cancelled;
+		AppleIAPAgent.OnItemAlreadyOwned += alreadyOwned;
+		AppleIAPAgent.OnPurchaseCancelledByApple += byApple;
+		AppleIAPAgent.OnCompletedTransactionsRestored += restored;
+		AppleIAPAgent.OnCompletedTransactionsFailedToRestore += restoreFailed;
+		AppleIAPAgent.OnReceiptPosted += posted;
+		AppleIAPAgent.OnReceiptFailedToPost += postFailed;
+		try
+		{
+			run();
+			Engine.Step();
+		}
+		finally
+		{
+			AppleIAPAgent.OnIAPSupported -= supported;
+			AppleIAPAgent.OnItemDataReady -= ready;
+			AppleIAPAgent.OnItemDataFailed -= dataFailed;
+			AppleIAPAgent.OnOwnedItemReported -= owned;
+			AppleIAPAgent.OnPurchaseFailed -= failed;
+			AppleIAPAgent.OnPurchaseCancelled -= cancelled;
+			AppleIAPAgent.OnItemAlreadyOwned -= alreadyOwned;
+			AppleIAPAgent.OnPurchaseCancelledByApple -= byApple;
+			AppleIAPAgent.OnCompletedTransactionsRestored -= restored;
+			AppleIAPAgent.OnCompletedTransactionsFailedToRestore -= restoreFailed;
+			AppleIAPAgent.OnReceiptPosted -= posted;
+			AppleIAPAgent.OnReceiptFailedToPost -= postFailed;
+		}
+	}
+
+	static void Native(string method, string message)
+	{
+		Engine.SendNativeMessage("AppleIAPAgent", method, message);
+	}
+
+	[Fact]
+	public void EachNativeMessageRaisesItsEventWithTheParsedValues()
+	{
+		Listen("IPhonePlayer", () => {
+			Native("_IAPbool", "true");
+			Native("_IAPItemDataReady", "");
+			Native("_IAPitemDataFailedWithError", "no network");
+			Native("_IAPitemReported", "p2|||1700000000|||t2|||1|||data");
+			Native("_IAPproductPurchasedFailedWithError", "p1|||declined");
+			Native("_IAPproductPurchaseCancelled", "p1");
+			Native("_IAPproductAlreadyOwned", "p3");
+			Native("_IAPpurchaseCancelledByAppleId", "p4");
+			Native("_IAPrestoreTransactionsComplete", "");
+			Native("_IAPrestoreTransactionFailedWithError", "offline");
+			Native("_IAPreceiptPosted", "p1|||ok+done%21");
+			Native("_IAPreceiptFailedToPost", "p1|||server+down");
+		});
+		Assert.Equal(new[] {
+			"supported True", "item data ready", "item data failed no network", "owned p2 2023-11-14 22:13:20 t2 1 data",
+			"purchase failed p1 declined", "purchase cancelled p1", "already owned p3", "cancelled by Apple ID p4",
+			"restored", "restore failed offline", "receipt posted p1 ok done!", "receipt failed p1 server down" }, events);
+	}
+
+	[Fact]
+	public void OffIOSTheAgentDisablesItselfAndThePluginAsksTheNativeLayerNothing()
+	{
+		Listen("OSXEditor", () => {
+			Assert.Null(GameObject.Find("AppleIAPAgent"));
+			AppleIAP.Instance().Purchase("p1");
+			AppleIAP.Instance().RestoreCompletedTransactions();
+			Engine.Step();
+			Native("_IAPrestoreTransactionsComplete", "");
+		});
+		Assert.Empty(events);
+	}
+
+	[Fact]
+	public void MessagesMissingTheirPartsRaiseNothingAndLooseValuesParseLeniently()
+	{
+		Listen("IPhonePlayer", () => {
+			Native("_IAPitemReported", "p1|||1700000000|||t1|||1");
+			Native("_IAPproductPurchasedFailedWithError", "p1 declined");
+			Native("_IAPreceiptPosted", "p1");
+			Native("_IAPreceiptFailedToPost", "p1");
+			Native("_IAPbool", " TRUE ");
+			Native("_IAPbool", "yes");
+			Native("_IAPitemReported", "p1|||soon|||t1|||many|||data");
+		});
+		Assert.Equal(new[] { "supported True", "supported False", "owned p1 no date t1 0 data" }, events);
+	}
+}

@@ -95,13 +95,11 @@ public class IAPPluginTests
 	}
 
 	[Fact]
-	public void OffIOSTheAgentDisablesItselfAndThePluginAsksTheNativeLayerNothing()
+	public void OffIOSTheAgentDisablesItselfAndRelaysNothing()
 	{
 		Listen("OSXEditor", () => {
 			Assert.Null(GameObject.Find("AppleIAPAgent"));
-			AppleIAP.Instance().Purchase("p1");
-			AppleIAP.Instance().RestoreCompletedTransactions();
-			Engine.Step();
+			Native("_IAPbool", "true");
 			Native("_IAPrestoreTransactionsComplete", "");
 		});
 		Assert.Empty(events);

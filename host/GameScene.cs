@@ -95,6 +95,7 @@ public static class GameScene
 		Playr playr = Add<Playr>(go);
 		controller.cameraTarget = Obj("CameraTarget", go).transform;
 		controller.MaxSpeed = 15f;
+		controller.enablePlayerInput = true;
 		playr.shurikenPrefab = Prefab("Shuriken", typeof(Shuriken));
 		playr.shurikenPrefab.layer = 13;
 		playr.shurikenPrefab.AddComponent<SphereCollider>().isTrigger = true;
@@ -398,6 +399,8 @@ public static class GameScene
 				TutorialSegment step = Piece<TutorialSegment>(category.Name + lessons[i][j], Segment.SegmentTypes.Straight);
 				step.lessonType = lessons[i][j];
 				step.SpawningWeight = 1;
+				if (lessons[i][j] == TutorialSegment.LessonTypes.Jump)
+					Hazard<Obstacle>(step, "LessonJumpObstacle", new Vector3(0, 0.4f, Length / 2), new Vector3(Width, 0.8f, 0.5f)).mainActionForDeathAnimation = Obstacle.ObstacleAvoidanceActions.Jump;
 				category.OtherSegments[j] = step;
 			}
 			category.Obstacles = new Segment[0];

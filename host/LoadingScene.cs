@@ -12,7 +12,7 @@ public static class LoadingScene
 
 	public static void Build(bool showDebugGUI)
 	{
-		Obj("GameManager", null, typeof(GameManager));
+		Obj("GameManager", null, typeof(GameManager)).GetComponent<GameManager>().indexOfNinjacelerator = 4;
 		Obj("LoadingManager", null, typeof(LoadingManager));
 		Obj("LoadGameSceneWithProgress", null, typeof(LoadGameSceneWithProgressScript));
 		Fill(Obj("AdditiveLoadingObject", null, typeof(SimpleLoadingScreen)).GetComponent<SimpleLoadingScreen>());
@@ -48,8 +48,7 @@ public static class LoadingScene
 		difficulty.settingsXML = new TextAsset(File.ReadAllText(SettingsPath));
 		Fill(difficulty);
 		Fill(Add<AchievementManager>(Obj("AchievementManager")));
-		if (typeof(Component).IsAssignableFrom(typeof(PluginsManager)))
-			AddFor(Obj("PluginsManager"), typeof(PluginsManager));
+		Obj("PluginsManager", null, typeof(PluginsManager));
 		AppleIAPAgent agent = Add<AppleIAPAgent>(Obj("AppleIAPAgent"));
 		agent.productIds = data.defaultPackagesIDs;
 		Fill(agent);
@@ -124,6 +123,7 @@ public static class LoadingScene
 	{
 		ValueEditScript bar = Value(menu, name, ValueEditObjects.ScrollValue);
 		UISlider slider = bar.GetComponent<UISlider>();
+		slider.sliderValue = 0f; // inspector value: the menu skips the message that opening it sends when it sets the saved volume
 		slider.eventReceiver = menu;
 		slider.functionName = function;
 		return bar;
@@ -201,6 +201,7 @@ public static class LoadingScene
 		flying.coinPrefab = Prefab("flyingCoin", typeof(UISprite), typeof(DisableAfterTween));
 		FillAll(flying.coinPrefab);
 		hud.flyingCoinsObj = flying;
+		Fill(Child<HUDFPS>(go, "HUDFPS"));
 		Fill(hud);
 		return hud;
 	}

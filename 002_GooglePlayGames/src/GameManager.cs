@@ -176,6 +176,7 @@ public class GameManager : StateImplementor {
 
 	public void SwitchToNormalGame() {
 		UpdateState( playingGame );
+		SegmentsGenerator.Instance.generationMode = SegmentsGenerator.GenerationModes.Random;
 	}
 
 	/// <summary>
@@ -205,7 +206,14 @@ public class GameManager : StateImplementor {
 		StatsManager.Instance.SaveStatsToPlayerPrefs();
 
 		DataManager.Instance.DeathCounter++;
+		AchievementManager.Instance.UpdateAchievements();
 		DataManager.Instance.ShowResetMenu();
+	}
+
+	void OnGUI() {
+		if ( MenuManager.Instance.ShowDebugGUI && MenuManager.Instance.CurrentMenu != null ) {
+			MenuManager.Instance.CurrentMenu.DrawDebugGUI();
+		}
 	}
 
 	#region Pause

@@ -198,7 +198,14 @@ public static class LoadingScene
 		FlyingCoinGeneratorScript flying = Child<FlyingCoinGeneratorScript>(go, "flyingCoinsObj");
 		flying.spriteNames = new string[] { "star_gold", "star_silver", "star_bronze" };
 		flying.coinsToSave = 5;
-		flying.coinPrefab = Prefab("flyingCoin", typeof(UISprite), typeof(DisableAfterTween));
+		flying.coinPrefab = Prefab("flyingCoin", typeof(UISprite), typeof(DisableAfterTween), typeof(TweenPositionWithRange));
+		TweenPositionWithRange flight = flying.coinPrefab.GetComponent<TweenPositionWithRange>();
+		flight.fromRange = new Vector3[] { new Vector3(0, -200, 0), new Vector3(-150, -200, 0), new Vector3(150, -200, 0) };
+		flight.to = new Vector3(-120, 150, 0);
+		flight.duration = 0.5f;
+		flight.eventReceiver = flying.coinPrefab;
+		flight.callWhenFinished = "TweenFinished";
+		flying.coinPrefab.GetComponent<DisableAfterTween>().positionTweener = flight;
 		FillAll(flying.coinPrefab);
 		hud.flyingCoinsObj = flying;
 		Fill(Child<HUDFPS>(go, "HUDFPS"));

@@ -359,6 +359,7 @@ public static class GameScene
 		Box(trigger, new Vector3(0, 1, Length / 2 + 1), new Vector3(Width, 4, 2), true);
 		TurnActivationTrigger turn = Add<TurnActivationTrigger>(trigger);
 		Fill(turn);
+		turn.autoModeSettings.scale = Vector3.one;
 		return turn;
 	}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -6,9 +7,9 @@ using Xunit;
 public class StarsPowerUpsTests
 {
 	/// <summary>From the main menu: buy the store upgrades asked (stars given), then play.</summary>
-	static GameHost Play(params string[] upgrades)
+	static GameHost Play(string obstacles, params string[] upgrades)
 	{
-		GameHost host = RunJobsTests.Launch(95000, "");
+		GameHost host = RunJobsTests.Launch(95000, obstacles, "<DifficultyLevel name=\"Level1\" min_distance=\"5000\" max_distance=\"5000\"");
 		host.Execute("press MainMenu StoreClicked");
 		host.Execute("wait 1");
 		foreach (string upgrade in upgrades)
@@ -24,7 +25,7 @@ public class StarsPowerUpsTests
 	[Fact]
 	public void StarsCountFillTheBonusMeterFlyToTheHudAndTheMagnetPullsThemIn()
 	{
-		GameHost host = Play("MagnetClicked", "MagnetClicked", "MagnetClicked", "MagnetClicked", "MagnetClicked");
+		GameHost host = Play("", "MagnetClicked", "MagnetClicked", "MagnetClicked", "MagnetClicked", "MagnetClicked");
 		bool magnet = false, flew = false;
 		for (int i = 0; i < 2000 && BonusMeter.Instance.MeterFillStreak == 0; i++)
 		{
@@ -43,5 +44,68 @@ public class StarsPowerUpsTests
 		host.Execute("wait 1");
 		foreach (TweenPositionWithRange star in UnityEngine.Object.FindObjectsOfType(typeof(TweenPositionWithRange)) as TweenPositionWithRange[])
 			Assert.False(star.gameObject.activeInHierarchy);
+	}
+
+	[Fact]
+	public void PowerUpsFromTheTrackAndTheHudEndAfterTheirTimeWithTheirWarning()
+	{
+		GameHost host = Play("", "InvisiblityClicked", "MegaCoinClicked", "BoostClicked", "MegaBoostClicked");
+		PowerUpsManager powers = PowerUpsManager.Instance;
+		host.Execute("wait 3");
+		host.Execute("press HUDMenu BoostClicked");
+		Assert.True(powers.IsBoostActivated && GameManager.Instance.PlayerController.Speed > 40);
+		Assert.Equal(0, DataManager.Instance.GetUtilityData(UtilitiesTypes.NinjaDash).purchasedCount);
+		string seen = "", last = "";
+		int stars = 0;
+		bool mega = false;
+		for (int i = 0; i < 6000 && !(seen.Contains("IW@") && mega && !powers.invisibilityActivated); i++)
+		{
+			host.Execute("wait 0.02");
+			string now = (powers.invisibilityActivated ? "I" : "") + (powers.invisibilityWarningActivated ? "W" : "") + (powers.IsBoostActivated ? "T" : "") + (powers.boostWarningActivated ? "B" : "");
+			mega |= GameManager.Instance.CoinsCollected == stars + 200;
+			stars = GameManager.Instance.CoinsCollected;
+			if (now != last)
+				seen += now + "@" + Math.Round(Time.time) + ".";
+			last = now;
+		}
+		Match dash = Regex.Match(seen, "^T@(\\d+)\\.TB@(\\d+)\\.@(\\d+)\\.");
+		Assert.True(dash.Success, seen);
+		Assert.Equal(new[] { 10, 3 }, new[] { Gap(dash, 1, 2), Gap(dash, 2, 3) });
+		Match shadow = Regex.Match(seen, "I@(\\d+)\\.IW@(\\d+)\\.[^I]*@(\\d+)\\.$");
+		Assert.True(shadow.Success, seen);
+		Assert.Equal(new[] { 7, 6 }, new[] { Gap(shadow, 1, 2), Gap(shadow, 2, 3) });
+
+		host.Execute("press HUDMenu MegaBoostClicked");
+		Assert.True(powers.IsBoostActivated);
+		Assert.Equal(0, DataManager.Instance.GetUtilityData(UtilitiesTypes.NinjaSprint).purchasedCount);
+		host.Execute("wait 29");
+		Assert.True(powers.IsBoostActivated && !powers.boostWarningActivated);
+		host.Execute("wait 2");
+		Assert.True(powers.boostWarningActivated);
+	}
+
+	static int Gap(Match match, int from, int to)
+	{
+		return int.Parse(match.Groups[to].Value) - int.Parse(match.Groups[from].Value);
+	}
+
+	[Fact]
+	public void ADoubleTapUsesTheWingsToRiseAgainAfterADeath()
+	{
+		GameHost host = Play(RunJobsTests.Weight("WallJumpObstacle"), "ResurrectionClicked");
+		host.Execute("wait 3");
+		host.Execute("tap 2");
+		Assert.True(PowerUpsManager.Instance.IsRessurectionActivated);
+		Assert.Equal(0, DataManager.Instance.GetUtilityData(UtilitiesTypes.SmokeAndMirrors).purchasedCount);
+		string states = "";
+		for (int i = 0; i < 500; i++)
+		{
+			host.Execute("wait 0.02");
+			string state = GameManager.Instance.Player.currentState.Name + (int)GameManager.Instance.PlayerController.DistanceTravelled;
+			if (!states.EndsWith(state + "."))
+				states += state + ".";
+		}
+		Assert.Matches("Death.*Running\\.$", states);
+		Assert.Contains("menu: HUD", host.Show());
 	}
 }

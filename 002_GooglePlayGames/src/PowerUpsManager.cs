@@ -292,6 +292,7 @@ public class PowerUpsManager : MonoBehaviour
 				
 				endInvisibilityTime = Time.time + duration;
 				invisibilityActivated = true;
+				invisibilityWarningActivated = false;
 
 			SoundsManager.Instance.PlaySound (SoundsManager.LevelSoundsEnum.ShadowLoop, true);
 

@@ -9,7 +9,7 @@ public class StarsPowerUpsTests
 	/// <summary>From the main menu: buy the store upgrades asked (stars given), then play.</summary>
 	static GameHost Play(string obstacles, params string[] upgrades)
 	{
-		GameHost host = RunJobsTests.Launch(95000, obstacles, "<DifficultyLevel name=\"Level1\" min_distance=\"5000\" max_distance=\"5000\"");
+		GameHost host = RunJobsTests.Launch(95000, obstacles, obstacles != "" ? null : "<DifficultyLevel name=\"Level1\" min_distance=\"5000\" max_distance=\"5000\"");
 		host.Execute("press MainMenu StoreClicked");
 		host.Execute("wait 1");
 		foreach (string upgrade in upgrades)
@@ -68,6 +68,7 @@ public class StarsPowerUpsTests
 				seen += now + "@" + Math.Round(Time.time) + ".";
 			last = now;
 		}
+		Assert.True(mega, seen);
 		Match dash = Regex.Match(seen, "^T@(\\d+)\\.TB@(\\d+)\\.@(\\d+)\\.");
 		Assert.True(dash.Success, seen);
 		Assert.Equal(new[] { 10, 3 }, new[] { Gap(dash, 1, 2), Gap(dash, 2, 3) });
@@ -97,15 +98,19 @@ public class StarsPowerUpsTests
 		host.Execute("tap 2");
 		Assert.True(PowerUpsManager.Instance.IsRessurectionActivated);
 		Assert.Equal(0, DataManager.Instance.GetUtilityData(UtilitiesTypes.SmokeAndMirrors).purchasedCount);
-		string states = "";
-		for (int i = 0; i < 500; i++)
+		bool paused = false;
+		for (int i = 0; i < 1000 && !(paused && !GameManager.Instance.IsPaused()); i++)
 		{
 			host.Execute("wait 0.02");
-			string state = GameManager.Instance.Player.currentState.Name + (int)GameManager.Instance.PlayerController.DistanceTravelled;
-			if (!states.EndsWith(state + "."))
-				states += state + ".";
+			paused |= GameManager.Instance.IsPaused();
 		}
-		Assert.Matches("Death.*Running\\.$", states);
-		Assert.Contains("menu: HUD", host.Show());
+		PowerUpsManager powers = PowerUpsManager.Instance;
+		Assert.True(paused && !powers.IsRessurectionActivated && powers.startEnableNextRessurectionTimer);
+		host.Execute("wait 3");
+		Assert.True(GameManager.Instance.PlayerController.DistanceTravelled > 205);
+		Assert.True(GameManager.Instance.Player.Characters[GameManager.Instance.SelectedPlayerIndex].gameObject.activeSelf);
+		string screen = host.Show();
+		Assert.Contains("player: Running", screen);
+		Assert.Contains("menu: HUD", screen);
 	}
 }

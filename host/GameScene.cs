@@ -306,7 +306,7 @@ public static class GameScene
 		Floor(segment.gameObject, Length / 2 + 2, Length);
 		Hazard<Obstacle>(segment, category + "GapObstacle", new Vector3(0, -3, Length / 2), new Vector3(Width, 1, 4));
 		GameObject fall = Obj("DeathTrigger", segment.gameObject);
-		Box(fall, new Vector3(0, -4, Length / 2), new Vector3(Width, 1, 4), true);
+		Box(fall, new Vector3(0, -2.2f, Length / 2 + 2), new Vector3(Width, 2, 8), true);
 		Add<DeathTrigger>(fall).deathType = Playr.DeathType.FallInGap;
 		return segment;
 	}

@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class SettingsDownloadTests
+{
+	static int FreePort()
+	{
+		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return port;
+	}
+
+	// A player saved the URL in an earlier session; the next start reads it back from the prefs file.
+	static GameHost StartWithSavedUrl(string url)
+	{
+		string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
+		GameHost host = new GameHost();
+		host.Start(new GameHost.Options { PrefsPath = prefs });
+		PlayerPrefs.SetString("SettingsUrl", url);
+		host.Quit();
+		host = new GameHost();
+		host.Start(new GameHost.Options { PrefsPath = prefs });
+		return host;
+	}
+
+	[Fact]
+	public void SavedUrlOnThisMachineAppliesTheDownloadedSettingsAtTheNextStart()
+	{
+		string served = File.ReadAllText(LoadingScene.SettingsPath).Replace("start_speed=\"12\"", "start_speed=\"17\"").Replace("bonus_meter_fill_amount=\"20\"", "bonus_meter_fill_amount=\"35\"");
+		int port = FreePort();
+		HttpListener listener = new HttpListener();
+		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		listener.Start();
+		Thread server = new Thread(delegate ()
+		{
+			try
+			{
+				while (listener.IsListening)
+				{
+					HttpListenerContext c = listener.GetContext();
+					byte[] body = Encoding.UTF8.GetBytes(served);
+					c.Response.ContentType = "text/xml";
+					c.Response.OutputStream.Write(body, 0, body.Length);
+					c.Response.Close();
+				}
+			}
+			catch (Exception) { }
+		});
+		server.IsBackground = true;
+		server.Start();
+		try
+		{
+			GameHost host = StartWithSavedUrl("http://127.0.0.1:" + port + "/settings.xml");
+			host.Execute("wait 10");
+
+			Assert.Contains("menu: MainMenu", host.Show());
+			Assert.Equal(17f, GameManager.Instance.PlayerController.startSpeed);
+			Assert.Equal(35, BonusMeter.Instance.MeterMaxValue);
+		}
+		finally
+		{
+			listener.Stop();
+			listener.Close();
+		}
+	}
+
+	[Fact]
+	public void FailingUrlFallsBackToTheShippedSettings()
+	{
+		GameHost host = StartWithSavedUrl("http://127.0.0.1:" + FreePort() + "/settings.xml");
+		host.Execute("wait 10");
+
+		string screen = host.Show();
+		Assert.Contains("loading: closed", screen);
+		Assert.Contains("menu: MainMenu", screen);
+		Assert.Equal(12f, GameManager.Instance.PlayerController.startSpeed);
+		Assert.Equal(20, BonusMeter.Instance.MeterMaxValue);
+	}
+}

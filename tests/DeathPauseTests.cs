@@ -1,17 +1,9 @@
-using System;
 using System.IO;
 using Xunit;
 
 /// <summary>Issue 11, jobs 6-8: obstacles, death and pause, played from the host.</summary>
 public class DeathPauseTests
 {
-	static void WaitUntil(GameHost host, Func<bool> done)
-	{
-		for (int i = 0; i < 1500 && !done(); i++)
-			host.Execute("wait 0.02");
-		Assert.True(done(), "waited 30 s");
-	}
-
 	static string PlayerState { get { return GameManager.Instance.Player.currentState.Name; } }
 
 	static bool InMenu(MenuStates menu) { return MenuManager.Instance.currentMenuState == menu; }
@@ -20,17 +12,17 @@ public class DeathPauseTests
 	public void AnObstacleOrAGapKillsWithItsDeathAndAVaseBreaksOnAHit()
 	{
 		GameHost host = RunJobsTests.Play(0, RunJobsTests.Weight("WallJumpObstacle"));
-		WaitUntil(host, () => PlayerState != "Running");
+		RunJobsTests.WaitUntil(host, () => PlayerState != "Running");
 		Assert.Contains("player: NoJumpToDeath", host.Show());
-		WaitUntil(host, () => InMenu(MenuStates.RestartMenu));
+		RunJobsTests.WaitUntil(host, () => InMenu(MenuStates.RestartMenu));
 
 		host = RunJobsTests.Play(0, RunJobsTests.Weight("WallGapObstacle"));
-		WaitUntil(host, () => PlayerState != "Running");
+		RunJobsTests.WaitUntil(host, () => PlayerState != "Running");
 		Assert.Contains("player: Falling", host.Show());
-		WaitUntil(host, () => InMenu(MenuStates.RestartMenu));
+		RunJobsTests.WaitUntil(host, () => InMenu(MenuStates.RestartMenu));
 
 		host = RunJobsTests.Play(0, RunJobsTests.Weight("WallBreakableObstacle"));
-		WaitUntil(host, () => PlayerState != "Running");
+		RunJobsTests.WaitUntil(host, () => PlayerState != "Running");
 		Assert.Contains("player: Tripping", host.Show());
 		BreakableObstacle vase = UnityEngine.Object.FindObjectOfType(typeof(BreakableObstacle)) as BreakableObstacle;
 		Assert.True(vase.IsBroken);
@@ -42,23 +34,23 @@ public class DeathPauseTests
 	{
 		GameHost host = RunJobsTests.Play(5000, RunJobsTests.Weight("WallJumpObstacle"));
 		DataManager.Instance.DeathCounter = 3;
-		WaitUntil(host, () => InMenu(MenuStates.ContinueMenu));
+		RunJobsTests.WaitUntil(host, () => InMenu(MenuStates.ContinueMenu));
 		Assert.Contains("ContinueMenu/continueTitle: Free Continue", host.Show());
 		host.Execute("press ContinueMenu SkipClicked");
-		WaitUntil(host, () => PlayerState == "Running");
+		RunJobsTests.WaitUntil(host, () => PlayerState == "Running");
 		Assert.Contains("menu: HUD", host.Show());
 		Assert.Equal(4, DataManager.Instance.DeathCounter);
 
-		WaitUntil(host, () => InMenu(MenuStates.ContinueMenu));
+		RunJobsTests.WaitUntil(host, () => InMenu(MenuStates.ContinueMenu));
 		string screen = host.Show();
 		Assert.Contains("ContinueMenu/continueTitle: Continue?", screen);
 		Assert.Contains("ContinueMenu/continuePrice: 100", screen);
 		Assert.Contains("ContinueMenu/contiueCountdown: 5", screen);
 		host.Execute("press ContinueMenu ContinueClicked");
 		Assert.Equal(4900, DataManager.Instance.GetTotalCoins());
-		WaitUntil(host, () => PlayerState == "Running");
+		RunJobsTests.WaitUntil(host, () => PlayerState == "Running");
 
-		WaitUntil(host, () => InMenu(MenuStates.ContinueMenu));
+		RunJobsTests.WaitUntil(host, () => InMenu(MenuStates.ContinueMenu));
 		Assert.Contains("ContinueMenu/continuePrice: 200", host.Show());
 		host.Execute("press ContinueMenu SkipClicked");
 		screen = host.Show();

@@ -220,7 +220,7 @@ public class RunJobsTests
 		Assert.Contains("player: Running", host.Show());
 	}
 
-	static void WaitUntil(GameHost host, Func<bool> done)
+	internal static void WaitUntil(GameHost host, Func<bool> done)
 	{
 		for (int i = 0; i < 1500 && !done(); i++)
 			host.Execute("wait 0.02");

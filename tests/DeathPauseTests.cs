@@ -15,6 +15,9 @@ public class DeathPauseTests
 		RunJobsTests.WaitUntil(host, () => PlayerState != "Running");
 		Assert.Contains("player: NoJumpToDeath", host.Show());
 		RunJobsTests.WaitUntil(host, () => InMenu(MenuStates.RestartMenu));
+		host.Execute("press RestartMenu MainMenuClicked");
+		host.Execute("wait 1");
+		Assert.DoesNotContain("Exception", File.ReadAllText(UnityStub.Engine.LogPath));
 
 		host = RunJobsTests.Play(0, RunJobsTests.Weight("WallGapObstacle"));
 		RunJobsTests.WaitUntil(host, () => PlayerState != "Running");
@@ -58,7 +61,7 @@ public class DeathPauseTests
 		Assert.Contains("menu: RestartMenu", screen);
 		Assert.Contains("RestartMenu/thisRunScore: " + string.Format("{0:#,###0}", score), screen);
 		Assert.Contains("RestartMenu/thisRunDistance: " + distance + "m", screen);
-		Assert.Contains("RestartMenu/thisRunCoins: 0", screen);
+		Assert.Contains("RestartMenu/thisRunCoins: " + GameManager.Instance.CoinsCollected, screen);
 		string saved = File.ReadAllText(UnityStub.Engine.PlayerPrefsPath);
 		Assert.Contains("highScore\t" + score + "\n", saved);
 		Assert.Contains("longestRun\t" + distance + "\n", saved);
@@ -103,5 +106,7 @@ public class DeathPauseTests
 		Assert.Contains("menu: PauseMenu", host.Show());
 		host.Execute("press PopUpMenu YesBtnClicked");
 		Assert.Contains("menu: MainMenu", host.Show());
+		host.Execute("wait 1");
+		Assert.DoesNotContain("Exception", File.ReadAllText(UnityStub.Engine.LogPath));
 	}
 }

@@ -27,7 +27,7 @@ public class RunJobsTests
 		}
 		File.WriteAllText(prefs, text);
 		GameHost host = new GameHost();
-		host.Start(new GameHost.Options { PrefsPath = prefs });
+		host.Start(new GameHost.Options { PrefsPath = prefs, LogPath = Path.ChangeExtension(prefs, ".log") });
 		host.Execute("wait 5");
 		return host;
 	}

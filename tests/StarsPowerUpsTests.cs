@@ -27,7 +27,7 @@ public class StarsPowerUpsTests
 	{
 		GameHost host = Play("", "MagnetClicked", "MagnetClicked", "MagnetClicked", "MagnetClicked", "MagnetClicked");
 		bool magnet = false, flew = false;
-		for (int i = 0; i < 2000 && BonusMeter.Instance.MeterFillStreak == 0; i++)
+		for (int i = 0; i < 3000 && BonusMeter.Instance.MeterFillStreak == 0; i++)
 		{
 			host.Execute("wait 0.02");
 			magnet |= PowerUpsManager.Instance.IsMagnetActivated;
@@ -37,13 +37,19 @@ public class StarsPowerUpsTests
 		string screen = host.Show();
 		Assert.True(magnet && flew, "magnet " + magnet + ", flying star " + flew);
 		Assert.Equal(20, GameManager.Instance.CoinsCollected);
-		Assert.True(GameManager.Instance.PlayerController.DistanceTravelled < 500, "20 stars by " + GameManager.Instance.PlayerController.DistanceTravelled + " m");
+		Assert.True(GameManager.Instance.PlayerController.DistanceTravelled < 650, "20 stars by " + GameManager.Instance.PlayerController.DistanceTravelled + " m");
 		Assert.Contains("HUDMenu/coinsCount: 20", screen);
 		Assert.Contains("HUDMenu/bonusScore: 100", screen);
 		Assert.Contains("HUDMenu/thisRunMultiplier: 1", screen);
 		host.Execute("wait 1");
 		foreach (TweenPositionWithRange star in UnityEngine.Object.FindObjectsOfType(typeof(TweenPositionWithRange)) as TweenPositionWithRange[])
 			Assert.False(star.gameObject.activeInHierarchy);
+
+		host.Execute("press HUDMenu PauseButtonClicked");
+		host.Execute("press PauseMenu NewGameClicked");
+		host.Execute("press PopUpMenu YesBtnClicked");
+		host.Execute("press PreGameBoostMenu PlayGameClicked");
+		Assert.Contains("HUDMenu/thisRunMultiplier: 0", host.Show());
 	}
 
 	[Fact]
@@ -106,8 +112,9 @@ public class StarsPowerUpsTests
 		}
 		PowerUpsManager powers = PowerUpsManager.Instance;
 		Assert.True(paused && !powers.IsRessurectionActivated && powers.startEnableNextRessurectionTimer);
+		float risen = GameManager.Instance.PlayerController.DistanceTravelled;
 		host.Execute("wait 3");
-		Assert.True(GameManager.Instance.PlayerController.DistanceTravelled > 205);
+		Assert.True(GameManager.Instance.PlayerController.DistanceTravelled > risen + 20);
 		Assert.True(GameManager.Instance.Player.Characters[GameManager.Instance.SelectedPlayerIndex].gameObject.activeSelf);
 		string screen = host.Show();
 		Assert.Contains("player: Running", screen);

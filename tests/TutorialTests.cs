@@ -72,6 +72,7 @@ public class TutorialTests
 		Assert.Contains("menu: HUD", screen);
 		Assert.Equal(SegmentsGenerator.GenerationModes.Random, SegmentsGenerator.Instance.generationMode);
 		Assert.Contains("firstRunTutorialIsDone\t1", File.ReadAllText(prefs));
+		RunUntil(host, "menu: RestartMenu", 30, false);
 
 		host = Play(prefs);
 		Assert.Contains("menu: PreGameBoostMenu", host.Show());

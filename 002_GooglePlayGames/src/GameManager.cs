@@ -115,8 +115,8 @@ public class GameManager : StateImplementor {
 		if ( !isPaused ) {
 			TimerTimeInSeconds += Time.deltaTime;
 			DifficultyManager.Instance.Update( PlayerController.DistanceTravelled );
-			DataManager.Instance.SetScore( LevelScore );
 		}
+		DataManager.Instance.SetScore( LevelScore );
 	}
 
 	/// <summary>
@@ -127,6 +127,9 @@ public class GameManager : StateImplementor {
 	}
 
 	public void UpdateStateToShowingMenu() {
+		if ( PlayerGO != null ) {
+			SegmentsGenerator.Instance.StopSegmentGeneration();
+		}
 		UpdateState( showingMenu );
 		MenuManager.Instance.openMainMenu();
 	}
@@ -136,10 +139,11 @@ public class GameManager : StateImplementor {
 	}
 
 	/// <summary>
-	/// Starts a run, or the tutorial when it is on: builds the track from its start, puts the player on it and resets the run's counters.
+	/// Starts a run, or the tutorial when it is on: sets the first difficulty level, builds the track from its start, puts the player on it and resets the run's counters, bonus meter and effects.
 	/// </summary>
 	public void StartLevel() {
 		bool tutorial = DataManager.Instance.isTutorialOn;
+		DifficultyManager.Instance.Init();
 		if ( tutorial ) {
 			tutorialAlreadyRunning = true;
 			UpdateState( playingTutorial );
@@ -153,6 +157,10 @@ public class GameManager : StateImplementor {
 		CoinsSpawnedInLevel = 0;
 		TimerTimeInSeconds = 0;
 		DataForAchievementsProgress = new DataForAchievementsProgress();
+		BonusMeter.Instance.ResetMeterLevel();
+		DataManager.Instance.ResetMultiplier();
+		MenuManager.Instance.hudRef.SetThisRunMultiplier( DataManager.Instance.thisRunMultiplier );
+		PowerUpEffectManager.instance.ClearAllEffects();
 
 		PlayerController.DistanceTravelled = 0;
 		SegmentsGenerator.Instance.Reset();
@@ -164,7 +172,6 @@ public class GameManager : StateImplementor {
 		PlayerController.Init();
 		PlayerController.enablePlayerInput = true;
 		SegmentsGenerator.Instance.StartSegmentGeneration();
-		DifficultyManager.Instance.Init();
 
 		DataManager.Instance.SetCoins( CoinsCollected );
 		MenuManager.Instance.hudRef.SetUtilities();

@@ -5,6 +5,8 @@ using UnityEngine;
 using UnityStub;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class IAPPluginTests
 {
 	readonly List<string> events = new List<string>();
@@ -24,6 +26,7 @@ public class IAPPluginTests
 		AppleIAPAgent.OnItemDataReady_Delegate ready = () => events.Add("item data ready");
 		AppleIAPAgent.OnItemDataFailed_Delegate dataFailed = e => events.Add("item data failed " + e);
 		AppleIAPAgent.OnOwnedItemReported_Delegate owned = r => events.Add("owned " + Receipt(r));
+		AppleIAPAgent.OnPurchaseCompleted_Delegate completed = r => events.Add("completed " + Receipt(r));
 		AppleIAPAgent.OnPurchaseFailed_Delegate failed = (p, e) => events.Add("purchase failed " + p + " " + e);
 		AppleIAPAgent.OnPurchaseCancelled_Delegate cancelled = p => events.Add("purchase cancelled " + p);
 		AppleIAPAgent.OnItemAlreadyOwned_Delegate alreadyOwned = p => events.Add("already owned " + p);
@@ -36,6 +39,7 @@ public class IAPPluginTests
 		AppleIAPAgent.OnItemDataReady += ready;
 		AppleIAPAgent.OnItemDataFailed += dataFailed;
 		AppleIAPAgent.OnOwnedItemReported += owned;
+		AppleIAPAgent.OnPurchaseCompleted += completed;
 		AppleIAPAgent.OnPurchaseFailed += failed;
 		AppleIAPAgent.OnPurchaseCancelled += cancelled;
 		AppleIAPAgent.OnItemAlreadyOwned += alreadyOwned;
@@ -55,6 +59,7 @@ public class IAPPluginTests
 			AppleIAPAgent.OnItemDataReady -= ready;
 			AppleIAPAgent.OnItemDataFailed -= dataFailed;
 			AppleIAPAgent.OnOwnedItemReported -= owned;
+			AppleIAPAgent.OnPurchaseCompleted -= completed;
 			AppleIAPAgent.OnPurchaseFailed -= failed;
 			AppleIAPAgent.OnPurchaseCancelled -= cancelled;
 			AppleIAPAgent.OnItemAlreadyOwned -= alreadyOwned;
@@ -79,6 +84,7 @@ public class IAPPluginTests
 			Native("_IAPItemDataReady", "");
 			Native("_IAPitemDataFailedWithError", "no network");
 			Native("_IAPitemReported", "p2|||1700000000|||t2|||1|||data");
+			Native("_IAPcompleteProductPurchase", "p1|||1700000000|||t1|||2|||data");
 			Native("_IAPproductPurchasedFailedWithError", "p1|||declined");
 			Native("_IAPproductPurchaseCancelled", "p1");
 			Native("_IAPproductAlreadyOwned", "p3");
@@ -89,9 +95,28 @@ public class IAPPluginTests
 			Native("_IAPreceiptFailedToPost", "p1|||server+down");
 		});
 		Assert.Equal(new[] {
-			"supported True", "item data ready", "item data failed no network", "owned p2 2023-11-14 22:13:20 t2 1 data",
+			"supported True", "item data ready", "item data failed no network", "owned p2 2023-11-14 22:13:20 t2 1 data", "completed p1 2023-11-14 22:13:20 t1 2 data",
 			"purchase failed p1 declined", "purchase cancelled p1", "already owned p3", "cancelled by Apple ID p4",
 			"restored", "restore failed offline", "receipt posted p1 ok done!", "receipt failed p1 server down" }, events);
+	}
+
+	[Fact]
+	public void MoreCoinsPackFailsUnpaidGrantingNothingAndAProductTheAgentDoesNotListFailsUnknown()
+	{
+		GameHost host = RunJobsTests.Launch(300);
+		List<string> failed = new List<string>();
+		AppleIAPAgent.OnPurchaseFailed_Delegate onFailed = (p, e) => failed.Add(p + " " + e);
+		AppleIAPAgent.OnPurchaseFailed += onFailed;
+		try
+		{
+			foreach (string command in new[] { "press MainMenu StoreClicked", "wait 1", "press StoreMenu GetMoreCoinsClicked", "wait 1", "press MoreCoinsMenu CoinsPackage1Clicked" })
+				host.Execute(command);
+			AppleIAP.Instance().Purchase("other_product");
+			RunJobsTests.WaitUntil(host, () => failed.Count == 2);
+		}
+		finally { AppleIAPAgent.OnPurchaseFailed -= onFailed; }
+		Assert.Equal(new[] { "stars_pack_1 Payment not made: no store on this machine", "other_product Unknown product" }, failed);
+		Assert.Contains("MoreCoinsMenu/coinsCounter: 300", host.Show());
 	}
 
 	[Fact]
@@ -110,6 +135,7 @@ public class IAPPluginTests
 	{
 		Listen("IPhonePlayer", () => {
 			Native("_IAPitemReported", "p1|||1700000000|||t1|||1");
+			Native("_IAPcompleteProductPurchase", "p1|||1700000000|||t1|||2");
 			Native("_IAPproductPurchasedFailedWithError", "p1 declined");
 			Native("_IAPreceiptPosted", "p1");
 			Native("_IAPreceiptFailedToPost", "p1");

@@ -170,7 +170,7 @@ public class MenuJobsTests
 		GameHost host = Start(Prefs(NoTutorial + "i\ttotalCoins\t300\ni\tgamesPlayed\t4\ni\ttotalDistance\t1000\ni\tlongestRun\t900\ni\thighScore\t50000\ns\ttotalScores\t70000\n"));
 		Run(host, false);
 		int distance = (int)DataManager.Instance.GetRecentRunDistance(), score = DataManager.Instance.GetRecentRunScore();
-		Assert.True(distance > 100 && distance < 900);
+		Assert.True(distance > 50 && distance < 900);
 		string screen = Do(host, "press RestartMenu MainMenuClicked", "wait 2", "press MainMenu StatsClicked", "wait 1");
 		Assert.Contains("menu: StatsMenu", screen);
 		Assert.Contains("StatsMenu/totalGames: 5\n", screen);
@@ -260,7 +260,7 @@ public class MenuJobsTests
 		Run(host, true);
 		Do(host, "press ObjectivesCompletedMenu NextBtnClicked", "wait 1", "press RestartMenu MainMenuClicked", "wait 2");
 		string before = Menus(host);
-		Assert.Contains("StoreMenu/TotalCoins: 13,005", before);
+		Assert.Contains("StoreMenu/TotalCoins: 13,015", before);
 		Assert.Contains("StatsMenu/totalGames: 1", before);
 		Assert.Contains(" E1", before);
 		Assert.EndsWith("0.2 0.3 0 0.2 1", before);

@@ -111,10 +111,6 @@ public class AchievementManager : MonoBehaviour
 	// Checks the objectives that count this run's progress.
 	public void UpdateAchievements()
 	{
-		if (GameManager.Instance == null || GameManager.Instance.DataForAchievementsProgress == null)
-		{
-			return;
-		}
 		if (GameManager.Instance.DataForAchievementsProgress.NumberOfJumps >= 25)
 		{
 			SetAchievement((int)ObjectivesTypes.Jumps, true);
@@ -148,10 +144,6 @@ public class AchievementManager : MonoBehaviour
 
 	public void CheckTeeTurnObjectives()
 	{
-		if (GameManager.Instance == null || GameManager.Instance.DataForAchievementsProgress == null)
-		{
-			return;
-		}
 		if (GameManager.Instance.DataForAchievementsProgress.NumberOfTTurns >= 3)
 		{
 			SetAchievement((int)ObjectivesTypes.TeeTurns, true);
@@ -164,7 +156,7 @@ public class AchievementManager : MonoBehaviour
 
 	public void SetAchievement(int index, bool earned)
 	{
-		if (index < 0 || index >= Achievements.Length || achievements[index].Earned == earned)
+		if (Achievements[index].Earned == earned)
 		{
 			return;
 		}

@@ -13,9 +13,6 @@ public class InvisibilityEffect : PowerUpEffect
 	public override void TurnOnEffect()
 	{
 		base.TurnOnEffect();
-		if (SegmentsGenerator.Instance != null)
-		{
-			SegmentsGenerator.Instance.BroadcastMessage("InvisibilityActivate", SendMessageOptions.DontRequireReceiver);
-		}
+		SegmentsGenerator.Instance.BroadcastMessage("InvisibilityActivate", SendMessageOptions.DontRequireReceiver);
 	}
 }

@@ -21,7 +21,7 @@ public class MagnetEffect : PowerUpEffect
 
 	void ShowParticles(bool show)
 	{
-		if (Player != null && Player.MagnetParticlesScript != null && Player.MagnetParticlesScript.p != null)
+		if (Player.MagnetParticlesScript != null)
 		{
 			Player.MagnetParticlesScript.p.gameObject.SetActiveRecursively(show);
 		}

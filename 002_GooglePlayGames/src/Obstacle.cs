@@ -57,11 +57,6 @@ public class Obstacle : InteractiveItem
 		int minReccuringSegments;
 		int maxRecurringSegments;
 
-		public DifficultySetting()
-			: this(string.Empty, 0, 3, 4)
-		{
-		}
-
 		public DifficultySetting(string name, int weight, int minReccuringSegments, int maxRecurringSegments)
 		{
 			this.name = name;
@@ -80,21 +75,18 @@ public class Obstacle : InteractiveItem
 		public int Weight
 		{
 			get { return weight; }
-			set { weight = value; }
 		}
 
 		[XmlElement(ElementName = "MinRecurrence")]
 		public int MinRecurringSegments
 		{
 			get { return minReccuringSegments; }
-			set { minReccuringSegments = value; }
 		}
 
 		[XmlElement(ElementName = "MaxRecurrence")]
 		public int MaxRecurringSegments
 		{
 			get { return maxRecurringSegments; }
-			set { maxRecurringSegments = value; }
 		}
 	}
 }

@@ -101,14 +101,11 @@ public class PowerUpEffect
 
 	protected Playr Player
 	{
-		get { return GameManager.Instance != null ? GameManager.Instance.Player : null; }
+		get { return GameManager.Instance.Player; }
 	}
 
 	protected void SetBodyColor(Color color)
 	{
-		if (Player != null && Player.PlayerMaterial != null)
-		{
-			Player.PlayerMaterial.SetColor("_Color", color);
-		}
+		Player.PlayerMaterial.SetColor("_Color", color);
 	}
 }

@@ -14,10 +14,7 @@ public class TurboRunEffect : PowerUpEffect
 	{
 		base.TurnOnEffect();
 		ShowFire(true);
-		if (SegmentsGenerator.Instance != null)
-		{
-			SegmentsGenerator.Instance.BroadcastMessage("TurboRunActivate", SendMessageOptions.DontRequireReceiver);
-		}
+		SegmentsGenerator.Instance.BroadcastMessage("TurboRunActivate", SendMessageOptions.DontRequireReceiver);
 	}
 
 	public override void TurnOffEffect()
@@ -28,7 +25,7 @@ public class TurboRunEffect : PowerUpEffect
 
 	void ShowFire(bool show)
 	{
-		if (Player != null && Player.PlayerBoostFireGO != null)
+		if (Player.PlayerBoostFireGO != null)
 		{
 			Player.PlayerBoostFireGO.SetActiveRecursively(show);
 		}

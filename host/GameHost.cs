@@ -54,8 +54,11 @@ public class GameHost
 				if (words.Length < 3)
 					return "usage: press OBJECT METHOD [ARG]\n";
 				GameObject target = GameObject.Find(words[1]);
-				if (target == null)
-					return "no active object " + words[1] + "\n";
+				Transform menu = target != null ? target.transform : null;
+				while (menu != null && menu.GetComponent<Menu>() == null)
+					menu = menu.parent;
+				if (menu == null)
+					return "no such button " + words[1] + "\n";
 				if (words.Length > 3)
 					target.SendMessage(words[2], Argument(string.Join(" ", words, 3, words.Length - 3)), SendMessageOptions.DontRequireReceiver);
 				else
@@ -81,10 +84,14 @@ public class GameHost
 				Engine.ClickGui(line.Trim().Substring(3).Trim());
 				Engine.Step();
 				return "";
+			case "type":
+				Engine.TypeGui(line.Trim().Substring(4).Trim());
+				Engine.Step();
+				return "";
 			case "show":
 				return Show();
 			default:
-				return "unknown command " + words[0] + " (wait, press, swipe, tap, tilt, gui, show, quit)\n";
+				return "unknown command " + words[0] + " (wait, press, swipe, tap, tilt, gui, type, show, quit)\n";
 		}
 	}
 
@@ -120,9 +127,8 @@ public class GameHost
 		Playr player = game != null ? game.Player : null;
 		text.Append("player: ").Append(player != null && player.currentState != null ? player.currentState.Name : "none").Append('\n');
 		if (game != null && game.PlayerController != null)
-			text.Append("distance: ").Append(((int)game.PlayerController.DistanceTravelled).ToString(CultureInfo.InvariantCulture)).Append('\n');
-		if (game != null)
-			text.Append("score: ").Append(((int)game.LevelScore).ToString(CultureInfo.InvariantCulture)).Append('\n')
+			text.Append("distance: ").Append(((int)game.PlayerController.DistanceTravelled).ToString(CultureInfo.InvariantCulture)).Append('\n')
+				.Append("score: ").Append(((int)game.LevelScore).ToString(CultureInfo.InvariantCulture)).Append('\n')
 				.Append("stars: ").Append(game.CoinsCollected).Append(" (total ").Append(DataManager.Instance.GetTotalCoins()).Append(")\n");
 		List<string> labels = new List<string>();
 		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)) as UILabel[])

@@ -195,12 +195,12 @@ public static class GameScene
 		straight.SpawningWeight = 4;
 		category.OtherSegments = new Segment[] { straight };
 		category.Obstacles = new Segment[] {
-			Blocker(name, "JumpObstacle", new Vector3(0, 0.4f, Length / 2), new Vector3(Width, 0.8f, 0.5f), Obstacle.ObstacleAvoidanceActions.Jump),
-			Blocker(name, "SlideObstacle", new Vector3(0, 1.3f, Length / 2), new Vector3(Width, 1.6f, 0.5f), Obstacle.ObstacleAvoidanceActions.Slide),
-			Blocker(name, "JumpSlideObstacle", new Vector3(0, 0.4f, Length / 2), new Vector3(Width, 0.8f, 0.5f), Obstacle.ObstacleAvoidanceActions.JumpOrSlide),
-			Trip(name), Vase(name), WallRun(name), Gap(name),
-			Turn(name, "LeftTurn", Segment.SegmentTypes.LeftTurn), Turn(name, "RightTurn", Segment.SegmentTypes.RightTurn),
-			Turn(name, "Tee", Segment.SegmentTypes.Tee) };
+			Blocker<ObstacleSegment>(name, "JumpObstacle", new Vector3(0, 0.4f, Length / 2), new Vector3(Width, 0.8f, 0.5f), Obstacle.ObstacleAvoidanceActions.Jump),
+			Blocker<ObstacleSegment>(name, "SlideObstacle", new Vector3(0, 1.3f, Length / 2), new Vector3(Width, 1.6f, 0.5f), Obstacle.ObstacleAvoidanceActions.Slide),
+			Blocker<ObstacleSegment>(name, "JumpSlideObstacle", new Vector3(0, 0.4f, Length / 2), new Vector3(Width, 0.8f, 0.5f), Obstacle.ObstacleAvoidanceActions.JumpOrSlide),
+			Trip(name), Vase<ObstacleSegment>(name), WallRun<ObstacleSegment>(name), Gap(name),
+			Turn<Segment>(name, "LeftTurn", Segment.SegmentTypes.LeftTurn), Turn<Segment>(name, "RightTurn", Segment.SegmentTypes.RightTurn),
+			Turn<Segment>(name, "Tee", Segment.SegmentTypes.Tee) };
 		category.PowerUps = new InteractiveItem[] {
 			PickUp(PowerUpTypes.CoinMagnet), PickUp(PowerUpTypes.Invisibility), PickUp(PowerUpTypes.MegaCoin), PickUp(PowerUpTypes.TurboRun) };
 		return category;
@@ -252,9 +252,9 @@ public static class GameScene
 		return obstacle;
 	}
 
-	static Segment Blocker(string category, string kind, Vector3 center, Vector3 size, Obstacle.ObstacleAvoidanceActions action)
+	static T Blocker<T>(string category, string kind, Vector3 center, Vector3 size, Obstacle.ObstacleAvoidanceActions action) where T : Segment
 	{
-		ObstacleSegment segment = Piece<ObstacleSegment>(category + kind, Segment.SegmentTypes.Straight);
+		T segment = Piece<T>(category + kind, Segment.SegmentTypes.Straight);
 		Hazard<Obstacle>(segment, category + kind, center, size).mainActionForDeathAnimation = action;
 		return segment;
 	}
@@ -266,9 +266,9 @@ public static class GameScene
 		return segment;
 	}
 
-	static Segment Vase(string category)
+	static T Vase<T>(string category) where T : Segment
 	{
-		ObstacleSegment segment = Piece<ObstacleSegment>(category + "BreakableObstacle", Segment.SegmentTypes.Straight);
+		T segment = Piece<T>(category + "BreakableObstacle", Segment.SegmentTypes.Straight);
 		BreakableObstacle vase = Hazard<BreakableObstacle>(segment, category + "BreakableObstacle", new Vector3(0, 1f, Length / 2), new Vector3(2, 2, 1));
 		Animations(vase.gameObject, 0.5f, "break");
 		Fill(vase);
@@ -276,12 +276,13 @@ public static class GameScene
 	}
 
 	/// <summary>A gap beside a right-hand wall: a swipe right in the approach runs along the wall over it.</summary>
-	static Segment WallRun(string category)
+	static T WallRun<T>(string category) where T : Segment
 	{
-		ObstacleSegment segment = Piece<ObstacleSegment>(category + "WallRunObstacle", Segment.SegmentTypes.Straight, false);
+		T segment = Piece<T>(category + "WallRunObstacle", Segment.SegmentTypes.Straight, false);
 		GameObject go = segment.gameObject;
 		Floor(go, 0, 6);
 		Floor(go, 16, Length);
+		Add<FillGap>(Box(Obj("FillGap", go), new Vector3(0, -0.5f, 11), new Vector3(Width, 1, 10), true).gameObject);
 		ObstacleName(segment, category + "WallRunObstacle");
 		Box(Obj("RightWall", go), new Vector3(Width / 2, 2, Length / 2), new Vector3(0.5f, 4, 12), false);
 		GameObject approach = Obj("RunOnWallTrigger", go);
@@ -304,6 +305,7 @@ public static class GameScene
 		ObstacleSegment segment = Piece<ObstacleSegment>(category + "GapObstacle", Segment.SegmentTypes.Straight, false);
 		Floor(segment.gameObject, 0, Length / 2 - 2);
 		Floor(segment.gameObject, Length / 2 + 2, Length);
+		Add<FillGap>(Box(Obj("FillGap", segment.gameObject), new Vector3(0, -0.5f, Length / 2), new Vector3(Width, 1, 4), true).gameObject);
 		Hazard<Obstacle>(segment, category + "GapObstacle", new Vector3(0, -3, Length / 2), new Vector3(Width, 1, 4));
 		GameObject fall = Obj("DeathTrigger", segment.gameObject);
 		Box(fall, new Vector3(0, -2.2f, Length / 2 + 2), new Vector3(Width, 2, 8), true);
@@ -312,9 +314,9 @@ public static class GameScene
 	}
 
 	/// <summary>A corner or Tee: a pivot where a swipe turns, the exits to the side, a wall ahead.</summary>
-	static Segment Turn(string category, string kind, Segment.SegmentTypes type)
+	static T Turn<T>(string category, string kind, Segment.SegmentTypes type) where T : Segment
 	{
-		Segment segment = Piece<Segment>(category + kind, type);
+		T segment = Piece<T>(category + kind, type);
 		GameObject go = segment.gameObject;
 		segment.turnDirection = type == Segment.SegmentTypes.LeftTurn ? Segment.TurnDirections.Left
 			: type == Segment.SegmentTypes.RightTurn ? Segment.TurnDirections.Right : Segment.TurnDirections.LeftOrRight;
@@ -397,11 +399,15 @@ public static class GameScene
 			category.OtherSegments = new Segment[lessons[i].Length];
 			for (int j = 0; j < lessons[i].Length; j++)
 			{
-				TutorialSegment step = Piece<TutorialSegment>(category.Name + lessons[i][j], Segment.SegmentTypes.Straight);
-				step.lessonType = lessons[i][j];
+				TutorialSegment.LessonTypes type = lessons[i][j];
+				TutorialSegment step = type == TutorialSegment.LessonTypes.TurnLeft ? Turn<TutorialSegment>("Lesson", "LeftTurn", Segment.SegmentTypes.LeftTurn)
+					: type == TutorialSegment.LessonTypes.Slide ? Blocker<TutorialSegment>("Lesson", "SlideObstacle", new Vector3(0, 1.3f, Length / 2), new Vector3(Width, 1.6f, 0.5f), Obstacle.ObstacleAvoidanceActions.Slide)
+					: type == TutorialSegment.LessonTypes.Jump ? Blocker<TutorialSegment>("Lesson", "JumpObstacle", new Vector3(0, 0.4f, Length / 2), new Vector3(Width, 0.8f, 0.5f), Obstacle.ObstacleAvoidanceActions.Jump)
+					: type == TutorialSegment.LessonTypes.RightWallRun ? WallRun<TutorialSegment>("Lesson")
+					: type == TutorialSegment.LessonTypes.FatVaseObstacle ? Vase<TutorialSegment>("Lesson")
+					: Piece<TutorialSegment>(category.Name + type, Segment.SegmentTypes.Straight);
+				step.lessonType = type;
 				step.SpawningWeight = 1;
-				if (lessons[i][j] == TutorialSegment.LessonTypes.Jump)
-					Hazard<Obstacle>(step, "LessonJumpObstacle", new Vector3(0, 0.4f, Length / 2), new Vector3(Width, 0.8f, 0.5f)).mainActionForDeathAnimation = Obstacle.ObstacleAvoidanceActions.Jump;
 				category.OtherSegments[j] = step;
 			}
 			category.Obstacles = new Segment[0];

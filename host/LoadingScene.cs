@@ -207,6 +207,7 @@ public static class LoadingScene
 		flight.callWhenFinished = "TweenFinished";
 		flying.coinPrefab.GetComponent<DisableAfterTween>().positionTweener = flight;
 		FillAll(flying.coinPrefab);
+		flying.coinPrefab.GetComponent<UISprite>().spriteName = flying.spriteNames[0];
 		hud.flyingCoinsObj = flying;
 		Fill(Child<HUDFPS>(go, "HUDFPS"));
 		Fill(hud);

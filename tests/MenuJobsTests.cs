@@ -120,6 +120,7 @@ public class MenuJobsTests
 		{
 			string screen = Do(host, "press MainMenu StoreClicked", "wait 1", "press StoreMenu GetMoreCoinsClicked", "wait 1", "press MoreCoinsMenu CoinsPackage1Clicked", "press MoreCoinsMenu CoinsPackage2Clicked",
 				"press MoreCoinsMenu CoinsPackage3Clicked", "press MoreCoinsMenu CoinsPackage4Clicked", "press MoreCoinsMenu RestorePurchaseClicked", "wait 1");
+			Assert.Equal("no such button AppleIAPAgent\n", host.Execute("press AppleIAPAgent _IAPcompleteProductPurchase stars_pack_1|||0|||t|||1|||d"));
 			Assert.Contains("MoreCoinsMenu/coinsCounter: 300", screen);
 			Assert.Contains("MoreCoinsMenu/price: $9.99", screen);
 			Assert.Equal(1, restored);

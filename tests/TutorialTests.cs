@@ -15,13 +15,13 @@ public class TutorialTests
 		return host;
 	}
 
-	/// <summary>Runs in 0.1 s steps until the screen holds the text, noting each tutorial message the first time it shows; swipes up before the lesson's jump obstacle when asked.</summary>
-	static string RunUntil(GameHost host, string text, float seconds, bool jump, List<string> messages = null)
+	/// <summary>Runs in 0.1 s steps until the screen holds the text, noting each tutorial message the first time it shows; when asked, passes each lesson's hazard with its move.</summary>
+	static string RunUntil(GameHost host, string text, float seconds, bool pass, List<string> messages = null)
 	{
-		return RunUntil(host, () => host.Show().Contains(text), seconds, jump, messages);
+		return RunUntil(host, () => host.Show().Contains(text), seconds, pass, messages);
 	}
 
-	static string RunUntil(GameHost host, Func<bool> done, float seconds, bool jump, List<string> messages = null)
+	static string RunUntil(GameHost host, Func<bool> done, float seconds, bool pass, List<string> messages = null)
 	{
 		for (float t = 0; t < seconds; t += 0.1f)
 		{
@@ -32,12 +32,15 @@ public class TutorialTests
 						messages.Add(line.Trim());
 			if (done())
 				return host.Show();
-			GameObject obstacle = GameObject.Find("LessonJumpObstacle");
-			if (jump && obstacle != null && GameManager.Instance.Player.currentState.Name == "Running")
+			if (pass && GameManager.Instance.PlayerController.allowTurnInput)
+				host.Execute("swipe left");
+			foreach (TutorialSegment step in UnityEngine.Object.FindObjectsOfType(typeof(TutorialSegment)) as TutorialSegment[])
 			{
-				float ahead = obstacle.transform.TransformPoint(obstacle.GetComponent<BoxCollider>().center).z - GameManager.Instance.PlayerGO.transform.position.z;
-				if (ahead > 0 && ahead < 5)
-					host.Execute("swipe up");
+				Vector3 at = step.transform.InverseTransformPoint(GameManager.Instance.PlayerGO.transform.position);
+				float from = step.lessonType == TutorialSegment.LessonTypes.RightWallRun ? 1.5f : 5;
+				if (pass && at.z > from && at.z < from + 3 && Math.Abs(at.x) < 3 && GameManager.Instance.Player.currentState.Name == "Running")
+					host.Execute(step.lessonType switch { TutorialSegment.LessonTypes.Slide => "swipe down", TutorialSegment.LessonTypes.Jump => "swipe up",
+						TutorialSegment.LessonTypes.RightWallRun => "swipe right", TutorialSegment.LessonTypes.FatVaseObstacle => "tap", _ => "" });
 			}
 		}
 		throw new Exception("never done:\n" + host.Show());
@@ -49,13 +52,13 @@ public class TutorialTests
 		GameHost host = Play(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"));
 		List<string> messages = new List<string>();
 		RunUntil(host, "tutorialMsg: Swipe Left And Right To Turn", 5, false, messages);
-		RunUntil(host, "tutorialFlyingMsg: Nice Job", 5, false);
+		RunUntil(host, "tutorialFlyingMsg: Nice Job", 5, true);
 		Assert.True(MenuManager.Instance.hudRef.tutorialArrowsTweener[(int)TutorialArrowsOptions.LeftArrow].gameObject.activeSelf);
-		RunUntil(host, "player: NoJumpToDeath", 20, false, messages);
-		Assert.Equal(new[] { "HUDMenu/tutorialMsg: Swipe Left And Right To Turn", "HUDMenu/tutorialMsg: Swipe Down to Slide", "HUDMenu/tutorialMsg: Swipe Up to Jump" }, messages);
+		RunUntil(host, "player: NoSlideToDeath", 20, false, messages);
+		Assert.Equal(new[] { "HUDMenu/tutorialMsg: Swipe Left And Right To Turn", "HUDMenu/tutorialMsg: Swipe Down to Slide" }, messages);
 
 		messages.Clear();
-		string screen = RunUntil(host, "tutorialMsg: Swipe Up to Jump", 5, false, messages);
+		string screen = RunUntil(host, "tutorialMsg: Swipe Down to Slide", 5, false, messages);
 		Assert.Contains("game: playingTutorial", screen);
 		Assert.Contains("menu: HUD", screen);
 		Assert.True(GameManager.Instance.PlayerController.DistanceTravelled < 40);

@@ -74,6 +74,9 @@ namespace UnityStub
 		/// <summary>The next OnGUI pass's GUI.Button or Toggle showing that text acts as clicked.</summary>
 		public static void ClickGui(string text) { GUI.Click(text); }
 
+		/// <summary>The next OnGUI pass's GUI.TextField returns that text, as if typed into it.</summary>
+		public static void TypeGui(string text) { GUI.Type(text); }
+
 		/// <summary>OnApplicationQuit to every running script, then PlayerPrefs are saved.</summary>
 		public static void Quit()
 		{

@@ -1,5 +1,6 @@
 // Stands in for Unity's immediate-mode GUI (GUI, GUILayout, GUISkin, GUIStyle): nothing is drawn; a Button or
-// Toggle acts as clicked in the OnGUI pass after the host clicked its text (UnityStub.Engine.ClickGui).
+// Toggle acts as clicked in the OnGUI pass after the host clicked its text (UnityStub.Engine.ClickGui); a
+// TextField returns what the host typed (UnityStub.Engine.TypeGui) in the pass after.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,19 +9,21 @@ namespace UnityEngine
 	{
 		static readonly List<string> clicks = new List<string>();
 		static List<string> active = new List<string>();
+		static string typed;
 
 		public static GUISkin skin = new GUISkin();
 
 		internal static void Click(string text) { clicks.Add(text); }
-		internal static void Reset() { clicks.Clear(); active.Clear(); }
+		internal static void Type(string text) { typed = text; }
+		internal static void Reset() { clicks.Clear(); active.Clear(); typed = null; }
 		internal static void BeginPass() { active = new List<string>(clicks); clicks.Clear(); }
-		internal static void EndPass() { active.Clear(); }
+		internal static void EndPass() { active.Clear(); typed = null; }
 		internal static bool Clicked(string text) { return text != null && active.Contains(text); }
 
 		public static void Label(Rect position, string text) { }
 		public static void Box(Rect position, string text) { }
 		public static bool Button(Rect position, string text) { return Clicked(text); }
-		public static string TextField(Rect position, string text) { return text; }
+		public static string TextField(Rect position, string text) { return typed ?? text; }
 	}
 
 	public static class GUILayout

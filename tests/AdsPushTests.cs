@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using ChartboostSDK;
 using Xunit;
 
@@ -11,19 +9,14 @@ public class AdsPushTests
 		AdmobAds.Requests.Clear();
 		GameThrive.Requests.Clear();
 		Chartboost.Requests.Clear();
-		string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
-		File.WriteAllText(prefs, "i\tfirstRunTutorialIsDone\t1\n");
-		GameHost host = new GameHost();
-		host.Start(new GameHost.Options { PrefsPath = prefs });
-		host.Execute("wait 5");
+		GameHost host = RunJobsTests.Launch(0);
 		Assert.Equal(new[] { "Init YOUR_GAMETHRIVE_APP_ID YOUR_GOOGLE_PROJECT_NUMBER" }, GameThrive.Requests);
 		Assert.Equal(new[] { "InitializeAds", "ShowInterAd" }, AdmobAds.Requests);
 
 		host.Execute("press MainMenu MoreCoinsClicked");
 		Assert.Equal(new[] { "showMoreApps Default" }, Chartboost.Requests);
 
-		host.Execute("press MainMenu PlayGameClicked");
-		host.Execute("press PreGameBoostMenu PlayGameClicked");
+		RunJobsTests.Play(host);
 		for (int i = 0; i < 60 && !host.Show().Contains("menu: RestartMenu"); i++)
 			host.Execute("wait 1");
 		Assert.Contains("menu: RestartMenu", host.Show());

@@ -1,20 +1,10 @@
-using System;
-using System.IO;
 using Xunit;
 
 public class DebugPanelTests
 {
-	static GameHost Start(string prefs, bool debugGui, string platform = "IPhonePlayer")
-	{
-		GameHost host = new GameHost();
-		host.Start(new GameHost.Options { PrefsPath = prefs, ShowDebugGUI = debugGui, Platform = platform });
-		host.Execute("wait 5");
-		return host;
-	}
-
 	static string ObjectiveCompletedThroughThePanel(bool debugGui)
 	{
-		GameHost host = Start(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"), debugGui);
+		GameHost host = RunJobsTests.Start(RunJobsTests.Prefs(), debugGui);
 		host.Execute("press MainMenu ObjectivesClicked");
 		host.Execute("gui Obj Complete");
 		host.Execute("press ObjectivesMenu BackBtnClicked");
@@ -32,7 +22,7 @@ public class DebugPanelTests
 	[Fact]
 	public void PanelOfAMenuThatIsNotOpenDoesNotAct()
 	{
-		GameHost host = Start(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"), true);
+		GameHost host = RunJobsTests.Start(RunJobsTests.Prefs(), true);
 		host.Execute("gui Obj Complete");
 		host.Execute("press MainMenu StatsClicked");
 		Assert.Contains("StatsMenu/multiplayer: Multiplier : 10x", host.Show());
@@ -40,7 +30,7 @@ public class DebugPanelTests
 
 	static string HudAfterPlay(string prefs, bool debugGui, string platform)
 	{
-		GameHost host = Start(prefs, debugGui, platform);
+		GameHost host = RunJobsTests.Start(prefs, debugGui, platform);
 		host.Execute("press MainMenu PlayGameClicked");
 		host.Execute("wait 1");
 		return host.Show();
@@ -49,15 +39,13 @@ public class DebugPanelTests
 	[Fact]
 	public void HudFpsShowsTheFrameRateWithTheDebugGuiInTheEditor()
 	{
-		Assert.Contains("HUDMenu/fpsLable: 50.00 FPS", HudAfterPlay(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"), true, "OSXEditor"));
+		Assert.Contains("HUDMenu/fpsLable: 50.00 FPS", HudAfterPlay(RunJobsTests.Prefs(), true, "OSXEditor"));
 	}
 
 	[Fact]
 	public void HudFpsStaysOffOnTheDeviceUnlessTheTestingPrefIsSet()
 	{
-		Assert.DoesNotContain("fpsLable", HudAfterPlay(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"), true, "IPhonePlayer"));
-		string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
-		File.WriteAllText(prefs, "i\tTesting\t1\n");
-		Assert.Contains("HUDMenu/fpsLable: 50.00 FPS", HudAfterPlay(prefs, false, "IPhonePlayer"));
+		Assert.DoesNotContain("fpsLable", HudAfterPlay(RunJobsTests.Prefs(), true, "IPhonePlayer"));
+		Assert.Contains("HUDMenu/fpsLable: 50.00 FPS", HudAfterPlay(RunJobsTests.Prefs("i\tTesting\t1\n"), false, "IPhonePlayer"));
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using UnityStub;
 using Xunit;
@@ -19,9 +18,7 @@ public class IAPPluginTests
 	/// <summary>Starts the game on the platform and records every event the agent raises, until the action has run.</summary>
 	void Listen(string platform, Action run)
 	{
-		GameHost host = new GameHost();
-		host.Start(new GameHost.Options { PrefsPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"), Platform = platform });
-		host.Execute("wait 1");
+		RunJobsTests.Start(RunJobsTests.Prefs(), false, platform);
 		AppleIAPAgent.OnIAPSupported_Delegate supported = s => events.Add("supported " + s);
 		AppleIAPAgent.OnItemDataReady_Delegate ready = () => events.Add("item data ready");
 		AppleIAPAgent.OnItemDataFailed_Delegate dataFailed = e => events.Add("item data failed " + e);

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Xunit;
 
 public class LaunchTests
@@ -7,10 +5,7 @@ public class LaunchTests
 	[Fact]
 	public void LoadingOverlayClosesSettingsApplyAndMainMenuOpens()
 	{
-		GameHost host = new GameHost();
-		host.Start(new GameHost.Options { PrefsPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs") });
-		host.Execute("wait 5");
-
+		GameHost host = RunJobsTests.Start(RunJobsTests.Prefs());
 		string screen = host.Show();
 		Assert.Contains("loading: closed", screen);
 		Assert.Contains("menu: MainMenu", screen);

@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityStub;
@@ -11,21 +10,6 @@ using Xunit;
 public class MenuJobsTests
 {
 	const string NoTutorial = "i\tfirstRunTutorialIsDone\t1\n";
-
-	static GameHost Start(string prefsPath)
-	{
-		GameHost host = new GameHost();
-		host.Start(new GameHost.Options { PrefsPath = prefsPath });
-		host.Execute("wait 5");
-		return host;
-	}
-
-	static string Prefs(string content)
-	{
-		string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
-		File.WriteAllText(path, content);
-		return path;
-	}
 
 	static string Do(GameHost host, params string[] commands)
 	{
@@ -58,7 +42,7 @@ public class MenuJobsTests
 	[Fact]
 	public void OptionsSaveVolumesThatTheSoundsFollowAndSwitchTutorialAndFriendMarkers()
 	{
-		GameHost host = Start(Prefs(""));
+		GameHost host = RunJobsTests.Start(RunJobsTests.Prefs(""));
 		Do(host, "press MainMenu OptionsClicked", "wait 1", "press musicVolumnBar SetValue 0.2", "press soundVolumnBar SetValue 0.3",
 			"press tutorialScroll SetValue false", "press tutorialScroll OnClick", "press friendsMarkerScroll SetValue false", "press friendsMarkerScroll OnClick",
 			"press OptionsMenu BackBtnClicked", "wait 1");
@@ -77,7 +61,7 @@ public class MenuJobsTests
 	[Fact]
 	public void StoreBuysUtilitiesUpgradesToFullAndACharacterTheRunUses()
 	{
-		GameHost host = Start(Prefs(NoTutorial + "i\ttotalCoins\t95500\n"));
+		GameHost host = RunJobsTests.Launch(95500);
 		Do(host, "press MainMenu StoreClicked", "wait 1", "press StoreMenu ResurrectionClicked", "press StoreMenu BoostClicked", "press StoreMenu MegaBoostClicked");
 		StoreMenuScript store = (StoreMenuScript)UnityEngine.Object.FindObjectOfType(typeof(StoreMenuScript));
 		Assert.Equal(new[] { "1", "1", "1" }, new[] { store.Resurrection, store.Boost, store.MegaBoost }.Select(r => Text(r.floatValueObject)));
@@ -102,14 +86,15 @@ public class MenuJobsTests
 		Assert.Equal(4000, DataManager.Instance.GetTotalCoins());
 		Assert.Contains("menu: MoreCoins", Do(host, "press PopUpMenu YesBtnClicked", "wait 1"));
 
-		Do(host, "press MoreCoinsMenu BackBtnClicked", "wait 1", "press StoreMenu BackBtnClicked", "wait 1", "press MainMenu PlayGameClicked", "wait 1", "press PreGameBoostMenu PlayGameClicked", "wait 2");
+		Do(host, "press MoreCoinsMenu BackBtnClicked", "wait 1", "press StoreMenu BackBtnClicked", "wait 1");
+		Do(RunJobsTests.Play(host), "wait 2");
 		Assert.Equal(new[] { false, false, true }, GameManager.Instance.Player.Characters.Select(c => c.gameObject.activeSelf));
 	}
 
 	[Fact]
 	public void MoreCoinsPacksAndTheNinjaceleratorComeBackUnpaidAndRestoreOwnsNothing()
 	{
-		GameHost host = Start(Prefs(NoTutorial + "i\ttotalCoins\t300\n"));
+		GameHost host = RunJobsTests.Launch(300);
 		System.Collections.Generic.List<string> failed = new System.Collections.Generic.List<string>();
 		int restored = 0;
 		AppleIAPAgent.OnPurchaseFailed_Delegate onFailed = (id, err) => failed.Add(id);
@@ -145,7 +130,7 @@ public class MenuJobsTests
 	[Fact]
 	public void APaidPurchaseGrantsItsPackOrTheNinjaceleratorAndARestoreOnlyTheNinjaceleratorOnce()
 	{
-		GameHost host = Start(Prefs(NoTutorial + "i\ttotalCoins\t300\n"));
+		GameHost host = RunJobsTests.Launch(300);
 		Do(host, "press MainMenu StoreClicked", "wait 1", "press StoreMenu GetMoreCoinsClicked", "wait 1", "press MoreCoinsMenu CoinsPackage2Clicked", "wait 1");
 		Engine.SendNativeMessage("AppleIAPAgent", "_IAPcompleteProductPurchase", "stars_pack_2|||1700000000|||t1|||1|||receipt");
 		Engine.SendNativeMessage("AppleIAPAgent", "_IAPcompleteProductPurchase", "other_product|||1700000000|||t2|||1|||receipt");
@@ -156,7 +141,7 @@ public class MenuJobsTests
 		Assert.True(DataManager.Instance.isNinjacelerateDone && GameManager.Instance.DoubleCoins && DataManager.Instance.isAdDisabled);
 		Assert.Equal(2, DataManager.Instance.GetUtilityData(UtilitiesTypes.SmokeAndMirrors).purchasedCount);
 
-		host = Start(Prefs(NoTutorial + "i\ttotalCoins\t300\n"));
+		host = RunJobsTests.Launch(300);
 		Do(host, "press MainMenu StoreClicked", "wait 1", "press StoreMenu GetMoreCoinsClicked", "wait 1", "press MoreCoinsMenu RestorePurchaseClicked", "wait 1");
 		foreach (string owned in new[] { "stars_pack_4", "ninjacelerator", "ninjacelerator" })
 			Engine.SendNativeMessage("AppleIAPAgent", "_IAPitemReported", owned + "|||1700000000|||t4|||1|||receipt");
@@ -168,7 +153,7 @@ public class MenuJobsTests
 	[Fact]
 	public void StatsShowTheLifetimeFiguresARunAddedTo()
 	{
-		GameHost host = Start(Prefs(NoTutorial + "i\ttotalCoins\t300\ni\tgamesPlayed\t4\ni\ttotalDistance\t1000\ni\tlongestRun\t900\ni\thighScore\t50000\ns\ttotalScores\t70000\n"));
+		GameHost host = RunJobsTests.Start(RunJobsTests.Prefs(NoTutorial + "i\ttotalCoins\t300\ni\tgamesPlayed\t4\ni\ttotalDistance\t1000\ni\tlongestRun\t900\ni\thighScore\t50000\ns\ttotalScores\t70000\n"));
 		Run(host, false);
 		int distance = (int)DataManager.Instance.GetRecentRunDistance(), score = DataManager.Instance.GetRecentRunScore();
 		Assert.True(distance > 50 && distance < 900);
@@ -191,7 +176,7 @@ public class MenuJobsTests
 	[Fact]
 	public void ObjectivesShowEarnedMarksHideTheSecretAndAfterARunListTheOnesItEarned()
 	{
-		GameHost host = Start(Prefs(NoTutorial + "i\ttotalCoins\t500\ni\tachievement0Earned\t1\n"));
+		GameHost host = RunJobsTests.Start(RunJobsTests.Prefs(NoTutorial + "i\ttotalCoins\t500\ni\tachievement0Earned\t1\n"));
 		string screen = Run(host, true);
 		Assert.Contains("menu: ObjectivesCompletedMenu", screen);
 		Assert.Contains("ObjectivesCompletedMenu/detailObject: Use a Ninja Dash Powerup\n", screen);
@@ -212,7 +197,7 @@ public class MenuJobsTests
 	[Fact]
 	public void ObjectivesOfARunAreCheckedAtItsEndAndRowsHiddenBeforeShowOnceEarned()
 	{
-		GameHost host = Start(Prefs(NoTutorial + "i\ttotalCoins\t500\n"));
+		GameHost host = RunJobsTests.Launch(500);
 		Do(host, "press MainMenu ObjectivesClicked", "wait 1", "press PopUpMenu OkBtnClicked", "press ObjectivesMenu BackBtnClicked", "wait 1");
 		Run(host, true);
 		Do(host, "press ObjectivesCompletedMenu NextBtnClicked", "wait 1", "press RestartMenu MainMenuClicked", "wait 2");
@@ -252,8 +237,8 @@ public class MenuJobsTests
 	[Fact]
 	public void StarsUtilitiesUpgradesCharactersOptionsStatsAndObjectivesAreTheSameAfterQuittingAndStartingAgain()
 	{
-		string prefs = Prefs("i\ttotalCoins\t20000\n");
-		GameHost host = Start(prefs);
+		string prefs = RunJobsTests.Prefs("i\ttotalCoins\t20000\n");
+		GameHost host = RunJobsTests.Start(prefs);
 		Do(host, "press MainMenu OptionsClicked", "wait 1", "press musicVolumnBar SetValue 0.2", "press soundVolumnBar SetValue 0.3",
 			"press tutorialScroll SetValue false", "press tutorialScroll OnClick", "press OptionsMenu BackBtnClicked", "wait 1",
 			"press MainMenu StoreClicked", "wait 1", "press StoreMenu ResurrectionClicked", "press StoreMenu MagnetClicked", "press StoreMenu CharacterClicked 1",
@@ -267,7 +252,7 @@ public class MenuJobsTests
 		Assert.EndsWith("0.2 0.3 0 0.2 1", before);
 		host.Quit();
 
-		host = Start(prefs);
+		host = RunJobsTests.Start(prefs);
 		Assert.Equal(before, Menus(host));
 	}
 }

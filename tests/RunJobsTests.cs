@@ -13,8 +13,7 @@ public class RunJobsTests
 	/// </summary>
 	internal static GameHost Launch(int stars, string obstacles = null, string level1 = null)
 	{
-		string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
-		string text = "i\tfirstRunTutorialIsDone\t1\ni\ttotalCoins\t" + stars + "\n";
+		string prefs = Prefs("i\tfirstRunTutorialIsDone\t1\ni\ttotalCoins\t" + stars + "\n");
 		if (obstacles != null)
 		{
 			string xml = Regex.Replace(File.ReadAllText(LoadingScene.SettingsPath), "<ObstacleSettings min_segments=\"2\" max_segments=\"4\">.*?</ObstacleSettings>",
@@ -23,11 +22,24 @@ public class RunJobsTests
 				xml = xml.Replace("<DifficultyLevel name=\"Level1\" min_distance=\"500\" max_distance=\"800\"", level1);
 			string file = Path.ChangeExtension(prefs, ".xml");
 			File.WriteAllText(file, xml);
-			text += "s\tSettingsUrl\t" + new Uri(file).AbsoluteUri + "\n";
+			File.AppendAllText(prefs, "s\tSettingsUrl\t" + new Uri(file).AbsoluteUri + "\n");
 		}
-		File.WriteAllText(prefs, text);
+		return Start(prefs);
+	}
+
+	/// <summary>A prefs file of that content in the temporary folder.</summary>
+	internal static string Prefs(string content = "")
+	{
+		string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
+		File.WriteAllText(prefs, content);
+		return prefs;
+	}
+
+	/// <summary>Starts the game on those prefs, its log beside them, and runs the loading.</summary>
+	internal static GameHost Start(string prefs, bool debugGui = false, string platform = "IPhonePlayer")
+	{
 		GameHost host = new GameHost();
-		host.Start(new GameHost.Options { PrefsPath = prefs, LogPath = Path.ChangeExtension(prefs, ".log") });
+		host.Start(new GameHost.Options { PrefsPath = prefs, LogPath = Path.ChangeExtension(prefs, ".log"), ShowDebugGUI = debugGui, Platform = platform });
 		host.Execute("wait 5");
 		return host;
 	}
@@ -40,7 +52,11 @@ public class RunJobsTests
 	/// <summary>Play, then Play on the pre-run boost menu.</summary>
 	internal static GameHost Play(int stars = 0, string obstacles = null, string level1 = null)
 	{
-		GameHost host = Launch(stars, obstacles, level1);
+		return Play(Launch(stars, obstacles, level1));
+	}
+
+	internal static GameHost Play(GameHost host)
+	{
 		host.Execute("press MainMenu PlayGameClicked");
 		host.Execute("wait 1");
 		host.Execute("press PreGameBoostMenu PlayGameClicked");

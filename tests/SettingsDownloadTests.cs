@@ -4,7 +4,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using UnityEngine;
 using Xunit;
 
 public class SettingsDownloadTests
@@ -21,14 +20,7 @@ public class SettingsDownloadTests
 	// A player saved the URL in an earlier session; the next start reads it back from the prefs file.
 	static GameHost StartWithSavedUrl(string url)
 	{
-		string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
-		GameHost host = new GameHost();
-		host.Start(new GameHost.Options { PrefsPath = prefs });
-		PlayerPrefs.SetString("SettingsUrl", url);
-		host.Quit();
-		host = new GameHost();
-		host.Start(new GameHost.Options { PrefsPath = prefs });
-		return host;
+		return RunJobsTests.Start(RunJobsTests.Prefs("s\tSettingsUrl\t" + url + "\n"));
 	}
 
 	[Fact]
@@ -59,7 +51,7 @@ public class SettingsDownloadTests
 		try
 		{
 			GameHost host = StartWithSavedUrl("http://127.0.0.1:" + port + "/settings.xml");
-			host.Execute("wait 10");
+			host.Execute("wait 5");
 
 			Assert.Contains("menu: MainMenu", host.Show());
 			Assert.Equal(17f, GameManager.Instance.PlayerController.startSpeed);
@@ -76,7 +68,7 @@ public class SettingsDownloadTests
 	public void FailingUrlFallsBackToTheShippedSettings()
 	{
 		GameHost host = StartWithSavedUrl("http://127.0.0.1:" + FreePort() + "/settings.xml");
-		host.Execute("wait 10");
+		host.Execute("wait 5");
 
 		string screen = host.Show();
 		Assert.Contains("loading: closed", screen);

@@ -16,10 +16,7 @@ public class StarsPowerUpsTests
 			host.Execute("press StoreMenu " + upgrade);
 		host.Execute("press StoreMenu BackBtnClicked");
 		host.Execute("wait 1");
-		host.Execute("press MainMenu PlayGameClicked");
-		host.Execute("wait 1");
-		host.Execute("press PreGameBoostMenu PlayGameClicked");
-		return host;
+		return RunJobsTests.Play(host);
 	}
 
 	[Fact]

@@ -8,9 +8,7 @@ public class TutorialTests
 {
 	static GameHost Play(string prefs)
 	{
-		GameHost host = new GameHost();
-		host.Start(new GameHost.Options { PrefsPath = prefs });
-		host.Execute("wait 5");
+		GameHost host = RunJobsTests.Start(prefs);
 		host.Execute("press MainMenu PlayGameClicked");
 		return host;
 	}
@@ -49,7 +47,7 @@ public class TutorialTests
 	[Fact]
 	public void LessonsShowTheirMessagesAndArrowsInOrderAndDyingRetriesTheLesson()
 	{
-		GameHost host = Play(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"));
+		GameHost host = Play(RunJobsTests.Prefs());
 		List<string> messages = new List<string>();
 		RunUntil(host, "tutorialMsg: Swipe Left And Right To Turn", 5, false, messages);
 		RunUntil(host, "tutorialFlyingMsg: Nice Job", 5, true);
@@ -68,7 +66,7 @@ public class TutorialTests
 	[Fact]
 	public void FinishingTheLessonsSavesTheTutorialDoneAndSwitchesToTheNormalGame()
 	{
-		string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
+		string prefs = RunJobsTests.Prefs();
 		GameHost host = Play(prefs);
 		RunUntil(host, () => GameManager.Instance.currentState.Name == "playingGame", 60, true);
 		string screen = host.Show();
@@ -84,7 +82,7 @@ public class TutorialTests
 	[Fact]
 	public void SkipEndsTheTutorialAndSavesItDone()
 	{
-		string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
+		string prefs = RunJobsTests.Prefs();
 		GameHost host = Play(prefs);
 		RunUntil(host, () => MenuManager.Instance.hudRef.SkipTutorialBtn.activeSelf, 60, true);
 		Assert.Contains("game: playingTutorial", host.Show());

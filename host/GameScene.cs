@@ -269,7 +269,8 @@ public static class GameScene
 	static T Vase<T>(string category) where T : Segment
 	{
 		T segment = Piece<T>(category + "BreakableObstacle", Segment.SegmentTypes.Straight);
-		BreakableObstacle vase = Hazard<BreakableObstacle>(segment, category + "BreakableObstacle", new Vector3(0, 1f, Length / 2), new Vector3(2, 2, 1));
+		BreakableObstacle vase = Hazard<BreakableObstacle>(segment, category + "BreakableObstacle", Vector3.zero, new Vector3(2, 2, 1));
+		vase.transform.localPosition = new Vector3(0, 1f, Length / 2);
 		Animations(vase.gameObject, 0.5f, "break");
 		Fill(vase);
 		return segment;

@@ -68,6 +68,8 @@ public class TutorialTests
 	{
 		string prefs = RunJobsTests.Prefs();
 		GameHost host = Play(prefs);
+		RunUntil(host, "tutorialMsg: Tap Anywhere", 60, true);
+		RunUntil(host, () => GameManager.Instance.Player.currentState.Name == "Tripping", 5, false);
 		RunUntil(host, () => GameManager.Instance.currentState.Name == "playingGame", 60, true);
 		string screen = host.Show();
 		Assert.Contains("menu: HUD", screen);

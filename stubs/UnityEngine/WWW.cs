@@ -26,8 +26,9 @@ namespace UnityEngine
 			});
 		}
 
-		/// <summary>A coroutine that yields this WWW resumes once it is true.</summary>
-		public bool isDone { get { return task.IsCompleted; } }
+		/// <summary>A coroutine that yields this WWW resumes once it is true. Asked while loading, it waits up to a frame's 0.02 s
+		/// of real time, as a frame lasts in the engine, so the host's frames don't outrun the download and the game's time-outs.</summary>
+		public bool isDone { get { return ((IAsyncResult)task).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(Time.Frame)); } }
 		/// <summary>Null while loading and on success; the failure's message otherwise.</summary>
 		public string error
 		{

@@ -70,6 +70,9 @@ public class TutorialTests
 		GameHost host = Play(prefs);
 		RunUntil(host, "tutorialMsg: Tap Anywhere", 60, true);
 		RunUntil(host, () => GameManager.Instance.Player.currentState.Name == "Tripping", 5, false);
+		RunUntil(host, () => GameManager.Instance.Player.currentState.Name == "TrippingToDeath", 3, false);
+		RunUntil(host, "tutorialMsg: Tap Anywhere", 5, false);
+		Assert.True(GameManager.Instance.PlayerController.DistanceTravelled < 40);
 		RunUntil(host, () => GameManager.Instance.currentState.Name == "playingGame", 60, true);
 		string screen = host.Show();
 		Assert.Contains("menu: HUD", screen);

@@ -105,14 +105,15 @@ public class BreakableObstacle : TripObstacle
 		{
             // The achievement counter is checked before base.OnPickup runs, using the trip count
             // as it stood before this hit.
-            if (TripHandlerScript.Instance.TripCount == 0)
+            int tripCountBeforeHit = TripHandlerScript.Instance.TripCount;
+            if (tripCountBeforeHit == 0)
             {
                 GameManager.Instance.DataForAchievementsProgress.NumberOfCrashInBreakableObstacleWithoutDying++;
             }
 			BreakObstacle();
 			base.OnPickup (player);
 
-            if (GameManager.Instance.currentState.Name == "playingTutorial" && TripHandlerScript.Instance.TripCount == 0)
+            if (GameManager.Instance.currentState.Name == "playingTutorial" && tripCountBeforeHit == 0)
             {
                 // In the tutorial, a first trip into the obstacle ends the run after 1 second
                 // through KillPlayer.

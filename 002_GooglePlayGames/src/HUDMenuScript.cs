@@ -431,6 +431,7 @@ public class HUDMenuScript : Menu
 	{
 		if(DataManager.Instance.isTutorialOn)
 		{
+			CancelInvoke( "DisableTutorialMsg" ) ;
 			ShowTutoiralMsg( textToShow ) ;
 			Invoke( "DisableTutorialMsg" , timeToShow )	 ;
 		}

@@ -101,7 +101,7 @@ public class MoreCoinMenuScript : Menu
 	
 	void ReFreshScroller()
 	{
-		moreMenuScroll.transform.localPosition = defaultPosition;
+		moreMenuScroll.transform.localPosition = moreMenuScrollDefaultPos;
 		moreMenuScroll.repositionClipping = true ;
 		moreMenuScroll.SetValue(1f);
 		moreScrollUIGrid.repositionNow = true ;

@@ -72,7 +72,7 @@ public class PreGameBoostMenuScript : Menu
 	/// </summary>
 	public override void HideMenu ()
 	{
-		gameObject.transform.localPosition = defaultPosition;
+		gameObject.transform.position = defaultPosition;
 
 		MoreCoinsMenuTweener.Reset();
 		

@@ -37,11 +37,11 @@ public class SendEventsToParentScript : MonoBehaviour
         }
     }
 
-     void OnPress()
+     void OnPress(bool isDown)
     {
         if (OnPressEventToCall != null && OnPressEventToCall != string.Empty)
         {
-            gameObject.transform.parent.gameObject.SendMessage(OnPressEventToCall, SendMessageOptions.DontRequireReceiver);
+            gameObject.transform.parent.gameObject.SendMessage(OnPressEventToCall, isDown, SendMessageOptions.DontRequireReceiver);
         }
     }
      void OnRelease()

@@ -59,7 +59,7 @@ public class SimpleLoadingScreen : MonoBehaviour {
 		if(Time.time > updateLoadingTextTime)
 		{
 			Debug.Log(" " + loadingProgressText.text + ", " + Time.time);
-			updateLoadingTextTime += 0.5f;
+			updateLoadingTextTime = Time.time + 0.5f;
 			if(loadingProgressText.text == "Loading . . . .")
 				loadingProgressText.text = "Loading"; 
 			loadingProgressText.text += " .";

@@ -48,6 +48,7 @@ public sealed class SoundsManager : MonoBehaviour
 	#endregion
 	
 	AudioSource[] allAudioSources;
+	List<AudioSource> pausedSources = new List<AudioSource>();
 	public int numberOfAudioSources;
 	bool fadePlaySound;
 	int menuSoundSourcesCount =2;
@@ -181,8 +182,9 @@ public sealed class SoundsManager : MonoBehaviour
 	{
 		for(int i = freeSoundSourcesStart; i < allAudioSources.Length; i++)	
 		{
-			allAudioSources[i].Stop();	
-			allAudioSources[i].clip = null;
+			if(!allAudioSources[i].isPlaying)
+				allAudioSources[i].clip = null;
+			allAudioSources[i].Pause();	
 		}
 	}
 	
@@ -297,15 +299,18 @@ public sealed class SoundsManager : MonoBehaviour
 	{
 		foreach(AudioSource auds in allAudioSources)
 		{
+			if(auds.isPlaying)
+				pausedSources.Add(auds);
 			auds.Pause();
 		}
 	}
 	public void PlayAllSounds()
 	{
-		foreach(AudioSource auds in allAudioSources)
+		foreach(AudioSource auds in pausedSources)
 		{
 			auds.Play();
 		}
+		pausedSources.Clear();
 	}
 	
 	public void PlayMenuSoundEffects(LevelSoundsEnum soundID)
@@ -472,13 +477,13 @@ public sealed class SoundsManager : MonoBehaviour
 				PlaySound(wallSteps[UnityEngine.Random.Range(0, wallSteps.Length)],soundEffectsVolume, false, true);
 				break;
 			case LevelSoundsEnum.RooftopFootSteps:
-				PlaySound(wallSteps[UnityEngine.Random.Range(0, roofSteps.Length)],soundEffectsVolume, false, true);
+				PlaySound(roofSteps[UnityEngine.Random.Range(0, roofSteps.Length)],soundEffectsVolume, false, true);
 				break;
 			case LevelSoundsEnum.StoneFootSteps:
-				PlaySound(wallSteps[UnityEngine.Random.Range(0, stoneSteps.Length)],soundEffectsVolume, false, true);
+				PlaySound(stoneSteps[UnityEngine.Random.Range(0, stoneSteps.Length)],soundEffectsVolume, false, true);
 				break;
 			case LevelSoundsEnum.WoodFootSteps:
-				PlaySound(wallSteps[UnityEngine.Random.Range(0, woodSteps.Length)],soundEffectsVolume, false, true);
+				PlaySound(woodSteps[UnityEngine.Random.Range(0, woodSteps.Length)],soundEffectsVolume, false, true);
 				break;
 			
 		}

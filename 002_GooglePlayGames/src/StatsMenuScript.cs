@@ -119,10 +119,11 @@ public class StatsMenuScript : Menu
 	{
 		if(isActive)
 		{
+			int coins;
 			GUI.Label(new Rect(0, Screen.height / 2 - 80, 100, 20), "Coin Value:");
 			coinsValue = GUI.TextField(new Rect(0, Screen.height / 2 - 60, 50, 30), coinsValue);
 			
-			if (GUI.Button(new Rect(0, Screen.height / 2 - 25, 100, 50), "Inc Coins"))
+			if (GUI.Button(new Rect(0, Screen.height / 2 - 25, 100, 50), "Inc Coins") && int.TryParse(coinsValue, out coins))
 			{
 				DataManager.Instance.DecreaseCoins(-int.Parse(coinsValue));
 				if(int.Parse(coinsValue) > 0)
@@ -132,7 +133,7 @@ public class StatsMenuScript : Menu
 				SetAllValues();
 			}
 			
-			if (GUI.Button(new Rect(Screen.width - 100, Screen.height / 2 - 25, 100, 50), "Dec Coins"))
+			if (GUI.Button(new Rect(Screen.width - 100, Screen.height / 2 - 25, 100, 50), "Dec Coins") && int.TryParse(coinsValue, out coins))
 			{
 				DataManager.Instance.DecreaseCoins(int.Parse(coinsValue));
 				SetAllValues();

@@ -73,7 +73,7 @@ public class StoreMenuScript : Menu
 	
 	public override void HideMenu ()
 	{
-		gameObject.transform.localPosition = defaultPosition;
+		gameObject.transform.position = defaultPosition;
 		MoreCoinsMenuTweener.Reset ();
 		
 		foreach(UITweener tweener in AllMenuButtons)

@@ -16,11 +16,11 @@ public class UpdateScaleScript : MonoBehaviour {
      }
     public void UpdateYScale(float scaleVal)
     {
-        gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x, scaleVal + boarders.x * 2, gameObject.transform.localScale.z);
+        gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x, scaleVal + boarders.y * 2, gameObject.transform.localScale.z);
     }
     public void UpdateZScale(float scaleVal)
     {
-        gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x, gameObject.transform.localScale.y, scaleVal + boarders.x * 2);
+        gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x, gameObject.transform.localScale.y, scaleVal + boarders.z * 2);
     }
 
 }

@@ -72,11 +72,13 @@ public class onOffScript : MonoBehaviour
         Debug.Log("onOffScript : CurrentState : "+currentState);
            if( currentState )
            {
+                onObject.SetActiveRecursively( true );
                 offObject.SetActiveRecursively( false );
                 uiDragPanalRef.SetValue( 0 );
            }
            else
            { 
+                offObject.SetActiveRecursively( true );
                 onObject.SetActiveRecursively( false );
 
                 uiDragPanalRef.SetValue(rangeToChange);

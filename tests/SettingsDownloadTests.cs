@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -75,5 +76,21 @@ public class SettingsDownloadTests
 		Assert.Contains("menu: MainMenu", screen);
 		Assert.Equal(12f, GameManager.Instance.PlayerController.startSpeed);
 		Assert.Equal(20, BonusMeter.Instance.MeterMaxValue);
+	}
+
+	[Fact]
+	public void ShippedSettingsReadTheSameOnADeviceWithCommaDecimals()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			RunJobsTests.Start(RunJobsTests.Prefs());
+			Assert.Equal(0.0005f, GameManager.Instance.PlayerController.Acceleration);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 }

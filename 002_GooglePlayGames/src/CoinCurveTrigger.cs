@@ -55,7 +55,7 @@ public class CoinCurveTrigger : MonoBehaviour {
 
 			// On a curve running along x, only x and y are copied and the coin keeps its z;
 			// otherwise y and z are copied and x is kept.
-			if (Mathf.Abs(fwdVec.x) > 0)
+			if (Mathf.Abs(fwdVec.x) > Mathf.Abs(fwdVec.z))
 				other.gameObject.transform.position = new Vector3(newPosition.x, newPosition.y, other.gameObject.transform.position.z);
 			else
 				other.gameObject.transform.position = new Vector3(other.gameObject.transform.position.x, newPosition.y, newPosition.z);

@@ -662,6 +662,11 @@ public class DifficultyLevel
         SegmentsGenerator.Instance.obstacleFreeSegmentsAfterTurn = this.SegmentsSettings.ObstacleFreeSegementsAfterTurn;
 
         SegmentsGenerator.Instance.ApplySegmentSettings(this.segmentSettings.StraightSegmentSettings);
+        SegmentsGenerator.Instance.ApplySegmentSettings(this.segmentSettings.LeftTurnSegmentSettings);
+        SegmentsGenerator.Instance.ApplySegmentSettings(this.segmentSettings.RightTurnSegmentSettings);
+        SegmentsGenerator.Instance.ApplySegmentSettings(this.segmentSettings.TeeSegmentSettings);
+        SegmentsGenerator.Instance.ApplySegmentSettings(this.segmentSettings.LeftPartialSegmentSettings);
+        SegmentsGenerator.Instance.ApplySegmentSettings(this.segmentSettings.RightPartialSegmentSettings);
 
         SegmentsGenerator.Instance.minHeightChangeDistance = this.segmentCategorySettings.MinHeightChangeDistance;
         SegmentsGenerator.Instance.maxHeightChangeDistance = this.segmentCategorySettings.MaxHeightChangeDistance;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;
 using System;
+using System.Globalization;
 
 public class DifficultyManager : MonoBehaviour 
 {
@@ -111,7 +112,7 @@ public class DifficultyManager : MonoBehaviour
             if (xmlDocument.DocumentElement.HasAttribute("acceleration"))
             {
                 float accelaration = 0.0005f;
-                if (Single.TryParse(xmlDocument.DocumentElement.Attributes["acceleration"].Value.Trim(), out accelaration))
+                if (Single.TryParse(xmlDocument.DocumentElement.Attributes["acceleration"].Value.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out accelaration))
                 {
                     GameManager.Instance.PlayerController.Acceleration = accelaration;
                 }
@@ -120,7 +121,7 @@ public class DifficultyManager : MonoBehaviour
             if (xmlDocument.DocumentElement.HasAttribute("start_speed"))
             {
                 float start_speed = 20;
-                if (Single.TryParse(xmlDocument.DocumentElement.Attributes["start_speed"].Value.Trim(), out start_speed))
+                if (Single.TryParse(xmlDocument.DocumentElement.Attributes["start_speed"].Value.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out start_speed))
                 {
                     GameManager.Instance.PlayerController.startSpeed = start_speed;
                 }
@@ -129,7 +130,7 @@ public class DifficultyManager : MonoBehaviour
             if (xmlDocument.DocumentElement.HasAttribute("jump_speed"))
             {
                 float jump_speed = 30;
-                if (Single.TryParse(xmlDocument.DocumentElement.Attributes["jump_speed"].Value.Trim(), out jump_speed))
+                if (Single.TryParse(xmlDocument.DocumentElement.Attributes["jump_speed"].Value.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out jump_speed))
                 {
                     GameManager.Instance.PlayerController.GravitySetting = jump_speed;
                 }
@@ -281,12 +282,12 @@ public class DifficultyManager : MonoBehaviour
     {
         DifficultyLevel.SegmentCategorySettings settings = new DifficultyLevel.SegmentCategorySettings();
         float parsedValue = 150;
-        if (categoriesSettingsNode.Attributes["min_height_change_distance"] != null && float.TryParse(categoriesSettingsNode.Attributes["min_height_change_distance"].Value.Trim(), out parsedValue))
+        if (categoriesSettingsNode.Attributes["min_height_change_distance"] != null && float.TryParse(categoriesSettingsNode.Attributes["min_height_change_distance"].Value.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out parsedValue))
         {
             settings.MinHeightChangeDistance = parsedValue;
         }
 
-        if (categoriesSettingsNode.Attributes["max_height_change_distance"] != null && float.TryParse(categoriesSettingsNode.Attributes["max_height_change_distance"].Value.Trim(), out parsedValue))
+        if (categoriesSettingsNode.Attributes["max_height_change_distance"] != null && float.TryParse(categoriesSettingsNode.Attributes["max_height_change_distance"].Value.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out parsedValue))
         {
             settings.MaxHeightChangeDistance = parsedValue;
         }
@@ -466,6 +467,26 @@ public class DifficultyManager : MonoBehaviour
                     settings.StraightSegmentSettings = LoadSegmentSettings(Segment.SegmentTypes.Straight, node);
                 break;
 
+                case "LeftTurnSegmentSettings":
+                    settings.LeftTurnSegmentSettings = LoadSegmentSettings(Segment.SegmentTypes.LeftTurn, node);
+                break;
+
+                case "RightTurnSegmentSettings":
+                    settings.RightTurnSegmentSettings = LoadSegmentSettings(Segment.SegmentTypes.RightTurn, node);
+                break;
+
+                case "TeeSegmentSettings":
+                    settings.TeeSegmentSettings = LoadSegmentSettings(Segment.SegmentTypes.Tee, node);
+                break;
+
+                case "LeftPartialSegmentSettings":
+                    settings.LeftPartialSegmentSettings = LoadSegmentSettings(Segment.SegmentTypes.LeftPartial, node);
+                break;
+
+                case "RightPartialSegmentSettings":
+                    settings.RightPartialSegmentSettings = LoadSegmentSettings(Segment.SegmentTypes.RightPartial, node);
+                break;
+
                 default:
                 break;
             }
@@ -500,7 +521,7 @@ public class DifficultyManager : MonoBehaviour
             }
         }
 
-        Segment.DifficultySetting setting = new Segment.DifficultySetting(segmentType, 20, minRecurrence, maxRecurrence);
+        Segment.DifficultySetting setting = new Segment.DifficultySetting(segmentType, weight, minRecurrence, maxRecurrence);
         return setting;
     }
 

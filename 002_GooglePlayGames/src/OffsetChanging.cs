@@ -54,6 +54,7 @@ public class OffsetChanging : MonoBehaviour {
             // changes at run time.
             if (xOffsetLerpVal < 0f || xOffsetLerpVal > 1f)
             {
+                xOffsetLerpVal = Mathf.Clamp(xOffsetLerpVal, 0f, 1f);
                 xSpeed *= -1;
             }
         }
@@ -72,6 +73,7 @@ public class OffsetChanging : MonoBehaviour {
             yOffsetLerpVal += ySpeed * Time.deltaTime;
             if (yOffsetLerpVal < 0f || yOffsetLerpVal > 1f)
             {
+                yOffsetLerpVal = Mathf.Clamp(yOffsetLerpVal, 0f, 1f);
                 ySpeed *= -1;
             }
         }

@@ -14,7 +14,7 @@ public class OnTriggerSendEventToObjectByNameScript : MonoBehaviour
     }
     void OnTriggerEnter(Collider other)
     {
-        if (EventReciverObj != null && EventOnEnter != string.Empty)
+        if (EventToSendObj != null && EventOnEnter != string.Empty)
         {
             if (other.tag == "Player")
             {
@@ -26,14 +26,14 @@ public class OnTriggerSendEventToObjectByNameScript : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        if (EventReciverObj != null && EventOnExit != string.Empty)
+        if (EventToSendObj != null && EventOnExit != string.Empty)
         {
             EventToSendObj.SendMessage(EventOnExit, other.gameObject.tag, SendMessageOptions.DontRequireReceiver);
         }
     }
     void OnTriggerStay(Collider other)
     {
-        if (EventReciverObj != null && EventOnStay != string.Empty)
+        if (EventToSendObj != null && EventOnStay != string.Empty)
         {
             EventToSendObj.SendMessage(EventOnStay, Text.text, SendMessageOptions.DontRequireReceiver);
         }

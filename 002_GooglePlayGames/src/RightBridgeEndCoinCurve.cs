@@ -75,7 +75,7 @@ public class RightBridgeEndCoinCurve : MonoBehaviour {
 
         currentPointIndex--;
 
-        if (currentPointIndex < 0)
+        if (currentPointIndex < 0 || currentPointIndex >= curvePoints.Length)
         {
             currentPointIndex = curvePoints.Length - 1;
         }

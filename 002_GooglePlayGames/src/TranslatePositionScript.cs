@@ -20,7 +20,7 @@ public class TranslatePositionScript : MonoBehaviour
     {
         if (translating)
         {
-            if (Vector3.Distance(obj.transform.localPosition, endPos) < 10)
+            if (currentDisance >= 1)
             {
                 translating = false;
                 obj.transform.localPosition = endPos;

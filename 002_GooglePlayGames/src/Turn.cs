@@ -12,6 +12,7 @@ public class Turn : MonoBehaviour
 		public TurningDirection turningDirection;
 		private bool doRotation = false;
 		private Vector3 pivot;
+		private float turnedAngle;
 	
 		// Use this for initialization
 		void Start ()
@@ -23,7 +24,10 @@ public class Turn : MonoBehaviour
 		void Update ()
 		{
 				if (doRotation) {
-						Camera.main.transform.RotateAround (pivot, Vector3.up, 20 * Time.deltaTime);
+						float step = Mathf.Clamp (20 * Time.deltaTime, 0, 90 - turnedAngle);
+						turnedAngle += step;
+						doRotation = turnedAngle < 90;
+						Camera.main.transform.RotateAround (pivot, Vector3.up, turningDirection == TurningDirection.Left ? -step : step);
 				}
 		}
 
@@ -31,6 +35,7 @@ public class Turn : MonoBehaviour
 		{
 				if (other.tag == "Player") {
 						doRotation = true;
+						turnedAngle = 0;
 						pivot = other.transform.position;
 				}
 		}

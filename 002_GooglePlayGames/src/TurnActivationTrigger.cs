@@ -51,14 +51,14 @@ public class TurnActivationTrigger : MonoBehaviour
     {
         if (ParentSegment.isInPivotTrigger)
         {
-            if (GameManager.Instance.currentState.Name != "playingTutorial")
+            if (GameManager.Instance.currentState.Name != "playingTutorial" && IsAvailablePath(GameManager.Instance.PlayerController.TurningDirection))
             {
                 GameManager.Instance.DataForAchievementsProgress.NumberOfTurns++;
             }
 
             chosenDirection = GameManager.Instance.PlayerController.TurningDirection;
 
-            if (ParentSegment.segmentType == Segment.SegmentTypes.Tee)
+            if (ParentSegment.segmentType == Segment.SegmentTypes.Tee && IsAvailablePath(chosenDirection))
             {
                 if (GameManager.Instance.DataForAchievementsProgress.previouseTeeTurnDirection == chosenDirection)
                 {

@@ -276,4 +276,64 @@ public class RunJobsTests
 	}
 
 	static PlayerController Controller { get { return GameManager.Instance.PlayerController; } }
+
+	[Fact]
+	public void TrackPiecesOfferEveryAllowedLaneAndResolveTopOrBottom()
+	{
+		GameHost host = Launch(0, "");
+		AvailablePath straight = SegmentsGenerator.Instance.SegmentCategories[0].OtherSegments[0].AvailablePathComponent;
+		AvailablePath.AvailablePathEnum[] allowed = { AvailablePath.AvailablePathEnum.All, AvailablePath.AvailablePathEnum.LeftOrRight,
+			AvailablePath.AvailablePathEnum.CenterOrLeft, AvailablePath.AvailablePathEnum.CenterOrRight };
+		float[][] offsets = { new[] { -0.5f, 0f, 0.5f }, new[] { -0.5f, 0.5f }, new[] { -0.5f, 0f }, new[] { 0f, 0.5f } };
+		for (int i = 0; i < allowed.Length; i++)
+		{
+			straight.AllowedPath = allowed[i];
+			System.Collections.Generic.SortedSet<float> seen = new System.Collections.Generic.SortedSet<float>();
+			for (int j = 0; j < 50; j++)
+				seen.Add(straight.GetRandomAvailablePathOffset());
+			Assert.Equal(offsets[i], seen);
+		}
+
+		straight.AllowedPath = AvailablePath.AvailablePathEnum.TopOrBottom;
+		Play(host);
+		host.Execute("wait 3");
+		int pieces = 0;
+		foreach (AvailablePath path in SegmentsGenerator.Instance.GetComponentsInChildren<AvailablePath>())
+			if (path.name.StartsWith("WallStraight"))
+			{
+				pieces++;
+				Assert.True(path.AllowedPath == AvailablePath.AvailablePathEnum.Top || path.AllowedPath == AvailablePath.AvailablePathEnum.Bottom, path.name + " " + path.AllowedPath);
+			}
+		Assert.True(pieces > 2, pieces + " straight pieces");
+	}
+
+	[Fact]
+	public void APowerUpOnTheTrackStandsAtItsHeight()
+	{
+		GameHost host = Launch(95000, "");
+		host.Execute("press MainMenu StoreClicked");
+		host.Execute("wait 1");
+		host.Execute("press StoreMenu MagnetClicked");
+		host.Execute("press StoreMenu BackBtnClicked");
+		host.Execute("wait 1");
+		foreach (InteractiveItem item in SegmentsGenerator.Instance.SegmentCategories[0].PowerUps)
+			item.itemHeight = 1f;
+		Play(host);
+		PowerUp[] found = null;
+		WaitUntil(host, () => (found = UnityEngine.Object.FindObjectsOfType(typeof(PowerUp)) as PowerUp[]).Length > 0);
+		Assert.Equal(1f, found[0].transform.position.y - found[0].transform.parent.position.y, 3);
+	}
+
+	[Fact]
+	public void ARunStartsOnACategoryWhosePieceToStartIsPlain()
+	{
+		GameHost host = Launch(0, "");
+		SegmentCategory category = SegmentsGenerator.Instance.SegmentCategories[0];
+		category.StartSegment = category.EndSegment;
+		SegmentsGenerator.Instance.SpawnAlternateStartSegment = true;
+		Play(host);
+		host.Execute("wait 3");
+		Assert.Contains("game: playingGame", host.Show());
+		Assert.True(SegmentsGenerator.Instance.GetComponentsInChildren<Segment>().Length > 5);
+	}
 }

@@ -65,7 +65,7 @@ public class AvailablePath : MonoBehaviour {
 		switch (AllowedPath)
 		{
             case AvailablePathEnum.All:
-                multiplier = UnityEngine.Random.Range(-1, 1);
+                multiplier = UnityEngine.Random.Range(-1, 2);
                 break;
 
             case AvailablePathEnum.Center:
@@ -73,11 +73,11 @@ public class AvailablePath : MonoBehaviour {
                 break;
 
             case AvailablePathEnum.CenterOrLeft:
-                multiplier = UnityEngine.Random.Range(-1, 0);
+                multiplier = UnityEngine.Random.Range(-1, 1);
                 break;
 
             case AvailablePathEnum.CenterOrRight:
-                multiplier = UnityEngine.Random.Range(0, 1);
+                multiplier = UnityEngine.Random.Range(0, 2);
                 break;
 
             case AvailablePathEnum.Left:
@@ -89,7 +89,7 @@ public class AvailablePath : MonoBehaviour {
                 break;
 
             case AvailablePathEnum.LeftOrRight:
-                multiplier = (UnityEngine.Random.Range(0, 1) * 2) - 1;
+                multiplier = (UnityEngine.Random.Range(0, 2) * 2) - 1;
                 break;
 		}
 		
@@ -100,7 +100,7 @@ public class AvailablePath : MonoBehaviour {
 	
     void Start()
     {
-        if (player != null)
+        if (player == null)
         {
             player = GameManager.Instance.GetPlayerGO().GetComponent<Playr>();
             if (AllowedPath == AvailablePathEnum.TopOrBottom)

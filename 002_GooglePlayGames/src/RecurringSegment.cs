@@ -39,7 +39,7 @@ public class RecurringSegment : Segment
         }
         else
         {
-            count = Random.Range(min, max);
+            count = Random.Range(min, max + 1);
         }
     }
 }

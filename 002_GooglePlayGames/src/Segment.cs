@@ -460,7 +460,7 @@ public class Segment : MonoBehaviour {
 
         Debug.Log("Total Colliders:" + colliderItemSL + ",GameObjectName:" + gameObject.name);
 
-        int colliderItemIndex = UnityEngine.Random.Range(0, colliderItemSL - 1);
+        int colliderItemIndex = UnityEngine.Random.Range(0, colliderItemSL);
 
         var overlapArea = Colliders[colliderItemIndex];
 
@@ -504,8 +504,6 @@ public class Segment : MonoBehaviour {
             GameObject obj = Instantiate(item.gameObject, itemPos, Quaternion.identity) as GameObject;
             obj.transform.parent = transform;
             Debug.Log("Segment: " + gameObject.name + " Creating object: " + item.gameObject.name);
-
-            obj.transform.localPosition += transform.up * item.itemHeight;
 
             obj.transform.localPosition += Vector3.up * item.itemHeight;
             obj.transform.rotation = Quaternion.LookRotation(itemDir);

@@ -237,7 +237,7 @@ public sealed class SegmentsGenerator : MonoBehaviour
 	{
 		get
 		{
-			return _currentSegment.SegmentNode.Parent.GetData();
+			return _currentSegment.SegmentNode.GetChild(0).GetData();
 		}
 	}
 	
@@ -848,7 +848,7 @@ public sealed class SegmentsGenerator : MonoBehaviour
 			startSegment = true;
 			
 			//Determine if the start segment needs to be replaced
-			if(spawnAlternateStartSegment == true && (this.CurrentSegmentCategory.StartSegment as StartSegment).alternativeStartSegmentForRoot != null){
+			if(spawnAlternateStartSegment == true && this.CurrentSegmentCategory.StartSegment is StartSegment && (this.CurrentSegmentCategory.StartSegment as StartSegment).alternativeStartSegmentForRoot != null){
 				currSelectedSegment = (this.CurrentSegmentCategory.StartSegment as StartSegment).alternativeStartSegmentForRoot.gameObject;
 				Debug.Log("*******currentNumberOfSegmentsForCategory Alternate will spawn*********");
 			}

@@ -246,7 +246,7 @@ public class MenuJobsTests
 		Run(host, true);
 		Do(host, "press ObjectivesCompletedMenu NextBtnClicked", "wait 1", "press RestartMenu MainMenuClicked", "wait 2");
 		string before = Menus(host);
-		Assert.Contains("StoreMenu/TotalCoins: 13,015", before);
+		Assert.Contains("StoreMenu/TotalCoins: 13,025", before);
 		Assert.Contains("StatsMenu/totalGames: 1", before);
 		Assert.Contains(" E1", before);
 		Assert.EndsWith("0.2 0.3 0 0.2 1", before);

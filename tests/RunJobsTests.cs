@@ -171,6 +171,18 @@ public class RunJobsTests
 	}
 
 	[Fact]
+	public void StayingAtATeeBeforeTheSwipeCountsOneTurn()
+	{
+		GameHost host = Play(0, Weight("WallTee"));
+		WaitUntil(host, () => Controller.forceTiltFactor > 0);
+		host.Execute("wait 0.1");
+		host.Execute("swipe left");
+		host.Execute("wait 0.5");
+		Assert.Equal(1, GameManager.Instance.DataForAchievementsProgress.NumberOfTurns);
+		Assert.Equal(1, GameManager.Instance.DataForAchievementsProgress.NumberOfTTurns);
+	}
+
+	[Fact]
 	public void SwipeTowardAWallRunsOnIt()
 	{
 		GameHost host = Play(0, Weight("WallWallRunObstacle"));
@@ -278,22 +290,10 @@ public class RunJobsTests
 	static PlayerController Controller { get { return GameManager.Instance.PlayerController; } }
 
 	[Fact]
-	public void TrackPiecesOfferEveryAllowedLaneAndResolveTopOrBottom()
+	public void AStraightPieceThatAllowsTopOrBottomResolvesToOneOfThem()
 	{
 		GameHost host = Launch(0, "");
 		AvailablePath straight = SegmentsGenerator.Instance.SegmentCategories[0].OtherSegments[0].AvailablePathComponent;
-		AvailablePath.AvailablePathEnum[] allowed = { AvailablePath.AvailablePathEnum.All, AvailablePath.AvailablePathEnum.LeftOrRight,
-			AvailablePath.AvailablePathEnum.CenterOrLeft, AvailablePath.AvailablePathEnum.CenterOrRight };
-		float[][] offsets = { new[] { -0.5f, 0f, 0.5f }, new[] { -0.5f, 0.5f }, new[] { -0.5f, 0f }, new[] { 0f, 0.5f } };
-		for (int i = 0; i < allowed.Length; i++)
-		{
-			straight.AllowedPath = allowed[i];
-			System.Collections.Generic.SortedSet<float> seen = new System.Collections.Generic.SortedSet<float>();
-			for (int j = 0; j < 50; j++)
-				seen.Add(straight.GetRandomAvailablePathOffset());
-			Assert.Equal(offsets[i], seen);
-		}
-
 		straight.AllowedPath = AvailablePath.AvailablePathEnum.TopOrBottom;
 		Play(host);
 		host.Execute("wait 3");

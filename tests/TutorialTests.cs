@@ -99,16 +99,4 @@ public class TutorialTests
 		Assert.Equal(SegmentsGenerator.GenerationModes.Random, SegmentsGenerator.Instance.generationMode);
 		Assert.Contains("firstRunTutorialIsDone\t1", File.ReadAllText(prefs));
 	}
-
-	[Fact]
-	public void StayingAtATeeBeforeTheSwipeCountsOneTurn()
-	{
-		GameHost host = RunJobsTests.Play(0, RunJobsTests.Weight("WallTee"));
-		RunJobsTests.WaitUntil(host, () => GameManager.Instance.PlayerController.forceTiltFactor > 0);
-		host.Execute("wait 0.1");
-		host.Execute("swipe left");
-		host.Execute("wait 0.5");
-		Assert.Equal(1, GameManager.Instance.DataForAchievementsProgress.NumberOfTurns);
-		Assert.Equal(1, GameManager.Instance.DataForAchievementsProgress.NumberOfTTurns);
-	}
 }

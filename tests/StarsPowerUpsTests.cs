@@ -88,6 +88,50 @@ public class StarsPowerUpsTests
 		Assert.True(powers.boostWarningActivated);
 	}
 
+	[Fact]
+	public void ADashTakenInTheWarningOfAnotherEndsAtTheRunningSpeed()
+	{
+		GameHost host = Play("", "BoostClicked", "BoostClicked");
+		PowerUpsManager powers = PowerUpsManager.Instance;
+		host.Execute("wait 3");
+		host.Execute("press HUDMenu BoostClicked");
+		RunJobsTests.WaitUntil(host, () => powers.boostWarningActivated);
+		host.Execute("press HUDMenu BoostClicked");
+		RunJobsTests.WaitUntil(host, () => !powers.IsBoostActivated);
+		host.Execute("wait 1");
+		Assert.InRange(GameManager.Instance.PlayerController.Speed, 10, 20);
+	}
+
+	[Fact]
+	public void ANewGameDuringADashStartsWithoutTheShake()
+	{
+		GameHost host = Play("", "BoostClicked");
+		host.Execute("wait 3");
+		host.Execute("press HUDMenu BoostClicked");
+		host.Execute("press HUDMenu PauseButtonClicked");
+		host.Execute("press PauseMenu NewGameClicked");
+		host.Execute("press PopUpMenu YesBtnClicked");
+		host.Execute("press PreGameBoostMenu PlayGameClicked");
+		host.Execute("wait 3");
+		Vector3 shake = GameManager.Instance.mainCamera.GetLookPos() - GameManager.Instance.PlayerController.PlayerCenterPos;
+		Assert.Equal(0f, shake.x);
+		Assert.Equal(0f, shake.z);
+	}
+
+	[Fact]
+	public void ADashAfterADashThatEndedUnderTheMagnetShowsItsFire()
+	{
+		GameHost host = Play("", "MagnetClicked", "MagnetClicked", "MagnetClicked", "MagnetClicked", "MagnetClicked", "BoostClicked", "MegaBoostClicked");
+		PowerUpsManager powers = PowerUpsManager.Instance;
+		RunJobsTests.WaitUntil(host, () => powers.IsMagnetActivated);
+		host.Execute("press HUDMenu BoostClicked");
+		RunJobsTests.WaitUntil(host, () => !powers.IsBoostActivated);
+		Assert.True(powers.IsMagnetActivated);
+		host.Execute("press HUDMenu MegaBoostClicked");
+		host.Execute("wait 0.5");
+		Assert.True(GameManager.Instance.Player.PlayerBoostFireGO.activeSelf);
+	}
+
 	static int Gap(Match match, int from, int to)
 	{
 		return int.Parse(match.Groups[to].Value) - int.Parse(match.Groups[from].Value);

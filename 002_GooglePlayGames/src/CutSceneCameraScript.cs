@@ -108,7 +108,10 @@ public class CutSceneCameraScript : MonoBehaviour
 				
 				UpdateToMenu();
 				
-				CutSceneOnBeginEvents[(int)CutSceneState.MovingForMenu].Invoke();
+				if(CutSceneOnBeginEvents[(int)CutSceneState.MovingForMenu - 1] != null)
+				{
+					CutSceneOnBeginEvents[(int)CutSceneState.MovingForMenu - 1]();
+				}//-- End if
 			}//-- End if
 	}//-- End Function
 	

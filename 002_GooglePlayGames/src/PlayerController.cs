@@ -545,7 +545,7 @@ public class PlayerController : MonoBehaviour
 		//about to used to calcul the lane center
 		Vector3 currentSegCenterTemp=new Vector3(currentSegmentCenter.x*Mathf.Abs(transform.right.x),0,currentSegmentCenter.z*Mathf.Abs(transform.right.z))	;	
 		
-		if(player.currentState!=null && (player.currentState.Name=="StartingRunOnWall" && player.currentState.Name=="EndingRunOnWall") )
+		if(player.currentState!=null && (player.currentState.Name=="StartingRunOnWall" || player.currentState.Name=="EndingRunOnWall") )
 		{
 			playerCenterPos=new Vector3(transform.position.x*Mathf.Abs(transform.forward.x),playerCenterPos.y,transform.position.z *Mathf.Abs(transform.forward.z));
 			playerCenterPos=playerCenterPos+currentSegCenterTemp;
@@ -713,7 +713,7 @@ public class PlayerController : MonoBehaviour
 	
 	internal void UpdateCameraTargetPosition()
 	{
-		Mathf.Clamp(camPosAngle, 0,90);
+		camPosAngle = Mathf.Clamp(camPosAngle, 0,90);
         float angleRatio = camPosAngle/90.0f;
         
 		Vector3 camPosTemp=new Vector3(cameraTarget.position.x ,transform.position.y,cameraTarget.position.z);       
@@ -1142,7 +1142,7 @@ public class PlayerController : MonoBehaviour
 							pos=parentSegment.Pivot.position+Vector3.up*1;
 							transform.forward=(parentSegment.NextSegmentPoints[0].position-parentSegment.Pivot.position).normalized;
 						
-						cameraTarget.position= Camera.mainCamera.transform.position=transform.position-((new Vector3(Mathf.Abs(transform.forward.x),Mathf.Abs(transform.forward.y),Mathf.Abs(transform.forward.z)))*5);
+						cameraTarget.position= Camera.mainCamera.transform.position=pos-transform.forward*5;
 						}
 						player.Ressurect(pos);
 				break;
@@ -1157,7 +1157,7 @@ public class PlayerController : MonoBehaviour
 							pos1=parentSegment.Pivot.position+Vector3.up*1;
 							transform.forward=(parentSegment.NextSegmentPoints[0].position-parentSegment.Pivot.position).normalized;
 							
-						cameraTarget.position= Camera.mainCamera.transform.position=transform.position-((new Vector3(Mathf.Abs(transform.forward.x),Mathf.Abs(transform.forward.y),Mathf.Abs(transform.forward.z)))*5);
+						cameraTarget.position= Camera.mainCamera.transform.position=pos1-transform.forward*5;
 						}
 				
 						player.Ressurect(pos1);
@@ -1174,7 +1174,7 @@ public class PlayerController : MonoBehaviour
 							spawnPos=parentSegment.Pivot.position+Vector3.up*1;
 							transform.forward=(parentSegment.NextSegmentPoints[0].position-parentSegment.Pivot.position).normalized;
 							
-							cameraTarget.position= Camera.mainCamera.transform.position=transform.position-((new Vector3(Mathf.Abs(transform.forward.x),Mathf.Abs(transform.forward.y),Mathf.Abs(transform.forward.z)))*5);
+							cameraTarget.position= Camera.mainCamera.transform.position=spawnPos-transform.forward*5;
 						}
 						Debug.Log("SpawnPos:"+spawnPos);
 						Debug.Break();
@@ -1204,7 +1204,7 @@ public class PlayerController : MonoBehaviour
 						moveDirection=transform.forward*velMag;
 							
 						//move the camera back to the center
-						Vector3 camPosAtTurn= Camera.mainCamera.transform.position=transform.position-((new Vector3(Mathf.Abs(transform.forward.x),Mathf.Abs(transform.forward.y),Mathf.Abs(transform.forward.z)))*5);
+						Vector3 camPosAtTurn= Camera.mainCamera.transform.position=spawnPosAtTurn-transform.forward*5;
 						cameraTarget.position= camPosAtTurn;
 								
 						//this is done in the game for when the turning segment is the second,a process to get the player to a turning segment mathiching with currentdecision
@@ -1251,7 +1251,7 @@ public class PlayerController : MonoBehaviour
 			
 			if(avoidObstacle)
 			{
-			spawnPos+=new Vector3(4,0,0);
+			spawnPos+=new Vector3(transform.forward.x>0?4:-4,0,0);
 			}
 		}
 		else
@@ -1260,7 +1260,7 @@ public class PlayerController : MonoBehaviour
 			
 			if(avoidObstacle)
 			{
-			spawnPos+=new Vector3(0,0,4);	
+			spawnPos+=new Vector3(0,0,transform.forward.z>0?4:-4);	
 			}
 		}
 		
@@ -1274,6 +1274,7 @@ public class PlayerController : MonoBehaviour
 		
 	internal void ActivateTurboSpeed(int speedBoost)
 	{
+		if(speedAtTurbo==0)
 		speedAtTurbo=wantedSpeed;
         PowerUpEffectManager.instance.ActivatePowerUp(PowerUpTypes.TurboRun);
 		

@@ -15,6 +15,8 @@ public class PlayerMovement : MonoBehaviour {
     Vector3 moveDir;
     float gravity;
     float jumpForce;
+    float verticalSpeed;
+    bool turnKeyHeld;
     float lastTiltX;
     float deviceTiltX;
     float currXDelta;
@@ -55,23 +57,25 @@ public class PlayerMovement : MonoBehaviour {
         {
 
             // Move takes a displacement, so moveDir is this frame's step: forward speed times
-            // frame time plus the vertical terms.
+            // frame time plus the vertical speed (jump and gravity) times frame time.
             moveDir = transform.forward * Time.deltaTime * speed;
-            moveDir += new Vector3(0, gravity, 0);
-
-            if (controller.isGrounded && Input.GetKey(KeyCode.Space))
+            if (controller.isGrounded)
             {
-                moveDir += new Vector3(0, jumpForce, 0);
+                verticalSpeed = Input.GetKey(KeyCode.Space) ? jumpForce : 0f;
             }
-            if (Input.GetKey(KeyCode.LeftArrow))
+            verticalSpeed += gravity * Time.deltaTime;
+            moveDir += new Vector3(0, verticalSpeed * Time.deltaTime, 0);
+
+            // The facing turns 90 degrees once per press, not on every frame the key is held.
+            if (Input.GetKey(KeyCode.LeftArrow) && !turnKeyHeld)
             {
-                // The facing turns 90 degrees on every frame the key is held, not once per press.
                 transform.forward = -transform.right;
             }
-            if (Input.GetKey(KeyCode.RightArrow))
+            if (Input.GetKey(KeyCode.RightArrow) && !turnKeyHeld)
             {
                 transform.forward = transform.right;
             }            
+            turnKeyHeld = Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.RightArrow);
            	if(controller!=null)
            	{
                 controller.Move(moveDir);

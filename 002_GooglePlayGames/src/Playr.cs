@@ -273,6 +273,7 @@ SoundsManager.LevelSoundsEnum currentSlideSoundID = SoundsManager.LevelSoundsEnu
 		UnityEngine.Debug.Log("In player init");
 		LoadingManager.instance.GetXml();
 		UnityEngine.Debug.Log("In player init");
+		FingerGestures.OnTap -= ThrowShurikenByTapAnywhere ;
 		FingerGestures.OnTap += ThrowShurikenByTapAnywhere ;
 		UnityEngine.Debug.Log("In player init");
 		
@@ -928,6 +929,7 @@ SoundsManager.LevelSoundsEnum currentSlideSoundID = SoundsManager.LevelSoundsEnu
 					{
 						queuedInput = QueuedInputType.None;
 						UpdateState(Sliding);
+						return;
 					}
 				}
 		 }

@@ -198,7 +198,7 @@ public class PowerUpEffectManager : MonoBehaviour {
 					
 					activeEffects[index].TurnOffEffect();
 					activeEffects.RemoveAt(index);
-					
+					currentEffect = activeEffects.Count > 0 ? activeEffects[0] : null;
 				}
 				
 				

@@ -271,6 +271,7 @@ public class PowerUpsManager : MonoBehaviour
 				Debug.Log ("Boost Activated: duration: " + duration);
 				endBoostTime = Time.time + duration;
 				boostActivated = true;
+				boostWarningActivated = false;
 				GameManager.Instance.PlayerController.ActivateTurboSpeed (SpeedBoost);
 				GameManager.Instance.RunInAutoMode = true;
 				GameManager.Instance.PlayerController.DisableTrippingInput ();
@@ -364,6 +365,10 @@ public class PowerUpsManager : MonoBehaviour
 
 		private void DeactivateTurboBoost ()
 		{
+				if (boostActivated && !boostWarningActivated) {
+						GameManager.Instance.PlayerController.DeactivateTurboSpeed (SpeedBoost);
+						Camera.mainCamera.GetComponent<FollowCam>().StopShaking();
+				}
 				boostActivated = false;
 				boostWarningActivated = false;
 				endBoostTime = 0;

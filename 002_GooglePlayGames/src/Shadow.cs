@@ -53,7 +53,7 @@ public class Shadow : MonoBehaviour {
 		else if(Pos.y > GameManager.Instance.PlayerController.GetSegmentCenter().y)
 		{
 			newColor = defaultMatColor;
-			
+			gameObject.renderer.material.SetColor("_TintColor",newColor);
 			gameObject.transform.localScale = defaultScale;
 		}
 		else

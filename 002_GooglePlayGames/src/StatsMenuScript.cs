@@ -125,17 +125,17 @@ public class StatsMenuScript : Menu
 			
 			if (GUI.Button(new Rect(0, Screen.height / 2 - 25, 100, 50), "Inc Coins") && int.TryParse(coinsValue, out coins))
 			{
-				DataManager.Instance.DecreaseCoins(-int.Parse(coinsValue));
-				if(int.Parse(coinsValue) > 0)
+				DataManager.Instance.DecreaseCoins(-coins);
+				if(coins > 0)
 				{
-					AchievementManager.Instance.CoinsPurchased += int.Parse(coinsValue);
+					AchievementManager.Instance.CoinsPurchased += coins;
 				}
 				SetAllValues();
 			}
 			
 			if (GUI.Button(new Rect(Screen.width - 100, Screen.height / 2 - 25, 100, 50), "Dec Coins") && int.TryParse(coinsValue, out coins))
 			{
-				DataManager.Instance.DecreaseCoins(int.Parse(coinsValue));
+				DataManager.Instance.DecreaseCoins(coins);
 				SetAllValues();
 			}
 			

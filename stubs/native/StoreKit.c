@@ -1,5 +1,5 @@
 // Stand-in for the native StoreKit layer that the Apple IAP plugin imports from "__Internal"
-// (001_part/src/AppleIAPIOS.cs). Built into lib__Internal.so by Native.targets. There is no store
+// (src/AppleIAPIOS.cs). Built into lib__Internal.so by Native.targets. There is no store
 // on this machine, so it answers unpaid: init keeps the product ids it is given and reports IAP
 // supported and item data ready with no items; a purchase of one of those ids fails unpaid, one of
 // any other id fails as an unknown product, and a restore completes with nothing owned. Nothing ever

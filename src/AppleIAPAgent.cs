@@ -155,16 +155,16 @@ public class AppleIAPAgent : MonoBehaviour
 	{
 		// GameObject.Find returns only active objects, so a listener that is already inactive
 		// yields null and is left as it is.
-		GameObject importGameObj = (GameObject)GameObject.Find("AppleIAPListener");
+		GameObject listenerObject = GameObject.Find("AppleIAPListener");
 		
 		if (UnityEngine.Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			if (disabled)
 			{
 				gameObject.SetActive(false);
-				if (importGameObj != null)
+				if (listenerObject != null)
 				{
-					importGameObj.SetActive(false);
+					listenerObject.SetActive(false);
 				}
 			
 				return;
@@ -179,10 +179,10 @@ public class AppleIAPAgent : MonoBehaviour
 		else
 		{
 			gameObject.SetActive(false); // Disable in Editor too, just in case someone calls a function
-			if (importGameObj != null)
+			if (listenerObject != null)
 			{
 				// Cleanup, in case there's another GameObject w/ the wrong name
-				importGameObj.SetActive(false);
+				listenerObject.SetActive(false);
 			}
 		}
 	}
@@ -201,7 +201,7 @@ public class AppleIAPAgent : MonoBehaviour
 		
 		if (result != null)
 		{
-			bool isSupported = (result.Trim().ToLower() == "true") ? true : false;
+			bool isSupported = result.Trim().ToLower() == "true";
 
 			AppleIAPIOS.Instance().IsIAPSupported = isSupported;
 		
@@ -321,13 +321,10 @@ public class AppleIAPAgent : MonoBehaviour
 		{
 			string[] resultArr = result.Split(new string[] { AppleIAPIOS.ItemDelimiter }, StringSplitOptions.None);
 			
-			string productId = null;
-			string error = null;
-			
 			if (resultArr.Length > 1)
 			{
-				productId = resultArr[0];
-				error = resultArr[1];
+				string productId = resultArr[0];
+				string error = resultArr[1];
 				
 				if (OnPurchaseFailed_Handler != null)
 				{
@@ -452,7 +449,6 @@ public class AppleIAPAgent : MonoBehaviour
 	/// </summary>
 	DateTime ConvertFromUnixTimestamp(double secondsSince1970)
 	{
-		System.DateTime dtDateTime = new DateTime(1970, 1, 1, 0, 0, 0, 0);
-		return dtDateTime.AddSeconds( secondsSince1970 );
+		return new DateTime(1970, 1, 1, 0, 0, 0, 0).AddSeconds( secondsSince1970 );
 	}
 }

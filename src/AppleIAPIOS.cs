@@ -43,11 +43,11 @@ public class AppleIAPIOS
 			return;
 		}
 
-		GameObject importGameObj = (GameObject)GameObject.Find("AppleIAPAgent");
+		GameObject agentObject = GameObject.Find("AppleIAPAgent");
 		
-		if (importGameObj != null)
+		if (agentObject != null)
 		{
-			AppleIAPAgent agent = importGameObj.GetComponent<AppleIAPAgent>();
+			AppleIAPAgent agent = agentObject.GetComponent<AppleIAPAgent>();
 			if (agent != null)
 			{
 				if (agent.serverReceiveReceiptURL != string.Empty)

@@ -30,17 +30,17 @@ public class AdjustableFillGap : FillGap
 	{
 	    if (currentDeltaHeight != prevDeltaHeight)
 	    {
-	        int calcValue = Mathf.Abs(currentDeltaHeight - prevDeltaHeight);
+	        int heightDifference = Mathf.Abs(currentDeltaHeight - prevDeltaHeight);
 
 	        if (currentDeltaHeight < prevDeltaHeight)
 	        {
-	            if (calcValue <= 1)
+	            if (heightDifference <= 1)
 	            {
 	                transform.localEulerAngles = settings[3].rotation;
 	                transform.localPosition = settings[3].position;
 	                transform.localScale = settings[3].scale;
 	            }
-	            else if (calcValue > 1 && calcValue <= 2)
+	            else if (heightDifference > 1 && heightDifference <= 2)
 	            {
 	                transform.localEulerAngles = settings[4].rotation;
 	                transform.localPosition = settings[4].position;
@@ -49,13 +49,13 @@ public class AdjustableFillGap : FillGap
 	        }
 	        else
 	        {
-	            if (calcValue <= 1)
+	            if (heightDifference <= 1)
 	            {
 	                transform.localEulerAngles = settings[1].rotation;
 	                transform.localPosition = settings[1].position;
 	                transform.localScale = settings[1].scale;
 	            }
-	            else if (calcValue > 1 && calcValue <= 2)
+	            else if (heightDifference > 1 && heightDifference <= 2)
 	            {
 	                transform.localEulerAngles = settings[2].rotation;
 	                transform.localPosition = settings[2].position;

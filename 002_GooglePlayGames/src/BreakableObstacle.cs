@@ -19,7 +19,7 @@ public class BreakableObstacle : TripObstacle
 
     private bool isBroken;
     public bool IsBroken { get { return this.isBroken; } set { this.isBroken = value; } }
-    private bool updateTrigger;
+    private bool lastAutoMode;
 	
 	
 	private void BreakObstacle()
@@ -80,11 +80,11 @@ public class BreakableObstacle : TripObstacle
 	protected override void Update ()
 	{
 		base.Update ();
-        // updateTrigger caches the last auto-mode value, so the collider is resized only when the
+        // lastAutoMode caches the last auto-mode value, so the collider is resized only when the
         // mode changes, not every frame.
-        if (GameManager.Instance.RunInAutoMode != updateTrigger)
+        if (GameManager.Instance.RunInAutoMode != lastAutoMode)
         {
-            updateTrigger = GameManager.Instance.RunInAutoMode;
+            lastAutoMode = GameManager.Instance.RunInAutoMode;
             // make trigger bigger when in AAM mode so we don't destroy a vase with display objects
             if (GameManager.Instance.RunInAutoMode)
                 gameObject.GetComponent<BoxCollider>().size = new Vector3(10, 2, 2);

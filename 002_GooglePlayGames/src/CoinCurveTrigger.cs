@@ -23,7 +23,7 @@ public class CoinCurveTrigger : MonoBehaviour {
 		if(transform.parent.GetComponent<Segment>().SegmentNode.Parent != null)
 		{
 			// Remembered so that coins belonging to the preceding segment pass through untouched.
-			parent = ((Segment)transform.parent.GetComponent<Segment>().SegmentNode.Parent.GetData()).gameObject.transform;
+			parent = transform.parent.GetComponent<Segment>().SegmentNode.Parent.GetData().gameObject.transform;
 		}
 
 		// Lifts every curve point 0.6 up once at start. At least two points are needed, since the

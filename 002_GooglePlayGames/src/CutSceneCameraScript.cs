@@ -125,9 +125,9 @@ public class CutSceneCameraScript : MonoBehaviour
 				playerWantedSpeedSave = (DataManager.Instance.isTutorialOn == false)? GameManager.Instance.PlayerController.startSpeed : 15.0f;
 				GameManager.Instance.PlayerController.wantedSpeed = playerWantedSpeedSave * 0.65f;
 				
-				Vector3 startPos1 = startSegment.transform.position;
-				startPos = OnMenuPos + startPos1;
-				targetPos = OnRunAnimationMaxPos + startPos1;
+				Vector3 startSegmentPos = startSegment.transform.position;
+				startPos = OnMenuPos + startSegmentPos;
+				targetPos = OnRunAnimationMaxPos + startSegmentPos;
 				startRotation = OnMenuRotation;
 				targetRotation = OnRunAnimationMaxRotation;
 				lerpStartTime = Time.realtimeSinceStartup;

@@ -104,8 +104,6 @@ public class CutSceneCameraScript : MonoBehaviour
 	{
 			if(currentState == CutSceneState.Disable)
 			{	
-				Vector3 startSegmentPos = startSegment.transform.position;
-				
 				UpdateToMenu();
 				
 				if(CutSceneOnBeginEvents[(int)CutSceneState.MovingForMenu - 1] != null)

@@ -1005,15 +1005,15 @@ public class DataManager : MonoBehaviour
 	
 	public AchievementMgr GetNextAchievement() {
 
-        AchievementMgr[] tempArr = AchievementManager.Instance.Achievements;
+        AchievementMgr[] achievements = AchievementManager.Instance.Achievements;
 
-        foreach (AchievementMgr a in tempArr)
+        foreach (AchievementMgr a in achievements)
         {
             if (!a.Earned)
                 return a;
         }
 
-        return tempArr[tempArr.Length - 1];
+        return achievements[achievements.Length - 1];
 	
 	}
 

@@ -48,10 +48,10 @@ public class DifficultyManager : MonoBehaviour
         get {
             if(instance == null)
             {
-                GameObject dmPrefab = GameObject.Find("DifficultyManager");
-                if(dmPrefab != null)
+                GameObject managerObject = GameObject.Find("DifficultyManager");
+                if(managerObject != null)
                 {
-                    instance = dmPrefab.GetComponent<DifficultyManager>();
+                    instance = managerObject.GetComponent<DifficultyManager>();
                 }
             }
             return instance;
@@ -81,9 +81,9 @@ public class DifficultyManager : MonoBehaviour
 
     private void DeserializeSettingsXML()
     {
-        StringReader __stringReader = new StringReader(settingsXML.text);
-        __stringReader.Read();
-        XmlReader reader = XmlReader.Create(__stringReader);
+        StringReader stringReader = new StringReader(settingsXML.text);
+        stringReader.Read();
+        XmlReader reader = XmlReader.Create(stringReader);
         Debug.Log("Getting Readers Value: " + reader.Value);
         XmlSerializer serializer = new XmlSerializer(typeof(DifficultySettings));
         difficultySettings = (DifficultySettings)serializer.Deserialize(reader);
@@ -101,10 +101,10 @@ public class DifficultyManager : MonoBehaviour
         xmlDocument = new XmlDocument();
         xmlDocument.XmlResolver = null;
 
-        StringReader __stringReader = new StringReader(xmlString);
-        __stringReader.Read();
+        StringReader stringReader = new StringReader(xmlString);
+        stringReader.Read();
 
-        XmlReader reader = XmlReader.Create(__stringReader);
+        XmlReader reader = XmlReader.Create(stringReader);
         xmlDocument.LoadXml(xmlString);
 
         if (xmlDocument.DocumentElement.Name == "DifficultySettings")
@@ -146,14 +146,14 @@ public class DifficultyManager : MonoBehaviour
             }
         }
 
-        XmlNode xmlDocumentMyNode = xmlDocument.DocumentElement.FirstChild;
+        XmlNode difficultyLevelsNode = xmlDocument.DocumentElement.FirstChild;
 
         Debug.Log("XML Loaded: " + xmlString);
         difficultySettings = new DifficultySettings();
         difficultySettings.DifficultyLevels = new List<DifficultyLevel>();
 
         // read the difficulty setting xml
-        foreach (XmlNode node in xmlDocumentMyNode.ChildNodes)
+        foreach (XmlNode node in difficultyLevelsNode.ChildNodes)
         {
             if (node.Name == "DifficultyLevel")
             {

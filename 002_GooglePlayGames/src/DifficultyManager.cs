@@ -450,8 +450,7 @@ public class DifficultyManager : MonoBehaviour
             }
         }
 
-        Obstacle.DifficultySetting setting = new Obstacle.DifficultySetting(obstacleName, weight, minRecurrence, maxRecurrence);
-        return setting;
+        return new Obstacle.DifficultySetting(obstacleName, weight, minRecurrence, maxRecurrence);
     }
 
     private DifficultyLevel.SegmentSettings LoadSegmentsSettings(XmlNode segmentSettingsNode)
@@ -521,8 +520,7 @@ public class DifficultyManager : MonoBehaviour
             }
         }
 
-        Segment.DifficultySetting setting = new Segment.DifficultySetting(segmentType, weight, minRecurrence, maxRecurrence);
-        return setting;
+        return new Segment.DifficultySetting(segmentType, weight, minRecurrence, maxRecurrence);
     }
 
     public void Init()

@@ -10,7 +10,7 @@ public class HUDFPS : MonoBehaviour {
 	float accum = 0f;
 	int frames = 0;
 	float timeleft = 0f;
-	float averageFPS = 0f;
+	float fpsSum = 0f;
 	long readings = 0;
 	public float updateInterval = 0.5f;
 	private GUIText guiText;
@@ -52,23 +52,23 @@ public class HUDFPS : MonoBehaviour {
 		if(timeleft <= 0.0)
 		{
 			// display two fractional digits (f2 format)
-			float _fps = accum/frames;
-			var format = System.String.Format("{0:F2} FPS",_fps);
+			float fps = accum/frames;
+			var fpsText = System.String.Format("{0:F2} FPS",fps);
 
 			if(fpsLable != null)
 			{
-				fpsLable.text = format;
+				fpsLable.text = fpsText;
 			}
 
 			if(guiText != null)
-				guiText.text = format;
+				guiText.text = fpsText;
 
-			// readings and averageFPS keep accumulating across intervals so that OnDestroy can log
+			// readings and fpsSum keep accumulating across intervals so that OnDestroy can log
 			// the mean for the level.
 			++readings;
-			averageFPS += _fps;
+			fpsSum += fps;
 
-			if(_fps < 30 && _fps >= 10){
+			if(fps < 30 && fps >= 10){
 				if(guiText != null){
 					guiText.material.color = Color.yellow;
 				}
@@ -77,7 +77,7 @@ public class HUDFPS : MonoBehaviour {
 					fpsLable.color = Color.yellow;
 				}
 
-			}else if(_fps < 10){
+			}else if(fps < 10){
 				if(guiText != null){
 					guiText.material.color = Color.red;
 				}
@@ -106,7 +106,7 @@ public class HUDFPS : MonoBehaviour {
 
 	void OnDestroy ()
 	{
-		Debug.Log ("Average FPS for level was : " + averageFPS/readings);
+		Debug.Log ("Average FPS for level was : " + fpsSum/readings);
 	}
 
 }

@@ -190,7 +190,7 @@ public class PlayerController : MonoBehaviour
 
 		MaxSpeedTemp=MaxSpeed;
 			
-		controller = GetComponent<CharacterController>() as CharacterController;
+		controller = GetComponent<CharacterController>();
 		FingerGestures.OnSwipe += (pos, direction, velocity) => HandleInput(direction);
 			
 		Init();
@@ -961,7 +961,7 @@ public class PlayerController : MonoBehaviour
 		Obstacle obstacle=((GameObject)deathObject).GetComponent<Obstacle>();		
 		if(obstacle !=null && obstacle.mainActionForDeathAnimation!=Obstacle.ObstacleAvoidanceActions.None)
         {
-            switch((obstacle as Obstacle).mainActionForDeathAnimation)
+            switch(obstacle.mainActionForDeathAnimation)
             {
                 case Obstacle.ObstacleAvoidanceActions.Jump:
                     if(player.currentState.Name != "Jumping")

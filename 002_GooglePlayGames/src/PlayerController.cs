@@ -741,9 +741,7 @@ public class PlayerController : MonoBehaviour
 	     
     void CalculateJumpSpeed()
     {
-        float speedTemp=Speed;
-		
-        moveDirection = transform.up * CalculateJumpVerticalSpeed() + transform.forward* speedTemp;        
+        moveDirection = transform.up * CalculateJumpVerticalSpeed() + transform.forward* Speed;        
     }
     void DisableTurnInput()
     {
@@ -827,9 +825,7 @@ public class PlayerController : MonoBehaviour
 		
 		if(turningVector!=Vector3.zero && player.currentState.Name!="Falling") //do not let the player turn while falling in
 		{
-			Vector3 velVec=controller.velocity;
-				
-			float velMag=velVec.magnitude; //store the puller velocity magnitude
+			float velMag=controller.velocity.magnitude; //store the puller velocity magnitude
 		
 		
 			moveDirection=Vector3.zero;
@@ -1230,8 +1226,7 @@ public class PlayerController : MonoBehaviour
 		if(deathObject!=null && deathObject.GetComponent<TripHandlerScript>()!=null)
 		{
 			Debug.Log("Death by Enemies");
-			Vector3 pos=PlayerCenterPos;
-			player.Ressurect(pos);
+			player.Ressurect(PlayerCenterPos);
 		}
 		else
 		{

@@ -163,7 +163,7 @@ public class PlayerController : MonoBehaviour
 		}
 		
 		float speedAtTurbo=0f;
-		float MaxSpeedTemp=0f;
+		float startMaxSpeed=0f;
     
 	private bool isPaused = false;
 	private bool doReduceJumpSpeed;
@@ -188,7 +188,7 @@ public class PlayerController : MonoBehaviour
 			Debug.Log("Player is null");
 		}
 
-		MaxSpeedTemp=MaxSpeed;
+		startMaxSpeed=MaxSpeed;
 			
 		controller = GetComponent<CharacterController>();
 		FingerGestures.OnSwipe += (pos, direction, velocity) => HandleInput(direction);
@@ -764,9 +764,9 @@ public class PlayerController : MonoBehaviour
 		}
 		else if(direction==Segment.TurnDirections.LeftOrRight)
 		{
-			int temp=Random.Range(-1,1);
+			int randomSide=Random.Range(-1,1);
 			
-			if(temp<0)
+			if(randomSide<0)
 			{
 				TurningDirection = Segment.TurnDirections.Right;
 				turningVector = transform.right;		
@@ -1146,17 +1146,17 @@ public class PlayerController : MonoBehaviour
 							Debug.Log("Death Type FallInGap");
 							//so either we can ressurect him on the same segment but backwards or we move him to the start pos of the next
 						
-						Vector3 pos1=GetNearestPointOnSegment(parentSegment)+Vector3.up*1;
+						Vector3 spawnPosInGap=GetNearestPointOnSegment(parentSegment)+Vector3.up*1;
 						
-						if(parentSegment.Pivot!=null && Vector3.Distance(parentSegment.Pivot.position,pos1)<3)
+						if(parentSegment.Pivot!=null && Vector3.Distance(parentSegment.Pivot.position,spawnPosInGap)<3)
 						{
-							pos1=parentSegment.Pivot.position+Vector3.up*1;
+							spawnPosInGap=parentSegment.Pivot.position+Vector3.up*1;
 							transform.forward=(parentSegment.NextSegmentPoints[0].position-parentSegment.Pivot.position).normalized;
 							
-						cameraTarget.position= Camera.mainCamera.transform.position=pos1-transform.forward*5;
+						cameraTarget.position= Camera.mainCamera.transform.position=spawnPosInGap-transform.forward*5;
 						}
 				
-						player.Ressurect(pos1);
+						player.Ressurect(spawnPosInGap);
 				
 				break;
 				case Playr.DeathType.HitObstacleDeath:
@@ -1317,9 +1317,9 @@ public class PlayerController : MonoBehaviour
 		this.jumpHeight = height;
 		this.player.AdjustJumpAnimationSpeed(height);
 	}
-	internal void ReduceJumpSpeed(bool b)
+	internal void ReduceJumpSpeed(bool reduce)
 	{
-		doReduceJumpSpeed=b;	
+		doReduceJumpSpeed=reduce;	
 	}
 	
 	internal void DisableTrippingInput()

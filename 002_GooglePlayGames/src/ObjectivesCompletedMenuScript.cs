@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ObjectivesCompletedMenuScript : Menu 
 {
-	UITweener MoreCoinsMenuTweener ;
+	UITweener ObjectivesCompletedMenuTweener ;
 	
 	protected override void InitializeMenu()
 	{
@@ -35,7 +35,7 @@ public class ObjectivesCompletedMenuScript : Menu
 		scrollMenu.repositionClipping = true;
 		scrollMenu.SetValue(1f);
 		NGUITools.SetActive(this.gameObject, false);
-		MoreCoinsMenuTweener = this.gameObject.GetComponent<UITweener>();
+		ObjectivesCompletedMenuTweener = this.gameObject.GetComponent<UITweener>();
 		defaultPosition = this.gameObject.transform.position;
 	}
 	
@@ -64,9 +64,9 @@ public class ObjectivesCompletedMenuScript : Menu
 	public override void ShowMenu()
 	{
 		isActive = true;
-		MoreCoinsMenuTweener.Toggle();
+		ObjectivesCompletedMenuTweener.Toggle();
 		isOpen = true;
-		MoreCoinsMenuTweener.Play(isOpen);
+		ObjectivesCompletedMenuTweener.Play(isOpen);
 		NGUITools.SetActive(this.gameObject, true);
 		
 		foreach(UITweener uiTweener in AllMenuButtons)
@@ -80,7 +80,7 @@ public class ObjectivesCompletedMenuScript : Menu
 	public override void HideMenu()
 	{
 		isActive = false;
-		MoreCoinsMenuTweener.Reset();
+		ObjectivesCompletedMenuTweener.Reset();
 		foreach(UITweener uiTweener in AllMenuButtons)
 		{
 			uiTweener.Reset();

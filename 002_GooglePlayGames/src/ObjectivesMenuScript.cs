@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ObjectivesMenuScript : Menu 
 {
-	UITweener MoreCoinsMenuTweener ;
+	UITweener ObjectivesMenuTweener ;
 	
 	protected override void InitializeMenu()
 	{
@@ -11,7 +11,7 @@ public class ObjectivesMenuScript : Menu
 		{
 			MenuManager.Instance.AddMenu(ID, this);
 		}
-		MoreCoinsMenuTweener = this.gameObject.GetComponent<UITweener>();
+		ObjectivesMenuTweener = this.gameObject.GetComponent<UITweener>();
 		defaultPosition = this.gameObject.transform.position;
 		AchievementMgr[] tempAllobje = DataManager.Instance.GetObjectivesArray() ;
 		AllObjectives = new ConditionBasedObjectEnablerScript[tempAllobje.Length] ;
@@ -60,9 +60,9 @@ public class ObjectivesMenuScript : Menu
 	public override void ShowMenu()
 	{
 		isActive = true;
-		MoreCoinsMenuTweener.Toggle();
+		ObjectivesMenuTweener.Toggle();
 		isOpen = true;
-		MoreCoinsMenuTweener.Play(isOpen);
+		ObjectivesMenuTweener.Play(isOpen);
 		NGUITools.SetActive(this.gameObject, true);
 		
 		foreach(UITweener uiTweener in AllMenuButtons)
@@ -83,7 +83,7 @@ public class ObjectivesMenuScript : Menu
 	public override void HideMenu()
 	{
 		isActive = false;
-		MoreCoinsMenuTweener.Reset();
+		ObjectivesMenuTweener.Reset();
 		foreach(UITweener uiTweener in AllMenuButtons)
 		{
 			uiTweener.Reset();

@@ -11,9 +11,9 @@ public class ObjectivesCompletedMenuScript : Menu
 		{
 			MenuManager.Instance.AddMenu(ID, this);
 		}
-		AchievementMgr[] tempAllobje = DataManager.Instance.GetObjectivesArray() ;
-		AllObjectives = new ConditionBasedObjectEnablerScript[tempAllobje.Length] ;
-		for(int i =0 ; i< tempAllobje.Length ; i++)
+		AchievementMgr[] objectives = DataManager.Instance.GetObjectivesArray() ;
+		AllObjectives = new ConditionBasedObjectEnablerScript[objectives.Length] ;
+		for(int i =0 ; i< objectives.Length ; i++)
 		{
 			
 			tempGameObject = GameObject.Instantiate(objectivePrefab, Vector3.zero, Quaternion.identity) as GameObject ;
@@ -91,12 +91,12 @@ public class ObjectivesCompletedMenuScript : Menu
 	void SetAllValues()
 	{
 		
-		AchievementMgr[] tempAllobje = DataManager.Instance.GetRecentAchievments() ;
-		for(int i =0 ; i< tempAllobje.Length ; i++)
+		AchievementMgr[] recentAchievements = DataManager.Instance.GetRecentAchievments() ;
+		for(int i =0 ; i< recentAchievements.Length ; i++)
 		{
-			AllObjectives[i].SetValue(true, " ", tempAllobje[i].Description) ;
+			AllObjectives[i].SetValue(true, " ", recentAchievements[i].Description) ;
 		}
-		for(int i = tempAllobje.Length ; i< AllObjectives.Length ; i++)
+		for(int i = recentAchievements.Length ; i< AllObjectives.Length ; i++)
 		{
 			AllObjectives[i].gameObject.SetActiveRecursively(false) ;
 		}

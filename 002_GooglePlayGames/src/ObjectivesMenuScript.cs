@@ -13,9 +13,9 @@ public class ObjectivesMenuScript : Menu
 		}
 		ObjectivesMenuTweener = this.gameObject.GetComponent<UITweener>();
 		defaultPosition = this.gameObject.transform.position;
-		AchievementMgr[] tempAllobje = DataManager.Instance.GetObjectivesArray() ;
-		AllObjectives = new ConditionBasedObjectEnablerScript[tempAllobje.Length] ;
-		for(int i =0 ; i< tempAllobje.Length ; i++)
+		AchievementMgr[] objectives = DataManager.Instance.GetObjectivesArray() ;
+		AllObjectives = new ConditionBasedObjectEnablerScript[objectives.Length] ;
+		for(int i =0 ; i< objectives.Length ; i++)
 		{
 			tempGameObject = GameObject.Instantiate(objectivePrefab, Vector3.zero, Quaternion.identity) as GameObject ;
 			tempObjective = tempGameObject.GetComponent<ConditionBasedObjectEnablerScript>();
@@ -24,7 +24,7 @@ public class ObjectivesMenuScript : Menu
 				tempObjective.gameObject.name = "Objective0" + i ;
 			else
 				tempObjective.gameObject.name = "Objective" + i ;
-			tempObjective.SetValue(tempAllobje[i].Earned, " ", tempAllobje[i].Description) ;
+			tempObjective.SetValue(objectives[i].Earned, " ", objectives[i].Description) ;
 			tempObjective.transform.parent = objectiveParent.gameObject.transform;
 			tempPanel.draggablePanel = scrollMenu ;
 			tempObjective.transform.localScale = Vector3.one ;
@@ -93,17 +93,17 @@ public class ObjectivesMenuScript : Menu
 	
 	void SetAllValues()
 	{
-		AchievementMgr[] tempAllobje = DataManager.Instance.GetObjectivesArray() ;
+		AchievementMgr[] objectives = DataManager.Instance.GetObjectivesArray() ;
 
-		for(int i =0 ; i< tempAllobje.Length ; i++)
+		for(int i =0 ; i< objectives.Length ; i++)
 		{
-			if ( tempAllobje [ i ].Name.Contains ( "SECRET MULTIPLIER" ) && ! tempAllobje [ i ].Earned )
+			if ( objectives [ i ].Name.Contains ( "SECRET MULTIPLIER" ) && ! objectives [ i ].Earned )
 			{
 				AllObjectives [ i ].gameObject.SetActiveRecursively ( false );
 			}
 			else
 			{
-				AllObjectives[i].SetValue(tempAllobje[i].Earned, " ", tempAllobje[i].Description) ;	
+				AllObjectives[i].SetValue(objectives[i].Earned, " ", objectives[i].Description) ;	
 			}
 		}
 		

@@ -120,11 +120,11 @@ public class ObjectivesCompletedMenuScript : Menu
 	{
 		if(isOpen)
 		{
-			foreach(UITweener btns in AllMenuButtons)
+			foreach(UITweener btn in AllMenuButtons)
 			{
-				btns.gameObject.SetActiveRecursively(true);
-				btns.enabled = true;
-				btns.Play(true);
+				btn.gameObject.SetActiveRecursively(true);
+				btn.enabled = true;
+				btn.Play(true);
 			}
 		}
 		else

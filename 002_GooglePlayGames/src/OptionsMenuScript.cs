@@ -80,11 +80,11 @@ public class OptionsMenuScript : Menu
 	{
 		if(isOpen)
 		{
-			foreach(UITweener btns in AllMenuButtons)
+			foreach(UITweener btn in AllMenuButtons)
 			{
-				btns.gameObject.SetActiveRecursively(true);
-				btns.enabled = true;
-				btns.Play(true);
+				btn.gameObject.SetActiveRecursively(true);
+				btn.enabled = true;
+				btn.Play(true);
 			}
 		}
 		else

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ObjectivesCompletedMenuScript : Menu 
 {
-	UITweener MoreCoinsMenuTweener ;
+	UITweener ObjectivesCompletedMenuTweener ;
 	
 	protected override void InitializeMenu()
 	{
@@ -11,9 +11,9 @@ public class ObjectivesCompletedMenuScript : Menu
 		{
 			MenuManager.Instance.AddMenu(ID, this);
 		}
-		AchievementMgr[] tempAllobje = DataManager.Instance.GetObjectivesArray() ;
-		AllObjectives = new ConditionBasedObjectEnablerScript[tempAllobje.Length] ;
-		for(int i =0 ; i< tempAllobje.Length ; i++)
+		AchievementMgr[] objectives = DataManager.Instance.GetObjectivesArray() ;
+		AllObjectives = new ConditionBasedObjectEnablerScript[objectives.Length] ;
+		for(int i =0 ; i< objectives.Length ; i++)
 		{
 			
 			tempGameObject = GameObject.Instantiate(objectivePrefab, Vector3.zero, Quaternion.identity) as GameObject ;
@@ -35,7 +35,7 @@ public class ObjectivesCompletedMenuScript : Menu
 		scrollMenu.repositionClipping = true;
 		scrollMenu.SetValue(1f);
 		NGUITools.SetActive(this.gameObject, false);
-		MoreCoinsMenuTweener = this.gameObject.GetComponent<UITweener>();
+		ObjectivesCompletedMenuTweener = this.gameObject.GetComponent<UITweener>();
 		defaultPosition = this.gameObject.transform.position;
 	}
 	
@@ -64,9 +64,9 @@ public class ObjectivesCompletedMenuScript : Menu
 	public override void ShowMenu()
 	{
 		isActive = true;
-		MoreCoinsMenuTweener.Toggle();
+		ObjectivesCompletedMenuTweener.Toggle();
 		isOpen = true;
-		MoreCoinsMenuTweener.Play(isOpen);
+		ObjectivesCompletedMenuTweener.Play(isOpen);
 		NGUITools.SetActive(this.gameObject, true);
 		
 		foreach(UITweener uiTweener in AllMenuButtons)
@@ -80,7 +80,7 @@ public class ObjectivesCompletedMenuScript : Menu
 	public override void HideMenu()
 	{
 		isActive = false;
-		MoreCoinsMenuTweener.Reset();
+		ObjectivesCompletedMenuTweener.Reset();
 		foreach(UITweener uiTweener in AllMenuButtons)
 		{
 			uiTweener.Reset();
@@ -91,12 +91,12 @@ public class ObjectivesCompletedMenuScript : Menu
 	void SetAllValues()
 	{
 		
-		AchievementMgr[] tempAllobje = DataManager.Instance.GetRecentAchievments() ;
-		for(int i =0 ; i< tempAllobje.Length ; i++)
+		AchievementMgr[] recentAchievements = DataManager.Instance.GetRecentAchievments() ;
+		for(int i =0 ; i< recentAchievements.Length ; i++)
 		{
-			AllObjectives[i].SetValue(true, " ", tempAllobje[i].Description) ;
+			AllObjectives[i].SetValue(true, " ", recentAchievements[i].Description) ;
 		}
-		for(int i = tempAllobje.Length ; i< AllObjectives.Length ; i++)
+		for(int i = recentAchievements.Length ; i< AllObjectives.Length ; i++)
 		{
 			AllObjectives[i].gameObject.SetActiveRecursively(false) ;
 		}
@@ -120,11 +120,11 @@ public class ObjectivesCompletedMenuScript : Menu
 	{
 		if(isOpen)
 		{
-			foreach(UITweener btns in AllMenuButtons)
+			foreach(UITweener btn in AllMenuButtons)
 			{
-				btns.gameObject.SetActiveRecursively(true);
-				btns.enabled = true;
-				btns.Play(true);
+				btn.gameObject.SetActiveRecursively(true);
+				btn.enabled = true;
+				btn.Play(true);
 			}
 		}
 		else

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ObjectivesMenuScript : Menu 
 {
-	UITweener MoreCoinsMenuTweener ;
+	UITweener ObjectivesMenuTweener ;
 	
 	protected override void InitializeMenu()
 	{
@@ -11,11 +11,11 @@ public class ObjectivesMenuScript : Menu
 		{
 			MenuManager.Instance.AddMenu(ID, this);
 		}
-		MoreCoinsMenuTweener = this.gameObject.GetComponent<UITweener>();
+		ObjectivesMenuTweener = this.gameObject.GetComponent<UITweener>();
 		defaultPosition = this.gameObject.transform.position;
-		AchievementMgr[] tempAllobje = DataManager.Instance.GetObjectivesArray() ;
-		AllObjectives = new ConditionBasedObjectEnablerScript[tempAllobje.Length] ;
-		for(int i =0 ; i< tempAllobje.Length ; i++)
+		AchievementMgr[] objectives = DataManager.Instance.GetObjectivesArray() ;
+		AllObjectives = new ConditionBasedObjectEnablerScript[objectives.Length] ;
+		for(int i =0 ; i< objectives.Length ; i++)
 		{
 			tempGameObject = GameObject.Instantiate(objectivePrefab, Vector3.zero, Quaternion.identity) as GameObject ;
 			tempObjective = tempGameObject.GetComponent<ConditionBasedObjectEnablerScript>();
@@ -24,7 +24,7 @@ public class ObjectivesMenuScript : Menu
 				tempObjective.gameObject.name = "Objective0" + i ;
 			else
 				tempObjective.gameObject.name = "Objective" + i ;
-			tempObjective.SetValue(tempAllobje[i].Earned, " ", tempAllobje[i].Description) ;
+			tempObjective.SetValue(objectives[i].Earned, " ", objectives[i].Description) ;
 			tempObjective.transform.parent = objectiveParent.gameObject.transform;
 			tempPanel.draggablePanel = scrollMenu ;
 			tempObjective.transform.localScale = Vector3.one ;
@@ -60,9 +60,9 @@ public class ObjectivesMenuScript : Menu
 	public override void ShowMenu()
 	{
 		isActive = true;
-		MoreCoinsMenuTweener.Toggle();
+		ObjectivesMenuTweener.Toggle();
 		isOpen = true;
-		MoreCoinsMenuTweener.Play(isOpen);
+		ObjectivesMenuTweener.Play(isOpen);
 		NGUITools.SetActive(this.gameObject, true);
 		
 		foreach(UITweener uiTweener in AllMenuButtons)
@@ -83,7 +83,7 @@ public class ObjectivesMenuScript : Menu
 	public override void HideMenu()
 	{
 		isActive = false;
-		MoreCoinsMenuTweener.Reset();
+		ObjectivesMenuTweener.Reset();
 		foreach(UITweener uiTweener in AllMenuButtons)
 		{
 			uiTweener.Reset();
@@ -93,17 +93,17 @@ public class ObjectivesMenuScript : Menu
 	
 	void SetAllValues()
 	{
-		AchievementMgr[] tempAllobje = DataManager.Instance.GetObjectivesArray() ;
+		AchievementMgr[] objectives = DataManager.Instance.GetObjectivesArray() ;
 
-		for(int i =0 ; i< tempAllobje.Length ; i++)
+		for(int i =0 ; i< objectives.Length ; i++)
 		{
-			if ( tempAllobje [ i ].Name.Contains ( "SECRET MULTIPLIER" ) && ! tempAllobje [ i ].Earned )
+			if ( objectives [ i ].Name.Contains ( "SECRET MULTIPLIER" ) && ! objectives [ i ].Earned )
 			{
 				AllObjectives [ i ].gameObject.SetActiveRecursively ( false );
 			}
 			else
 			{
-				AllObjectives[i].SetValue(tempAllobje[i].Earned, " ", tempAllobje[i].Description) ;	
+				AllObjectives[i].SetValue(objectives[i].Earned, " ", objectives[i].Description) ;	
 			}
 		}
 		
@@ -121,11 +121,11 @@ public class ObjectivesMenuScript : Menu
 	{
 		if(isOpen)
 		{
-			foreach(UITweener btns in AllMenuButtons)
+			foreach(UITweener btn in AllMenuButtons)
 			{
-				btns.gameObject.SetActiveRecursively(true);
-				btns.enabled = true;
-				btns.Play(true);
+				btn.gameObject.SetActiveRecursively(true);
+				btn.enabled = true;
+				btn.Play(true);
 			}
 		}
 		else

@@ -125,7 +125,7 @@ SoundsManager.LevelSoundsEnum currentSlideSoundID = SoundsManager.LevelSoundsEnu
 	public AnimationClip		JumpAnimation;
 	
 	Light light;
-	Vector3 tempPos;
+	Vector3 wallRunPhaseStartPosition;
 	public float distanceTravelled;
 	
 	float startRunOnWallTime;
@@ -633,7 +633,7 @@ SoundsManager.LevelSoundsEnum currentSlideSoundID = SoundsManager.LevelSoundsEnu
 		EnemiesHandlerScript.Instance.UpdateEnemyAnimation(currentAnimationClipName);
 		mAnimation[currentAnimationClipName].speed = 1;
 		AnimationsHelper.PlayClip(mAnimation, currentAnimationClipName, WrapMode.Default);
-        tempPos = transform.position;
+        wallRunPhaseStartPosition = transform.position;
         startRunOnWallTime = Time.time;
     }
 
@@ -642,7 +642,7 @@ SoundsManager.LevelSoundsEnum currentSlideSoundID = SoundsManager.LevelSoundsEnu
         if(mAnimation.IsPlaying(currentAnimationClipName))
         {
             float t = (Time.time - startRunOnWallTime) / (mAnimation[currentAnimationClipName].length / mAnimation[currentAnimationClipName].speed);
-            transform.position = Vector3.Lerp(tempPos, runOnWallStartPosition, t);
+            transform.position = Vector3.Lerp(wallRunPhaseStartPosition, runOnWallStartPosition, t);
         }
         else
         {
@@ -693,8 +693,8 @@ SoundsManager.LevelSoundsEnum currentSlideSoundID = SoundsManager.LevelSoundsEnu
             tmpVal = distanceToDecend;
         }
 
-        tempPos = transform.position;
-        Debug.Log("RunningOnWall_Begin:TempPos:" + tempPos);
+        wallRunPhaseStartPosition = transform.position;
+        Debug.Log("RunningOnWall_Begin:TempPos:" + wallRunPhaseStartPosition);
     }
 	
 	public float tmpVal;
@@ -704,12 +704,12 @@ SoundsManager.LevelSoundsEnum currentSlideSoundID = SoundsManager.LevelSoundsEnu
         float height = 0;
         if (Mathf.Abs(transform.forward.x) > 0.5f)
         {
-            height = tempPos.y + Mathf.Abs(runOnWallHeight * Mathf.Sin((Mathf.Abs(runOnWallEndPosition.x - transform.position.x) / (tmpVal)) * (Mathf.PI / 2)));
+            height = wallRunPhaseStartPosition.y + Mathf.Abs(runOnWallHeight * Mathf.Sin((Mathf.Abs(runOnWallEndPosition.x - transform.position.x) / (tmpVal)) * (Mathf.PI / 2)));
             transform.position = new Vector3(transform.position.x, height, transform.position.z);
         }
         else
         {
-            height = tempPos.y + Mathf.Abs(runOnWallHeight * Mathf.Sin((Mathf.Abs(runOnWallEndPosition.z - transform.position.z) / (tmpVal)) * (Mathf.PI / 2)));
+            height = wallRunPhaseStartPosition.y + Mathf.Abs(runOnWallHeight * Mathf.Sin((Mathf.Abs(runOnWallEndPosition.z - transform.position.z) / (tmpVal)) * (Mathf.PI / 2)));
             transform.position = new Vector3(transform.position.x, height, transform.position.z);
         }
 		}
@@ -732,7 +732,7 @@ SoundsManager.LevelSoundsEnum currentSlideSoundID = SoundsManager.LevelSoundsEnu
             currentAnimationClipName = "left_wall_run_end";
 			mAnimation[currentAnimationClipName].speed = 0.5f;
 			AnimationsHelper.PlayClip(mAnimation, currentAnimationClipName, WrapMode.Once);
-            tempPos = transform.position;
+            wallRunPhaseStartPosition = transform.position;
             startRunOnWallTime = Time.time;
         }
         else
@@ -740,7 +740,7 @@ SoundsManager.LevelSoundsEnum currentSlideSoundID = SoundsManager.LevelSoundsEnu
             currentAnimationClipName = "right_wall_run_end";
 			mAnimation[currentAnimationClipName].speed = 0.5f;
 			AnimationsHelper.PlayClip(mAnimation, currentAnimationClipName, WrapMode.Once);
-            tempPos = transform.position;
+            wallRunPhaseStartPosition = transform.position;
             startRunOnWallTime = Time.time;
         }
 		EnemiesHandlerScript.Instance.UpdateEnemyAnimation(currentAnimationClipName);
@@ -751,8 +751,8 @@ SoundsManager.LevelSoundsEnum currentSlideSoundID = SoundsManager.LevelSoundsEnu
         if (Vector3.Distance(transform.position, runOnWallEndPosition) > 1f)
         {
             float t = (Time.time - startRunOnWallTime) / (mAnimation[currentAnimationClipName].length / mAnimation[currentAnimationClipName].speed);
-            Debug.DrawLine(tempPos, runOnWallStartPosition, Color.red);
-            transform.position = Vector3.Lerp(tempPos, runOnWallEndPosition, t);
+            Debug.DrawLine(wallRunPhaseStartPosition, runOnWallStartPosition, Color.red);
+            transform.position = Vector3.Lerp(wallRunPhaseStartPosition, runOnWallEndPosition, t);
         }
         else
         {

@@ -1150,7 +1150,7 @@ SoundsManager.LevelSoundsEnum currentSlideSoundID = SoundsManager.LevelSoundsEnu
 		
 		currentAnimationClipName=JumpAnimation.name;
 		mAnimation[currentAnimationClipName].speed=0.7f;
-		float time = AnimationsHelper.PlayClip(mAnimation, currentAnimationClipName, WrapMode.Once);
+		AnimationsHelper.PlayClip(mAnimation, currentAnimationClipName, WrapMode.Once);
 	}
 	
 	void SlideAfterJump()
@@ -1205,7 +1205,6 @@ SoundsManager.LevelSoundsEnum currentSlideSoundID = SoundsManager.LevelSoundsEnu
 	
 	void Die_Begin()
 	{
-            Vector3 tempPosition = transform.position;
 		float time =AnimationsHelper.PlayClip(mAnimation, "Die") ;
 		
 		Invoke("RespawnPlayer", (DyingSound==null || time> DyingSound.length)? time: DyingSound.length);

@@ -456,11 +456,11 @@ public class Segment : MonoBehaviour {
         if (Colliders == null)
             Debug.LogError("Segment Colliders were null! :: " + gameObject.name);
 
-        int colliderItemSL = Colliders.Length;
+        int colliderCount = Colliders.Length;
 
-        Debug.Log("Total Colliders:" + colliderItemSL + ",GameObjectName:" + gameObject.name);
+        Debug.Log("Total Colliders:" + colliderCount + ",GameObjectName:" + gameObject.name);
 
-        int colliderItemIndex = UnityEngine.Random.Range(0, colliderItemSL);
+        int colliderItemIndex = UnityEngine.Random.Range(0, colliderCount);
 
         var overlapArea = Colliders[colliderItemIndex];
 

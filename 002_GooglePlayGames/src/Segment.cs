@@ -476,9 +476,7 @@ public class Segment : MonoBehaviour {
 
         var distance = randomDist * overlapArea.size.z;
 
-        Vector3 itemPos = transform.position + transform.forward * distance + transform.right * randDeltaX;
-
-        return itemPos;
+        return transform.position + transform.forward * distance + transform.right * randDeltaX;
     }
 
     void SpawnItem(Vector3 itemPos, Vector3 itemDir, InteractiveItem item)

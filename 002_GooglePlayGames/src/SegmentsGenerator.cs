@@ -591,13 +591,13 @@ public sealed class SegmentsGenerator : MonoBehaviour
         	{
 				
 				Segment segment = SpawnSegmentOfType(spawnObject, nextPoint, (leaf.GetData().SegmentDistanceMarker + 1), spawnObject.GetComponent<Segment>().isStartSegment);
-   	 	    	SegmentTreeNode temp = leaf.AddChild(segment);
+   	 	    	SegmentTreeNode childNode = leaf.AddChild(segment);
 				if(this.isEndSegment == true){
 					lastCategoryEndSegments.Add(segment);
 				}
 				//Store the multi-node path for path selections
 				if(segment.NextSegmentPoints.Count > 1){
-					multiPathNodesGenerated.Enqueue(temp);
+					multiPathNodesGenerated.Enqueue(childNode);
 				}
 				
 			}
@@ -773,17 +773,17 @@ public sealed class SegmentsGenerator : MonoBehaviour
 		//Remove all the unwanted segments
 		if(currentPlayerSegment != treeRoot.GetData() && 
 			(currentPlayerSegment.distanceCoveredTillSegmentStart - (treeRoot.GetData().distanceCoveredTillSegmentStart+treeRoot.GetData().segmentDistance))> 15f){
-			SegmentTreeNode temp = treeRoot.GetChild(0);
+			SegmentTreeNode nextRoot = treeRoot.GetChild(0);
 			RemoveSegment(treeRoot.GetData());
 			
-			treeRoot = temp;
+			treeRoot = nextRoot;
 			while(currentPlayerSegment != treeRoot.GetData()&&
-				temp != currentPlayerSegment.SegmentNode.Parent &&
+				nextRoot != currentPlayerSegment.SegmentNode.Parent &&
 				(currentPlayerSegment.distanceCoveredTillSegmentStart - (treeRoot.GetData().distanceCoveredTillSegmentStart+treeRoot.GetData().segmentDistance))> 15f  )
 			{			
-				temp = treeRoot.GetChild(0);
+				nextRoot = treeRoot.GetChild(0);
 				RemoveSegment(treeRoot.GetData());
-				treeRoot = temp;
+				treeRoot = nextRoot;
 			}
 		}
 	}
@@ -830,10 +830,10 @@ public sealed class SegmentsGenerator : MonoBehaviour
 		
 		
 		//Update the leaves in the Tree
-        List<SegmentTreeNode> tempList = new List<SegmentTreeNode>();
-        multiPathNode.GetLeaves(multiPathNode.GetChild(0), ref tempList);
+        List<SegmentTreeNode> leaves = new List<SegmentTreeNode>();
+        multiPathNode.GetLeaves(multiPathNode.GetChild(0), ref leaves);
         treeLeaves.Clear();
-        treeLeaves.AddRange(tempList.ToArray());
+        treeLeaves.AddRange(leaves.ToArray());
 	}
 	
 	private GameObject GetNextSpawnSegment()
@@ -922,12 +922,12 @@ public sealed class SegmentsGenerator : MonoBehaviour
 			{
 				Segment obstacle = GetRandomObstacle();
 				
-				int temp = 0;
+				int obstacleRetries = 0;
 				while(obstacle != null && !ValidateSelectedObstacle(obstacle))
 				{
-					if(temp <= 4){
+					if(obstacleRetries <= 4){
 						obstacle = GetRandomObstacle();
-						temp++;
+						obstacleRetries++;
 					}else{
 						obstacle = this.CurrentSegmentCategory.OtherSegments[GetRandomSegment()];
 					}

@@ -34,7 +34,7 @@ public class SimpleLoadingScreen : MonoBehaviour {
 			{
 	        	if(GameObject.Find("AdditiveLoadingObject"))
 				{
-                	instance = (SimpleLoadingScreen) GameObject.Find("AdditiveLoadingObject").GetComponent<SimpleLoadingScreen>();
+                	instance = GameObject.Find("AdditiveLoadingObject").GetComponent<SimpleLoadingScreen>();
 				}
 			}
 			return instance;

@@ -4,7 +4,7 @@ public class StoreMenuScript : Menu
 	// = = = = = = =
 	// Fields
 	
-	UITweener MoreCoinsMenuTweener;
+	UITweener StoreMenuTweener;
 	
 	//For handling the menu transition
 	bool isOpen;
@@ -44,7 +44,7 @@ public class StoreMenuScript : Menu
 		
 		NGUITools.SetActive(gameObject, false);
 		
-		MoreCoinsMenuTweener = gameObject.GetComponent<UITweener>();
+		StoreMenuTweener = gameObject.GetComponent<UITweener>();
 		
 		defaultPosition = gameObject.transform.position;
 		
@@ -54,10 +54,10 @@ public class StoreMenuScript : Menu
 	
 	public override void ShowMenu ()
 	{
-		MoreCoinsMenuTweener.Toggle();
+		StoreMenuTweener.Toggle();
 		
 		isOpen = true;
-		MoreCoinsMenuTweener.Play(isOpen);
+		StoreMenuTweener.Play(isOpen);
 		
 		NGUITools.SetActive(gameObject, true);
 		
@@ -74,7 +74,7 @@ public class StoreMenuScript : Menu
 	public override void HideMenu ()
 	{
 		gameObject.transform.position = defaultPosition;
-		MoreCoinsMenuTweener.Reset ();
+		StoreMenuTweener.Reset ();
 		
 		foreach(UITweener tweener in AllMenuButtons)
 			tweener.Reset ();

@@ -51,7 +51,7 @@ public sealed class SoundsManager : MonoBehaviour
 	List<AudioSource> pausedSources = new List<AudioSource>();
 	public int numberOfAudioSources;
 	bool fadePlaySound;
-	int menuSoundSourcesCount =2;
+	int menuSoundSourceIndex =2;
 	int freeSoundSourcesStart = 5;
 	public float musicVolume = 1f;
 	public float menuSoundVolume = 1f;
@@ -315,15 +315,15 @@ public sealed class SoundsManager : MonoBehaviour
 	
 	public void PlayMenuSoundEffects(LevelSoundsEnum soundID)
 	{
-		allAudioSources[menuSoundSourcesCount].clip = GetSoundClipFromID(soundID);
-		allAudioSources[menuSoundSourcesCount].loop = false;
-		allAudioSources[menuSoundSourcesCount].volume = menuSoundVolume;
-		allAudioSources[menuSoundSourcesCount].Play();
-		menuSoundSourcesCount ++;
+		allAudioSources[menuSoundSourceIndex].clip = GetSoundClipFromID(soundID);
+		allAudioSources[menuSoundSourceIndex].loop = false;
+		allAudioSources[menuSoundSourceIndex].volume = menuSoundVolume;
+		allAudioSources[menuSoundSourceIndex].Play();
+		menuSoundSourceIndex ++;
 		
-		if(menuSoundSourcesCount == freeSoundSourcesStart)
+		if(menuSoundSourceIndex == freeSoundSourcesStart)
 		{
-			menuSoundSourcesCount = 2;
+			menuSoundSourceIndex = 2;
 		}
 		
 	}

@@ -97,7 +97,7 @@ public class ContinueMenuScript : Menu
 			DataManager.Instance.DecreaseCoins( continueCounter * defaultContinuePrice )  ;
 			MenuManager.Instance.ShowPreviousMenu() ;
 			GameManager.Instance.PlayerController.RessurectAfterDeath() ;
-			GameManager.Instance.DataForAchievementsProgress.NumberOfTripStartDistance =  GameManager.Instance.PlayerController.DistanceTravelled ;
+			GameManager.Instance.DataForAchievementsProgress.TripStartDistance =  GameManager.Instance.PlayerController.DistanceTravelled ;
 			AchievementManager.Instance.UpdateAchievements() ;
 		}
 		else

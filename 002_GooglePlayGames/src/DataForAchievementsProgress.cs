@@ -4,7 +4,7 @@ using UnityEngine;
 /// The counters of one run that the objectives are checked against; GameManager makes a new one at each run.
 /// </summary>
 public class DataForAchievementsProgress {
-	public float NumberOfTripStartDistance;
+	public float TripStartDistance;
 	public int NumberOfTripsWithoutDying;
 	public int NumberOfCrashInBreakableObstacleWithoutDying;
 	public int NumberOfVaseBreak;

@@ -548,17 +548,17 @@ public class HUDMenuScript : Menu
 		}
 	}
 
-	TranslatePositionScript _test;
-	public TranslatePositionScript test
+	TranslatePositionScript _achievementTranslatePosition;
+	public TranslatePositionScript achievementTranslatePosition
 	{
 		get
 		{
-			if(_test == null)
+			if(_achievementTranslatePosition == null)
 			{
-				_test = achivementTweener.gameObject.GetComponent<TranslatePositionScript>();
+				_achievementTranslatePosition = achivementTweener.gameObject.GetComponent<TranslatePositionScript>();
 			}
 
-			return _test;
+			return _achievementTranslatePosition;
 		}
 	}
 

@@ -442,38 +442,38 @@ public class PlayerController : MonoBehaviour
     {
 		if(DataManager.Instance.thisRunCoins==0)
         {
-            if(DistanceTravelled-GameManager.Instance.DataForAchievementsProgress.NumberOfTripStartDistance>1000)
+            if(DistanceTravelled-GameManager.Instance.DataForAchievementsProgress.TripStartDistance>1000)
             {
                 AchievementManager.Instance.SetAchievmentCompleted("Run 1,000 meters without collecting any stars");
             }
-            if(DistanceTravelled-GameManager.Instance.DataForAchievementsProgress.NumberOfTripStartDistance>2000)
+            if(DistanceTravelled-GameManager.Instance.DataForAchievementsProgress.TripStartDistance>2000)
             {
 				AchievementManager.Instance.SetAchievmentCompleted("Run 2,000 meters without collecting any stars");
             }
-            if(DistanceTravelled-GameManager.Instance.DataForAchievementsProgress.NumberOfTripStartDistance>4000)
+            if(DistanceTravelled-GameManager.Instance.DataForAchievementsProgress.TripStartDistance>4000)
             {
 				AchievementManager.Instance.SetAchievmentCompleted("Run 4,000 meters without collecting any stars");
             }
-            if(DistanceTravelled-GameManager.Instance.DataForAchievementsProgress.NumberOfTripStartDistance>8000)
+            if(DistanceTravelled-GameManager.Instance.DataForAchievementsProgress.TripStartDistance>8000)
             {
 				AchievementManager.Instance.SetAchievmentCompleted("Run 8,000 meters without collecting any stars");
             }
-            if(DistanceTravelled-GameManager.Instance.DataForAchievementsProgress.NumberOfTripStartDistance>10000)
+            if(DistanceTravelled-GameManager.Instance.DataForAchievementsProgress.TripStartDistance>10000)
             {
 				AchievementManager.Instance.SetAchievmentCompleted("Run 10,000 meters without collecting any stars");
             }
         }
         if(GameManager.Instance.DataForAchievementsProgress.NumberOfTripsWithoutDying==0)
         {
-            if(DistanceTravelled-GameManager.Instance.DataForAchievementsProgress.NumberOfTripStartDistance>1000)
+            if(DistanceTravelled-GameManager.Instance.DataForAchievementsProgress.TripStartDistance>1000)
             {
                 AchievementManager.Instance.SetAchievmentCompleted("Run 1,000 meters without tripping");
             }
-            if(DistanceTravelled-GameManager.Instance.DataForAchievementsProgress.NumberOfTripStartDistance>4000)
+            if(DistanceTravelled-GameManager.Instance.DataForAchievementsProgress.TripStartDistance>4000)
             {
                 AchievementManager.Instance.SetAchievmentCompleted("Run 4,000 meters without tripping");
             }
-            if(DistanceTravelled-GameManager.Instance.DataForAchievementsProgress.NumberOfTripStartDistance>16000)
+            if(DistanceTravelled-GameManager.Instance.DataForAchievementsProgress.TripStartDistance>16000)
             {
                 AchievementManager.Instance.SetAchievmentCompleted("Run 16,000 meters without tripping");
             }

@@ -685,31 +685,31 @@ SoundsManager.LevelSoundsEnum currentSlideSoundID = SoundsManager.LevelSoundsEnu
         if (Mathf.Abs(transform.forward.x) > 0.5f)
         {
             distanceToDecend = Vector3.Distance(new Vector3(runOnWallStartPosition.x, 0f, 0f), new Vector3(runOnWallEndPosition.x, 0f, 0f)) / 2;
-            tmpVal = distanceToDecend;
+            halfWallRunDistance = distanceToDecend;
         }
         else
         {
             distanceToDecend = Vector3.Distance(new Vector3(runOnWallStartPosition.z, 0f, 0f), new Vector3(runOnWallEndPosition.z, 0f, 0f)) / 2;
-            tmpVal = distanceToDecend;
+            halfWallRunDistance = distanceToDecend;
         }
 
         wallRunPhaseStartPosition = transform.position;
         Debug.Log("RunningOnWall_Begin:TempPos:" + wallRunPhaseStartPosition);
     }
 	
-	public float tmpVal;
+	public float halfWallRunDistance;
 	
 	void RunningOnWall_Update()
     {
         float height = 0;
         if (Mathf.Abs(transform.forward.x) > 0.5f)
         {
-            height = wallRunPhaseStartPosition.y + Mathf.Abs(runOnWallHeight * Mathf.Sin((Mathf.Abs(runOnWallEndPosition.x - transform.position.x) / (tmpVal)) * (Mathf.PI / 2)));
+            height = wallRunPhaseStartPosition.y + Mathf.Abs(runOnWallHeight * Mathf.Sin((Mathf.Abs(runOnWallEndPosition.x - transform.position.x) / (halfWallRunDistance)) * (Mathf.PI / 2)));
             transform.position = new Vector3(transform.position.x, height, transform.position.z);
         }
         else
         {
-            height = wallRunPhaseStartPosition.y + Mathf.Abs(runOnWallHeight * Mathf.Sin((Mathf.Abs(runOnWallEndPosition.z - transform.position.z) / (tmpVal)) * (Mathf.PI / 2)));
+            height = wallRunPhaseStartPosition.y + Mathf.Abs(runOnWallHeight * Mathf.Sin((Mathf.Abs(runOnWallEndPosition.z - transform.position.z) / (halfWallRunDistance)) * (Mathf.PI / 2)));
             transform.position = new Vector3(transform.position.x, height, transform.position.z);
         }
 		}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PreGameBoostMenuScript : Menu
 {
-	private UITweener MoreCoinsMenuTweener;
+	private UITweener PreGameBoostMenuTweener;
 	private bool isOpen;
 	public UITweener[] AllMenuButtons;
 	private Vector3 defaultPosition;
@@ -34,7 +34,7 @@ public class PreGameBoostMenuScript : Menu
 		
 		NGUITools.SetActive(gameObject, false);
 		
-		MoreCoinsMenuTweener = gameObject.GetComponent<UITweener>();
+		PreGameBoostMenuTweener = gameObject.GetComponent<UITweener>();
 		defaultPosition = gameObject.transform.position;
         scrollDefaultPos = scrollMenu.transform.localPosition;	
 	}
@@ -46,9 +46,9 @@ public class PreGameBoostMenuScript : Menu
 	{
 		GameManager.Instance.PauseGame();
 		
-		MoreCoinsMenuTweener.Toggle();
+		PreGameBoostMenuTweener.Toggle();
 		isOpen = true;
-		MoreCoinsMenuTweener.Play(isOpen);
+		PreGameBoostMenuTweener.Play(isOpen);
 		
 		NGUITools.SetActive(gameObject, true);
 		
@@ -74,7 +74,7 @@ public class PreGameBoostMenuScript : Menu
 	{
 		gameObject.transform.position = defaultPosition;
 
-		MoreCoinsMenuTweener.Reset();
+		PreGameBoostMenuTweener.Reset();
 		
 		foreach(UITweener btn in AllMenuButtons)
 		{

@@ -66,7 +66,7 @@ public class StatsManager : MonoBehaviour
         GetMostCoinsPickedFromPlayerPrefs();
         GetHighScoreFromPlayerPrefs();
         GetLongestRunFromPlayerPrefs();
-        GetMostTotalScoresdFromPlayerPrefs();
+        GetTotalScoresFromPlayerPrefs();
         
     }
     internal void SaveStatsToPlayerPrefs()
@@ -137,7 +137,7 @@ public class StatsManager : MonoBehaviour
     {
         totalScores += scoreToAdd;   
     }
-    internal void GetMostTotalScoresdFromPlayerPrefs()
+    internal void GetTotalScoresFromPlayerPrefs()
     {
         if (PlayerPrefs.HasKey("totalScores"))
         {

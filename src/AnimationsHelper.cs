@@ -48,13 +48,11 @@ public sealed class AnimationsHelper
 
     public static float CrossFadeClip(Animation animation, string clipname)
     {
-        var doQueue = false;
-        return CrossFadeClip(animation, clipname, doQueue);
+        return CrossFadeClip(animation, clipname, false);
     }
     public static float CrossFadeClip(Animation animation, string clipname, bool doQueue)
     {
-        var mode = WrapMode.Once;
-        return CrossFadeClip(animation, clipname, doQueue, mode);
+        return CrossFadeClip(animation, clipname, doQueue, WrapMode.Once);
     }
     /// <summary>
     /// Cross-fades at once, or after the clips already playing when doQueue is true. The returned
@@ -80,14 +78,12 @@ public sealed class AnimationsHelper
 
     public static float PlayClip(Animation anim, string clipname)
     {
-        var mode = WrapMode.Once;
-        return PlayClip(anim, clipname, mode);
+        return PlayClip(anim, clipname, WrapMode.Once);
     }
 
     public static float PlayClip(Animation anim, string clipname, WrapMode mode)
     {
-        var layer = 1;
-        return PlayClip(anim, clipname, mode, layer);
+        return PlayClip(anim, clipname, mode, 1);
     }
 
     /// <summary>
@@ -107,14 +103,12 @@ public sealed class AnimationsHelper
 
     public static float PlayQueued(Animation anim, string clipname)
     {
-        var mode = WrapMode.Once;
-        return PlayQueued(anim, clipname, mode);
+        return PlayQueued(anim, clipname, WrapMode.Once);
     }
 
     public static float PlayQueued(Animation anim, string clipname, WrapMode mode)
     {
-        var layer = 1;
-        return PlayQueued(anim, clipname, mode, layer);
+        return PlayQueued(anim, clipname, mode, 1);
     }
 
     /// <summary>
@@ -130,29 +124,22 @@ public sealed class AnimationsHelper
 
     public static float BlendClip(Animation anim, string clipname)
     {
-        var mode = WrapMode.Once;
-        var layer = 1;
-        return BlendClip(anim, clipname, mode, layer);
+        return BlendClip(anim, clipname, WrapMode.Once, 1);
     }
 
     public static float BlendClip(Animation anim, string clipname, float targetWeight, float fadeLength)
     {
-        var mode = WrapMode.Once;
-        var layer = 1;
-        return BlendClip(anim, clipname, mode, layer, targetWeight, fadeLength);
+        return BlendClip(anim, clipname, WrapMode.Once, 1, targetWeight, fadeLength);
     }
 
     public static float BlendClip(Animation anim, string clipname, WrapMode mode)
     {
-        var layer = 1;
-        return BlendClip(anim, clipname, mode, layer);
+        return BlendClip(anim, clipname, mode, 1);
     }
 
     public static float BlendClip(Animation animation, string clipname, WrapMode mode, int layer)
     {
-        var targetWeight = 1f;
-        var fadeLength = 0.3f;
-        return BlendClip(animation, clipname, mode, layer, targetWeight, fadeLength);
+        return BlendClip(animation, clipname, mode, layer, 1f, 0.3f);
     }
 
     /// <summary>
